@@ -7,6 +7,8 @@ using System.Linq;
 using System.Numerics;
 using Unity.Collections;
 using UnityEngine;
+using Quaternion = UnityEngine.Quaternion;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 public partial class GameData : MonoBehaviour

@@ -8,7 +8,7 @@ public class loadsdk : MonoBehaviour
 {
 	private void Awake()
 	{
-		Object.DontDestroyOnLoad(base.gameObject.AddComponent<SDKManager>().gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(base.gameObject.AddComponent<SDKManager>().gameObject);
 	}
 
 	private void Start()

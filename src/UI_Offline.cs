@@ -2,6 +2,7 @@ using CognitioConsulting.Numerics;
 using System.Numerics;
 using TMPro;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 
 public partial class UI_Offline : MonoBehaviour

@@ -1,5 +1,6 @@
 using TMPro;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using System.Numerics;
 using UnityEngine.UI;
 using CognitioConsulting.Numerics;

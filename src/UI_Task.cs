@@ -3,6 +3,7 @@ using System.Numerics;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 
 public class UI_Task : MonoBehaviour

@@ -53,7 +53,7 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 		int num = this.car_model.Length;
 		// Picks one model at random; car_model must not be empty, or Random.Range(0, 0) returns 0
 		// and the index is out of range.
-		this.car_model_type = Object.Instantiate<GameObject>(this.car_model[Random.Range(0, num)]);
+		this.car_model_type = UnityEngine.Object.Instantiate<GameObject>(this.car_model[UnityEngine.Random.Range(0, num)]);
 		this.car_model_type.transform.parent = base.transform;
 		this.car_model_type.transform.position = Vector3.zero;
 		this.anim = this.car_model_type.GetComponent<Animation>();
