@@ -59,11 +59,11 @@ public partial class GameData : MonoBehaviour
 
     private bool dontSaveParkingAndCustomer;
 
-    private float per_second_rotate;
+    private float per_second_rotate = 180f;
 
     private float fixWidht;
 
-    public BigInteger[] AreaProfit;             //区域收入
+    public BigInteger[] AreaProfit = new BigInteger[11];             //区域收入
     public int[] salaryNum;                     //区域工资
     public int[] AreaCashierNum;                //区域收银机个数
     public int[] itemCurrentLevel;             //区域的等级
@@ -72,7 +72,7 @@ public partial class GameData : MonoBehaviour
     public string[] AreaName;                   //区域名字
     public string[] ItemName;                   //商品名字
     public BigInteger[] MapTimes;              //每一种就餐区域最大值
-    public BigInteger[] CityCost;               //地图升级需要的金额
+    public BigInteger[] CityCost = { 0, 2000000000, 100000000000, 5000000000000, 500000000000000, 50000000000000000, 125 * BigInteger.Pow(10, 17), 375 * BigInteger.Pow(10, 19), 15 * BigInteger.Pow(10, 23), 6 * BigInteger.Pow(10, 26), 24 * BigInteger.Pow(10, 28) };               //地图升级需要的金额
     public int CityCounter;                     //地图数据
     public Sprite[] StastisticsSprite;          //统计icon图标数据
 
@@ -86,13 +86,13 @@ public partial class GameData : MonoBehaviour
     private int expressCheckoutMAX;          //升级加载的最大快速结账人数icon
     private int expressLaneMAX;              //升级加载的最大快速结账车道数icon
 
-    private BigDecimal[] cashDecimal;
-    private float[] baseDecimal;
-    private string[] baseCost;
+    private BigDecimal[] cashDecimal = new BigDecimal[11];
+    private float[] baseDecimal = { 1.06f, 1.0635f, 1.067f, 1.0675f, 1.075f, 1.075f, 1.075f, 1.08f, 1.081f, 1.082f, 1.085f };
+    private string[] baseCost = { "2", "100", "500", "10000", "100000", "20000000", "5000000000", "4000000000000000000", "5000000000000000000000000", "50000000000000000000000000000", "500000000000000000000000000000000000000000" };
     public float[] CustomerCapacity;            //区域类型数据汇总
 
     //家庭排队系统相关数据
-    public int[] familySystemShopCost;          //商店类型费用
+    public int[] familySystemShopCost = { 1, 2, 65, 730, 4097 };          //商店类型费用
     public int[] familySystemGrade;             //家庭系统商店等级
     public int Male;                            //性别
     public int Female;
@@ -106,51 +106,51 @@ public partial class GameData : MonoBehaviour
     public float time;// 倒计时
     public int[] Grade;//统计数据
     public int[] cacheNum;
-    public Dictionary<int, BigDecimal> AgriDataPoolCache;
-    public Dictionary<int, BigDecimal> FruitDataPoolCache;
-    public Dictionary<int, BigDecimal> ButcherDataPoolCache;
-    public Dictionary<int, BigDecimal> SeaDataPoolCache;
-    public Dictionary<int, BigDecimal> DrinkDataPoolCache;
-    public Dictionary<int, BigDecimal> CosmerDataPoolCache;
-    public Dictionary<int, BigDecimal> DressDataPoolCache;
-    public Dictionary<int, BigDecimal> ElecDataPoolCache;
-    public Dictionary<int, BigDecimal> TelDataPoolCache;
-    public Dictionary<int, BigDecimal> JewDataPoolCache;
-    public Dictionary<int, BigDecimal> VehicleDataPoolCache;
+    public Dictionary<int, BigDecimal> AgriDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> FruitDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> ButcherDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> SeaDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> DrinkDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> CosmerDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> DressDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> ElecDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> TelDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> JewDataPoolCache = new Dictionary<int, BigDecimal>();
+    public Dictionary<int, BigDecimal> VehicleDataPoolCache = new Dictionary<int, BigDecimal>();
 
-    public List<string> AgriList;
-    public List<string> FruitList;
-    public List<string> ButcherList;
-    public List<string> SeaList;
-    public List<string> DrinkList;
-    public List<string> CosmerList;
-    public List<string> DressList;
-    public List<string> ElecList;
-    public List<string> TelList;
-    public List<string> JewList;
-    public List<string> VehicleList;
+    public List<string> AgriList = new List<string>();
+    public List<string> FruitList = new List<string>();
+    public List<string> ButcherList = new List<string>();
+    public List<string> SeaList = new List<string>();
+    public List<string> DrinkList = new List<string>();
+    public List<string> CosmerList = new List<string>();
+    public List<string> DressList = new List<string>();
+    public List<string> ElecList = new List<string>();
+    public List<string> TelList = new List<string>();
+    public List<string> JewList = new List<string>();
+    public List<string> VehicleList = new List<string>();
 
-    public BigDecimal agri;
-    public BigDecimal fruit;
-    public BigDecimal butch;
-    public BigDecimal sea;
-    public BigDecimal drink;
-    public BigDecimal cosmer;
-    public BigDecimal dress;
-    public BigDecimal elec;
-    public BigDecimal tel;
-    public BigDecimal jew;
-    public BigDecimal ve;
+    public BigDecimal agri = 2;
+    public BigDecimal fruit = 100;
+    public BigDecimal butch = 500;
+    public BigDecimal sea = 10000;
+    public BigDecimal drink = 100000;
+    public BigDecimal cosmer = 20000000;
+    public BigDecimal dress = 5000000000;
+    public BigDecimal elec = 4000000000000000000;
+    public BigDecimal tel = 5 * BigInteger.Pow(10, 24);
+    public BigDecimal jew = 5 * BigInteger.Pow(10, 28);
+    public BigDecimal ve = 5 * BigInteger.Pow(10, 41);
     public Dictionary<int, BigDecimal> myDic;
-    private BigInteger[] cost;
+    private BigInteger[] cost = { 10000, 2500000, 700000000, 700000000000, 700000000000000, 700000000000000000, 35 * BigInteger.Pow(10, 23), 7 * BigInteger.Pow(10, 30), 35 * BigInteger.Pow(10, 34), 7 * BigInteger.Pow(10, 44) };
     private BigInteger cash;
     private BigInteger diamond;         //钻石
-    private float expressCheckoutTime;    //快速结账时间
-    private float normalSettlement;       //默认结账时间
+    private float expressCheckoutTime = 1f;    //快速结账时间
+    private float normalSettlement = 2f;       //默认结账时间
 
     //快速收银相关
-    private float fastTrackCashierTime;    //快速收银时间
-    private float normalfastTrackCashierTime;  //默认快速收银时间
+    private float fastTrackCashierTime = 1f;    //快速收银时间
+    private float normalfastTrackCashierTime = 2f;  //默认快速收银时间
 
     //声音相关 
     private bool isMusicOn;
@@ -159,11 +159,11 @@ public partial class GameData : MonoBehaviour
     //商店相关
     private int marketMax;             //商店最大type
     private int shopLvMax;             //商店最大等级 
-    private int[] tempCurCustArray;
-    private int[][] tempTeam;
+    private int[] tempCurCustArray = new int[5];
+    private int[][] tempTeam = new int[5][];
 
     //客户偏移坐标
-    private float[] posOffset;
+    private float[] posOffset = { 0f, 1.5f, 3f, 4.5f, 6f };
 
     //任务统计数据
     public int AgriCustomer;
@@ -1034,7 +1034,7 @@ public partial class GameData : MonoBehaviour
 
     public void WriteAdTimes()
     {
-        ES3.Save("AdTimes", adTimes);
+        ES3.Save("ADtimes", adTimes);
     }
     #region 家庭部分
     public void LoadFamilyTime()
@@ -1168,7 +1168,7 @@ public partial class GameData : MonoBehaviour
         ES3.Save("Name", Name, "Name.txt");
     }
 
-    public void LoadMissionsData()
+    public void LoadMissionData()
     {
         Grade = ES3.Load<int[]>("MissionAreaGrade", new int[] { 1, 1, 1, 1, 1, 1 });
         AgriCustomer = ES3.Load<int>("AgriCustomer", 0);
@@ -1226,6 +1226,26 @@ public partial class GameData : MonoBehaviour
         CurrentCash = ES3.Load<string>("CurrentCash", "CurrentCash.txt", "500");
         Diamond = BigInteger.Parse(ES3.Load<string>("Diamond", "CurrentDiamond.txt", "0"));
         CurrentDiamond = ES3.Load<string>("CurrentDiamond", "CurrentDiamond.txt", "0");
+    }
+
+    /// <summary>
+    /// Adds diamonds; a negative amount spends them (the offline 3x claim passes -20). The new
+    /// balance is saved at once.
+    /// </summary>
+    public void AddDiamond(int diamond)
+    {
+        Diamond += diamond;
+        WriteCashAndDaimond();
+    }
+
+    public void WriteCashAndDaimond()
+    {
+        CurrentCash = Cash.ToString();
+        CurrentDiamond = Diamond.ToString();
+        ES3.Save("Cash", CurrentCash, "CurrentCash.txt");
+        ES3.Save("CurrentCash", CurrentCash, "CurrentCash.txt");
+        ES3.Save("Diamond", CurrentDiamond, "CurrentDiamond.txt");
+        ES3.Save("CurrentDiamond", CurrentDiamond, "CurrentDiamond.txt");
     }
 
     public void LoadParking()

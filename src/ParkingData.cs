@@ -148,9 +148,9 @@ public class ParkingData : MonoBehaviour
     //升级范围广告
     public System.Numerics.BigInteger LaneUpdateCost()
     {
-        // The cost is 2^(currentAdGrade+1), computed as a float and parsed. For example, ad grade
+        // The cost is 2^(currentAdGrade+1). For example, ad grade
         // 1 costs 4 and ad grade 3 costs 16.
-        updateCost = System.Numerics.BigInteger.Parse(Mathf.Pow(2, currentAdGrade + 1).ToString());
+        updateCost = System.Numerics.BigInteger.Pow(2, currentAdGrade + 1);
         return updateCost;
     }
 

@@ -323,6 +323,7 @@ public class UICalledManager : MonoBehaviour
         cloneObj = Instantiate(NewCityPreb);
         cloneObj.transform.SetParent(transform, false);
         UI_MainMenu.Instance.Task1();
+        if (Teach.Instance.CurTeachStatus == 44) UI_Teach.Instance.Close();
         Sound.Instance.PlayAudioByName("2");
     }
 

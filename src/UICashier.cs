@@ -608,7 +608,7 @@ public class UICashier : MonoBehaviour
                     // value.
                     if (GameData.instance.Cash >= UpdateCashierFormula(1))
                     {
-                        GameData.instance.AddCash(UpdateCashierFormula(1));
+                        GameData.instance.AddCash(-UpdateCashierFormula(1));
                         Sound.Instance.PlayAudioByName("8");
                         // The grade rises after the charge, so the charge uses the old grade's
                         // price. Slot 0 at grade 1 costs 5 and then becomes grade 2, whose next
@@ -642,7 +642,7 @@ public class UICashier : MonoBehaviour
                 {
                     if (GameData.instance.Cash >= UpdateCashierFormula(2))
                     {
-                        GameData.instance.AddCash(UpdateCashierFormula(2));
+                        GameData.instance.AddCash(-UpdateCashierFormula(2));
                         Sound.Instance.PlayAudioByName("8");
                         GameData.instance.CashierGrade[1]++;
                         DataChange(1);
@@ -662,7 +662,7 @@ public class UICashier : MonoBehaviour
                 {
                     if (GameData.instance.Cash >= UpdateCashierFormula(3))
                     {
-                        GameData.instance.AddCash(UpdateCashierFormula(3));
+                        GameData.instance.AddCash(-UpdateCashierFormula(3));
                         Sound.Instance.PlayAudioByName("8");
                         GameData.instance.CashierGrade[2]++;
                         DataChange(2);
@@ -685,7 +685,7 @@ public class UICashier : MonoBehaviour
                     canClick = true;
                     if (GameData.instance.Cash >= UpdateCashierFormula(4))
                     {
-                        GameData.instance.AddCash(UpdateCashierFormula(4));
+                        GameData.instance.AddCash(-UpdateCashierFormula(4));
                         Sound.Instance.PlayAudioByName("8");
                         GameData.instance.CashierGrade[3]++;
                         DataChange(3);
@@ -705,7 +705,7 @@ public class UICashier : MonoBehaviour
                 {
                     if (GameData.instance.Cash >= UpdateCashierFormula(5))
                     {
-                        GameData.instance.AddCash(UpdateCashierFormula(5));
+                        GameData.instance.AddCash(-UpdateCashierFormula(5));
                         Sound.Instance.PlayAudioByName("8");
                         GameData.instance.CashierGrade[4]++;
                         DataChange(4);
@@ -725,7 +725,7 @@ public class UICashier : MonoBehaviour
                 {
                     if (GameData.instance.Cash >= UpdateCashierFormula(6))
                     {
-                        GameData.instance.AddCash(UpdateCashierFormula(6));
+                        GameData.instance.AddCash(-UpdateCashierFormula(6));
                         Sound.Instance.PlayAudioByName("8");
                         GameData.instance.CashierGrade[5]++;
                         DataChange(5);
@@ -745,7 +745,7 @@ public class UICashier : MonoBehaviour
                 {
                     if (GameData.instance.Cash >= UpdateCashierFormula(7))
                     {
-                        GameData.instance.AddCash(UpdateCashierFormula(7));
+                        GameData.instance.AddCash(-UpdateCashierFormula(7));
                         Sound.Instance.PlayAudioByName("8");
                         GameData.instance.CashierGrade[6]++;
                         DataChange(6);
@@ -767,7 +767,7 @@ public class UICashier : MonoBehaviour
                 {
                     if (GameData.instance.Cash >= UpdateCashierFormula(8))
                     {
-                        GameData.instance.AddCash(UpdateCashierFormula(8));
+                        GameData.instance.AddCash(-UpdateCashierFormula(8));
                         Sound.Instance.PlayAudioByName("8");
                         GameData.instance.CashierGrade[7]++;
                         DataChange(7);
@@ -775,7 +775,7 @@ public class UICashier : MonoBehaviour
                     }
                     else
                     {
-                        GameObject.Find("Cashier_bg/Scroll View/Viewport/content/employGrid6/bt_update/costText").GetComponent<Text>().text = "已满级";
+                        GameObject.Find("Cashier_bg/Scroll View/Viewport/content/employGrid7/bt_update/costText").GetComponent<Text>().text = "已满级";
                     }
                     GameObject.Find("Cashier_bg/Scroll View/Viewport/content/employGrid7/perMinText").GetComponent<Text>().text = (14 + 0.28f * (GameData.instance.CashierGrade[7] - 1) * (1 + GameData.instance.epicTimes[13] * 0.05f)).ToString();
                     GameObject.Find("Cashier_bg/Scroll View/Viewport/content/employGrid7/waitNum").GetComponent<Text>().text = CheckerManager.Instance.CheckerQueueNum(7).ToString();
@@ -1165,7 +1165,7 @@ public class UICashier : MonoBehaviour
         if (GameData.instance.Cash >= UpdateCostNum(GameData.instance.CashierNum))
         {
             Sound.Instance.PlayAudioByName("8");
-            GameData.instance.AddCash(UpdateCostNum(GameData.instance.CashierNum));
+            GameData.instance.AddCash(-UpdateCostNum(GameData.instance.CashierNum));
             // The count is raised before the row is built, so the code below uses the new count N:
             // the row is named employGrid(N − 1) and numbered N.
             GameData.instance.CashierNum++;

@@ -889,9 +889,7 @@ public class UI_Area : MonoBehaviour
 
         }
 
-        // Same formula as in init, except that the cashier count is taken from the fixed
-        // cashierNum table.
-        ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[id - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
+        ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
 
         Time.text = Math.Round((60f / (((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * (1 + GameData.instance.epicTimes[id + 1]))), 2).ToString();
         return employCostNum;
@@ -1327,7 +1325,7 @@ public class UI_Area : MonoBehaviour
 
                 // Cash is taken before the level goes up, so the cost paid is the one for the
                 // current level.
-                GameData.instance.Addcash1(CostNum(id - 1));
+                GameData.instance.Addcash1(-CostNum(id - 1));
                 ItemGrade.text = (int.Parse(ItemGrade.text) + 1).ToString();
                 GameData.instance.itemCurrentLevel[id - 1] = int.Parse(ItemGrade.text);
 
@@ -1500,7 +1498,7 @@ public class UI_Area : MonoBehaviour
             {
                 // The price is read for the count before the increment, so the hire pays the price
                 // of the cashier being added.
-                GameData.instance.AddCash(BigInteger.Parse(EmployCost(GameData.instance.AreaCashierNum[id - 1])));
+                GameData.instance.AddCash(-BigInteger.Parse(EmployCost(GameData.instance.AreaCashierNum[id - 1])));
                 Sound.Instance.PlayAudioByName("8");
                 GameData.instance.AreaCashierNum[id - 1]++;
                 CashierNum.text = GameData.instance.AreaCashierNum[id - 1].ToString();
@@ -1527,8 +1525,7 @@ public class UI_Area : MonoBehaviour
 
         Time.text = Math.Round((60f / (((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * (1 + GameData.instance.epicTimes[id + 1]))), 2).ToString();
 
-        // Reads the fixed cashierNum table, not the district's hired count.
-        if (cashierNum[id - 1] > 4)
+        if (cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] > 4)
         {
             GameObject.Find("EmployCashier/BT_update/CostText").SetActive(false);
             GameObject.Find("EmployCashier/BT_update").GetComponent<Button>().enabled = false;
@@ -1587,7 +1584,7 @@ public class UI_Area : MonoBehaviour
             if (GameData.instance.Cash >= SalaryUpdateCostNum(id))
             {
                 Sound.Instance.PlayAudioByName("8");
-                GameData.instance.Addcash1(SalaryUpdateCostNum(id));
+                GameData.instance.Addcash1(-SalaryUpdateCostNum(id));
                 isUp = 2;
                 GameData.instance.salaryNum[id - 1] += 5;
 
@@ -1615,7 +1612,7 @@ public class UI_Area : MonoBehaviour
         {
             SalaryUpdateCost.text = "已满级";
         }
-        ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[id - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
+        ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
 
         // The stored capacity is parsed back from the rounded label, so it keeps 2 decimal places.
         GameData.instance.CustomerCapacity[id - 1] = float.Parse(ServeredNum.text);
@@ -1715,30 +1712,24 @@ public class UI_Area : MonoBehaviour
             ItemGrade.text = GameData.instance.itemCurrentLevel[id - 1].ToString();
             ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
             SaveItemName();
-            // Uses the fixed cashierNum table for the cost, so the label is rewritten again below
-            // from the hired count.
-            EmployCost(cashierNum[id - 1]);
+            EmployCost(cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1]);
             CashierNum.text = GameData.instance.AreaCashierNum[id - 1] + "";
-            ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[id - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
+            ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
 
             Time.text = Math.Round((60f / (((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * (1 + GameData.instance.epicTimes[id + 1]))), 2).ToString();
 
-            if (cashierNum[id - 1] < 5)
+            if (cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] < 5)
             {
                 GameObject.Find("EmployCashier/BT_update/CostText").SetActive(true);
                 GameObject.Find("EmployCashier/BT_update").GetComponent<Button>().enabled = true;
 
-                EmployCost(cashierNum[id - 1]);
+                EmployCost(cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1]);
 
             }
-            else if (cashierNum[id - 1] > 4)
+            else if (cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] > 4)
             {
                 GameObject.Find("EmployCashier/BT_update/CostText").SetActive(false);
                 GameObject.Find("EmployCashier/BT_update").GetComponent<Button>().enabled = false;
-
-                // Leaving here skips the name, price, image and button updates below. LeftAndRight
-                // and SetLogo are also skipped.
-                return;
             }
             AreaName.text = area[id - 1];
             UpdateAreaNameText.text = "升级" + AreaName.text;
@@ -1791,23 +1782,20 @@ public class UI_Area : MonoBehaviour
         TotalPriceNum.text = FormatChange.instance.NumberFormatChange(TotalNum(id));
         updateCost.text = FormatChange.instance.NumberFormatChange(UpdateCost(id));
         CashierNum.text = GameData.instance.AreaCashierNum[id - 1] + "";
-        ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[id - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
+        ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
         Time.text = Math.Round((60f / (((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * (1 + GameData.instance.epicTimes[id + 1]))), 2).ToString();
-        if (cashierNum[id - 1] < 5)
+        if (cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] < 5)
         {
             GameObject.Find("EmployCashier/BT_update/CostText").SetActive(true);
             GameObject.Find("EmployCashier/BT_update").GetComponent<Button>().enabled = true;
 
-            EmployCost(cashierNum[id - 1]);
+            EmployCost(cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1]);
 
         }
-        else if (cashierNum[id - 1] > 4)
+        else if (cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] > 4)
         {
             GameObject.Find("EmployCashier/BT_update/CostText").SetActive(false);
             GameObject.Find("EmployCashier/BT_update").GetComponent<Button>().enabled = false;
-
-            // Returns before the name, button and logo updates below.
-            return;
         }
         AreaName.text = area[id - 1];
         UpdateAreaNameText.text = "升级" + AreaName.text;

@@ -590,6 +590,31 @@ public class UI_FamilySystem : MonoBehaviour
        
         shopGameObject.SetActive(false);
     }
+
+    /// <summary>
+    /// The bt_back button: undoes what UICalledManager.CallFamilySystem did (the main menu and the
+    /// profit banner back, the family scene hidden, touches on) and closes.
+    /// </summary>
+    public void Back()
+    {
+        Sound.Instance.PlayAudioByName("10");
+        MarketManager.Instance.Ani.gameObject.SetActive(false);
+        UI_ProfitBanner.instance.gameObject.SetActive(true);
+        UI_MainMenu m = UI_MainMenu.Instance;
+        foreach (Button b in new[] { m.Manager, m.NewCity, m.Stastistics, m.Task, m.Settings, m.BuyEpicUpdate, m.FamilyButton })
+        {
+            b.gameObject.SetActive(true);
+        }
+        m.Event.SetActive(true);
+        m.AD.SetActive(true);
+        m.WatchVideo.gameObject.SetActive(!GameData.Instance.IsOPPO);
+        m.FamilyTag();
+        AndroidTouch.Instance.IsShowFamily = true;
+        AndroidTouch.Instance.IsCanControol = true;
+        UICalledManager.Instance.OpenUIID = -1;
+        m.Task1();
+        Destroy(gameObject);
+    }
     
     /// <summary>
     /// Turns on the model for the current role grade and turns off the lower grades' models; models

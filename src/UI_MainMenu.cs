@@ -187,16 +187,16 @@ public class UI_MainMenu : MonoBehaviour {
 
 	//宠物系统提示图标(方法1)
 	public void FamilyTag() {
-		// Each cost table is indexed by grade minus one, so every entry of familySystemGrade must
-		// be 1 to 5; a grade of 0 or above 5 is out of range. For example, a role grade of 3 picks
+		// Each cost table is indexed by grade minus one; a track at the top grade 6 has no next
+		// cost. For example, a role grade of 3 picks
 		// Rolecost[2], which is 65 gems.
 		Tag.transform.position = FamilyButton.transform.position;
 		Tag.gameObject.SetActive(false);
-		cost1 = Rolecost[GameData.instance.familySystemGrade[0] - 1];
-		cost2 = Carcost[GameData.instance.familySystemGrade[1] - 1];
-		cost3 = Greencost[GameData.instance.familySystemGrade[2] - 1];
-		cost4 = Poolcost[GameData.instance.familySystemGrade[3] - 1];
-		cost5 = Roomcost[GameData.instance.familySystemGrade[4] - 1];
+		cost1 = GameData.instance.familySystemGrade[0] < 6 ? Rolecost[GameData.instance.familySystemGrade[0] - 1] : int.MaxValue;
+		cost2 = GameData.instance.familySystemGrade[1] < 6 ? Roomcost[GameData.instance.familySystemGrade[1] - 1] : int.MaxValue;
+		cost3 = GameData.instance.familySystemGrade[2] < 6 ? Poolcost[GameData.instance.familySystemGrade[2] - 1] : int.MaxValue;
+		cost4 = GameData.instance.familySystemGrade[3] < 6 ? Carcost[GameData.instance.familySystemGrade[3] - 1] : int.MaxValue;
+		cost5 = GameData.instance.familySystemGrade[4] < 6 ? Greencost[GameData.instance.familySystemGrade[4] - 1] : int.MaxValue;
  		// The hint icon shows when the gem count covers at least one of the five next upgrades,
  		// not all of them.
  		if(GameData.instance.gemstone >= cost1 ||GameData.instance.gemstone >= cost2 

@@ -200,7 +200,7 @@ public class UI_Office : MonoBehaviour
         if (isHaveEnoughCash() && GameData.Instance.CurMarketlv + 2 == id && cityLimit(GameData.Instance.CounterNum) == true)
         {
             //解锁区域
-            GameData.instance.AddCash(GameData.Instance.Cost[GameData.Instance.CurMarketlv]);
+            GameData.instance.AddCash(-GameData.Instance.Cost[GameData.Instance.CurMarketlv]);
             Sound.Instance.PlayAudioByName("6");
             //市场背景替换
             transform.Find("Scroll View/Viewport/Content/grid" + (GameData.Instance.CurMarketlv + 2) + "/Button").GetComponent<Image>().sprite = completeSprite;

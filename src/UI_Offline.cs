@@ -278,4 +278,15 @@ public partial class UI_Offline : MonoBehaviour
         UI_MainMenu.Instance.Task1();
         GetTimesProfit1();
     }
+    /// <summary>
+    /// Sets which claims can be pressed: the 3x claim (BT_useDiamond) costs 20 diamonds, so it is
+    /// enabled only with 20 or more; the 2x claim plays an ad, so it is offered only where ads run.
+    /// </summary>
+    public void JudgementButton()
+    {
+        bool enough = GameData.instance.Diamond >= 20;
+        clickButton.enabled = enough;
+        clickButton.GetComponent<Image>().sprite = enough ? canClick : cannotClick;
+        video.SetActive(!GameData.instance.IsOPPO);
+    }
 }

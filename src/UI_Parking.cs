@@ -53,9 +53,7 @@ public class UI_Parking:MonoBehaviour
         }
         if (ParkingData.parkingData.currentGrade < 19)
         {
-            // cost is indexed by grade-1 here for display, but ButtonState checks affordability
-            // against cost[grade].
-            parkingUpdateCost.text = $"{FormatChange.instance.NumberFormatChange(ParkingData.parkingData.cost[ParkingData.parkingData.currentGrade - 1].ToString())}";
+            parkingUpdateCost.text = $"{FormatChange.instance.NumberFormatChange(ParkingData.parkingData.cost[ParkingData.parkingData.currentGrade].ToString())}";
         }
         advertisePersonPerMin.text = numPerMinText.text;
         slider.value = (float)ParkingData.parkingData.currentAdGrade;
@@ -130,6 +128,47 @@ public class UI_Parking:MonoBehaviour
                 advertise.SetActive(true);
             }
         }
+    }
+
+    /// <summary>
+    /// The lot's upgrade button: pays cost[grade], the price shown, and raises the grade
+    /// (MarketManager.updateParking); the cars and the free-space counts follow the new lot, and all
+    /// is saved.
+    /// </summary>
+    public void ParkingUpgrade()
+    {
+        ParkingData p = ParkingData.parkingData;
+        if (p.currentGrade >= MarketManager.Instance.PARKINGLV_MAX1 || GameData.instance.Cash < p.cost[p.currentGrade])
+        {
+            return;
+        }
+        GameData.instance.AddCash(-p.cost[p.currentGrade]);
+        Sound.Instance.PlayAudioByName("8");
+        MarketManager.Instance.updateParking();
+        VipCarManager.Instance.updateParking();
+        FamilyManager.Instance.updateParking();
+        FamilyManager.Instance.FixRemainShow();
+        GameData.instance.WriteAll();
+        isUp = true;
+        Start();
+    }
+
+    /// <summary>
+    /// The billboard's upgrade button: pays LaneUpdateCost and raises the ad grade, and with it
+    /// the cars' arrival rate (LaneNum).
+    /// </summary>
+    public void AdvertiseUpgrade()
+    {
+        ParkingData p = ParkingData.parkingData;
+        if (p.currentAdGrade >= 100 || GameData.instance.Cash < p.LaneUpdateCost())
+        {
+            return;
+        }
+        GameData.instance.AddCash(-p.updateCost);
+        Sound.Instance.PlayAudioByName("8");
+        p.currentAdGrade++;
+        GameData.instance.WriteParkingInfo();
+        Start();
     }
 
     public void Back()

@@ -1,16 +1,24 @@
+using CognitioConsulting.Numerics;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// Holds no behaviour; both Unity callbacks are empty.
+/// One row of the statistics panel: an open area's names (GameData.AreaName, which the area panel
+/// keeps at its current item, and ItemName), its item icon and its profit per minute, the area's
+/// share of GameData.ProfitPerMin.
 /// </summary>
 public class UI_Stastistics_Grid : MonoBehaviour {
 
-    void Start () {
-	
-	}
+    public Text areaName;
+    public Text itemName;
+    public Image icon;
+    public Text profitPerMin;
 
-    // Update is called once per frame
-    void Update () {
-		
-	}
+    public void Show(int i)
+    {
+        areaName.text = GameData.instance.AreaName[i];
+        itemName.text = GameData.instance.ItemName[i];
+        icon.sprite = GameData.instance.StastisticsSprite[i];
+        profitPerMin.text = FormatChange.instance.NumberFormatChange(((BigDecimal)GameData.instance.AreaProfit[i] * (BigDecimal)GameData.instance.CustomerCapacity[i]).GetWholePart().ToString());
+    }
 }
