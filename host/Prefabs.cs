@@ -25,7 +25,7 @@ static class Prefabs
         UI("Cashier/UI_Cashier", Cashier);
         UI("Area/UI_Area", Area);
         UI("Office/UI_office", Office);
-        UI("Parking/UI_Parking", go => Btn(go, "BT_Back", go.AddComponent<UI_Parking>().Back));
+        UI("Parking/UI_Parking", Parking);
         UI("Task/UI_task", go =>
         {
             UI_Task t = go.AddComponent<UI_Task>();
@@ -44,9 +44,31 @@ static class Prefabs
         UI("Teach/UI_Teach", go => go.GetComponent<Button>().onClick.AddPersistentListener(go.AddComponent<UI_Teach>().Click));
         UI("FamilySystem/FamilySystem", FamilySystem);
         UI("CreateRole/UI_CreateRole", RolePanel);
-        // Panels whose scripts come later: the script named after the prefab, once it exists.
-        foreach (string path in new[] { "EpicUpdate/UI_epicUpdate", "Manager/UI_manager", "Settings/UI_Setting", "Stastistics/UI_stastistics", "NewCity/UI_NewCity" })
-            UI(path, go => { Type t = ScriptNamed(go.name); if (t != null) go.AddComponent(t); });
+        UI("NewCity/UI_NewCity", go =>
+        {
+            UI_NewCity n = go.AddComponent<UI_NewCity>();
+            Btn(go, "BT_NewCity", n.NewCity);
+            Btn(go, "BT_Back", n.Back);
+        });
+        UI("Settings/UI_Setting", go =>
+        {
+            UI_Setting t = go.AddComponent<UI_Setting>();
+            t.musicText = Btn(go, "BT_Music", t.Music).transform.Find("Text").GetComponent<Text>();
+            t.soundText = Btn(go, "BT_Sound", t.SoundEffect).transform.Find("Text").GetComponent<Text>();
+            Btn(go, "BT_Back", t.Back);
+        });
+        UI("Stastistics/UI_stastistics", go =>
+        {
+            UI_stastistics t = go.AddComponent<UI_stastistics>();
+            t.content = go.transform.Find("Scroll View/Viewport/Content");
+            // The row template, shown by the panel on each copy.
+            t.grid = go.transform.Find("grid").gameObject;
+            t.grid.AddComponent<UI_Stastistics_Grid>();
+            t.grid.SetActive(false);
+            Btn(go, "BT_Back", t.Back);
+        });
+        UI("EpicUpdate/UI_epicUpdate", go => Btn(go, "BT_Back", go.AddComponent<UI_epicUpdate>().Back));
+        UI("Manager/UI_manager", go => Btn(go, "BT_Back", go.AddComponent<UI_manager>().Back));
 
         Engine.RegisterPrefab("Prefabs/people/Salesperson", () => new GameObject("Salesperson", typeof(Salesperson)));
         // The parking lot of each grade: a click on it opens the parking panel.
@@ -95,19 +117,21 @@ static class Prefabs
         return Resources.Load<GameObject>(PoolPath + name);
     }
 
-    static Type ScriptNamed(string prefab)
-    {
-        foreach (Type t in typeof(GameData).Assembly.GetTypes())
-            if (string.Equals(t.Name, prefab, StringComparison.OrdinalIgnoreCase) && typeof(MonoBehaviour).IsAssignableFrom(t)) return t;
-        return null;
-    }
-
     // The Button at path under go (made if missing), calling call on click.
     static Button Btn(GameObject go, string path, UnityAction call)
     {
         Button b = go.transform.Find(path).GetComponent<Button>();
         b.onClick.AddPersistentListener(call);
         return b;
+    }
+
+    // A long-press button (ChangAn) at path: the press and every interval while held raise its
+    // event; flash marks the button for the press effect.
+    static UnityEvent LongPress(GameObject go, string path, string flash)
+    {
+        ChangAn press = go.transform.Find(path).gameObject.AddComponent<ChangAn>();
+        press.go = go.transform.Find(path + "/" + flash).gameObject;
+        return (UnityEvent)typeof(ChangAn).GetField("m_OnLongpress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(press);
     }
 
     // A pop-up's two buttons: decline and accept.
@@ -184,19 +208,14 @@ static class Prefabs
         c.cashierPreb = row;
         foreach (string text in new[] { "cashierEmploy/grade", "cashierEmploy/serialNumber", "perMinText", "waitNum", "bg/waitNum", "bt_update/costText" })
             row.transform.Find(text).GetComponent<Text>();
-        row.transform.Find("bt_update/GameObject");
-        GameObject update = row.transform.Find("bt_update").gameObject;
-        update.GetComponent<Image>();
-        ChangAn press = update.AddComponent<ChangAn>();
-        UnityEvent longPress = (UnityEvent)typeof(ChangAn).GetField("m_OnLongpress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(press);
-        longPress.AddPersistentListener<int>(c.UpdateCashier, 0);
+        LongPress(row, "bt_update", "GameObject").AddPersistentListener<int>(c.UpdateCashier, 0);
     }
 
     static void Area(GameObject go)
     {
         UI_Area a = go.AddComponent<UI_Area>();
         Btn(go, "BT_Back", a.Back);
-        Btn(go, "UpdateCashier/BT_update", a.UpdateCashier);
+        LongPress(go, "UpdateCashier/BT_update", "itemUpdate").AddPersistentListener(a.UpdateCashier);
         Btn(go, "EmployCashier/BT_update", a.EmployCashier);
         Btn(go, "SalaryUpdate/BT_update", a.SalaryUpdate);
         Btn(go, "BT_GoLeft", a.GoLeft);
@@ -209,6 +228,7 @@ static class Prefabs
         GameObject child = go.transform.Find("Office").gameObject;
         UI_Office o = child.AddComponent<UI_Office>();
         Btn(child, "BT_Back", o.Back);
+        Btn(child, "BT_Stastistics", o.GoToStastistics);
         for (int i = 2; i <= 11; i++)
         {
             Transform grid = child.transform.Find("Scroll View/Viewport/Content/grid" + i);
@@ -218,9 +238,33 @@ static class Prefabs
         }
     }
 
+    static void Parking(GameObject go)
+    {
+        UI_Parking p = go.AddComponent<UI_Parking>();
+        Btn(go, "BT_Back", p.Back);
+        p.parkingUpdate = Btn(go, "BT_ParkingUpdate", p.ParkingUpgrade);
+        p.upgradePark = p.parkingUpdate.GetComponent<Image>();
+        p.parkingUpdateCost = go.transform.Find("BT_ParkingUpdate/Cost").GetComponent<Text>();
+        p.advertiseUpdate = Btn(go, "BT_AdvertiseUpdate", p.AdvertiseUpgrade);
+        p.upgradeAd = p.advertiseUpdate.GetComponent<Image>();
+        p.adUpdateCost = go.transform.Find("BT_AdvertiseUpdate/Cost").GetComponent<Text>();
+    }
+
     static void FamilySystem(GameObject go)
     {
         UI_FamilySystem f = go.AddComponent<UI_FamilySystem>();
+        Btn(go, "bt_back", f.Back);
+        Btn(go, "bt_shop", f.OpenShop);
+        f.canClick = Btn(go, "canClick", f.ClickAddDiamond).gameObject;
+        f.canNotClick = go.transform.Find("canNotClick").gameObject;
+        // The shop: one button per home item, each passing itself to Update.
+        f.shopGameObject = go.transform.Find("Shop").gameObject;
+        Btn(go, "Shop/BT_close", f.CloseShop);
+        f.RoleButton = ShopBtn(f, "Role");
+        f.RoomButton = ShopBtn(f, "Room");
+        f.PoolButton = ShopBtn(f, "Pool");
+        f.CarButton = ShopBtn(f, "Car");
+        f.GreenButton = ShopBtn(f, "Green");
         f.RoleImage = Row<Image>(go, "RoleImage");
         f.RoleImageWomen = Row<Image>(go, "RoleImageWomen");
         f.RoomImage = Row<Image>(go, "RoomImage");
@@ -229,6 +273,13 @@ static class Prefabs
         f.GreenImage = Row<Image>(go, "GreenImage");
         f.ManAnimation = Array.ConvertAll(Row<Transform>(go, "ManAnimation"), t => t.gameObject);
         f.WomanAnimation = Array.ConvertAll(Row<Transform>(go, "WomanAnimation"), t => t.gameObject);
+    }
+
+    static Button ShopBtn(UI_FamilySystem f, string item)
+    {
+        Button b = f.transform.Find("Shop/" + item).GetComponent<Button>();
+        b.onClick.AddPersistentListener<GameObject>(f.Update, b.gameObject);
+        return b;
     }
 
     // Six children of one row, one per grade.

@@ -1,6 +1,7 @@
 // The start: does Unity's part for the game's scripts. It loads the boot scene, runs frames at a
 // fixed step and reads the player's commands from standard input, one a line:
-//   wait SECONDS | tap | drag DX DY | click PATH | call Type.Method [args] | key NAME | screen | quit
+//   wait SECONDS | tap | drag DX DY | click PATH | hold PATH SECONDS | call Type.Method [args] |
+//   key NAME | screen | quit
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,7 +22,7 @@ public class GameHost
         // A second start in the same process begins with no objects left from the first.
         foreach (GameObject root in Engine.Roots()) UnityEngine.Object.DestroyImmediate(root);
         Engine.QuitRequested = false;
-        if (saveDir != null) Engine.PersistentDataPath = saveDir;
+        if (saveDir != null) Engine.PersistentDataPath = System.IO.Path.GetFullPath(saveDir);
         if (width > 0) Engine.SetScreen(width, height);
         Engine.Step = 0.05f;
         Scenes.Register();
@@ -72,7 +73,8 @@ public class GameHost
                     for (int i = 0; i < 5; i++) Touch(TouchPhase.Moved, d);
                     Release();
                     break;
-                case "click": Click(command.Trim().Substring(6).Trim(), o); break;
+                case "click": Press(command.Trim().Substring(6).Trim(), 0, o); break;
+                case "hold": Press(string.Join(" ", a, 1, a.Length - 2), float.Parse(a[^1], CultureInfo.InvariantCulture), o); break;
                 case "call": Call(a, o); break;
                 case "key":
                     Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true));
@@ -80,7 +82,7 @@ public class GameHost
                     break;
                 case "screen": Screen(o); break;
                 case "quit": quit = true; break;
-                default: o.Append("? commands: wait SECONDS, tap, drag DX DY, click PATH, call Type.Method [args], key NAME, screen, quit\n"); break;
+                default: o.Append("? commands: wait SECONDS, tap, drag DX DY, click PATH, hold PATH SECONDS, call Type.Method [args], key NAME, screen, quit\n"); break;
             }
         }
         catch (Exception e)
@@ -116,9 +118,10 @@ public class GameHost
         Frames(1);
     }
 
-    // A tap on the object: it is selected, gets pointer down with the finger's touch, then pointer up
-    // and click on the release (the frame in which AndroidTouch opens a requested panel).
-    void Click(string path, StringBuilder o)
+    // A press on the object for the given seconds (0: a tap): it is selected and gets pointer down
+    // with the finger's touch, then pointer up and click on the release (the frame in which
+    // AndroidTouch opens a requested panel). Only enabled components get events, as in Unity.
+    void Press(string path, float seconds, StringBuilder o)
     {
         GameObject go = Find(path);
         if (go == null)
@@ -128,12 +131,19 @@ public class GameHost
         }
         EventSystem.current.SetSelectedGameObject(go);
         PointerEventData e = new PointerEventData(EventSystem.current);
-        foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) Safe(() => h.OnPointerDown(e));
+        Send<IPointerDownHandler>(go, h => h.OnPointerDown(e));
         Touch(TouchPhase.Began, Vector2.zero);
-        if (go == null) return;
-        foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) Safe(() => h.OnPointerUp(e));
-        foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>()) Safe(() => h.OnPointerClick(e));
+        for (int i = (int)Math.Round(seconds / Engine.Step); i > 0; i--) Touch(TouchPhase.Stationary, Vector2.zero);
+        Send<IPointerUpHandler>(go, h => h.OnPointerUp(e));
+        Send<IPointerClickHandler>(go, h => h.OnPointerClick(e));
         Release();
+    }
+
+    static void Send<T>(GameObject go, Action<T> call)
+    {
+        if (go == null) return;
+        foreach (T h in go.GetComponents<T>())
+            if (!(h is Behaviour b) || b.isActiveAndEnabled) Safe(() => call(h));
     }
 
     // An exception in a handler is logged, as the event system logs it, and the game goes on.

@@ -5,8 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// One shopper. It walks from its car (or the bus stop) to each shop of ShopOrder in turn, takes a
-/// place in one of the shop's queues, is served at the counter and carries the area's profit for
-/// the sale (Money), then queues at a checkout, pays Money into cash and walks back to its car, or
+/// place in one of the shop's queues, is served at the counter and carries the area's takings
+/// (Money, Shop.Sale), then queues at a checkout, pays Money into cash and walks back to its car, or
 /// away when it came by bus. It walks in straight lines on game time.
 /// Slots: ShopQueue[shop] is the place in that shop's queue, -1 at the counter, 99 for none;
 /// CashierQueueOrder is the place in checkout CashierID's queue, -1 once paid, 99 for none.
@@ -258,13 +258,13 @@ public class Customer : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by the salesperson when the sale is done: the area's profit for one sale goes into
-    /// Money, the sale is counted for the missions, and the customer goes on.
+    /// Called by the salesperson when the sale is done: the area's takings (Shop.Sale) go into
+    /// Money, the customer is counted for the missions, and goes on.
     /// </summary>
     public void Served()
     {
         GameData data = GameData.Instance;
-        Money += data.AreaProfit[NextShopId];
+        Money += ShopOf(NextShopId).Sale();
         data.AreaServerdNum[NextShopId]++;
         switch (NextShopId)
         {
@@ -337,7 +337,7 @@ public class Customer : MonoBehaviour
     /// <summary>
     /// Takes a free place in the next shop of ShopOrder that has one (the shop's queues in turn
     /// from CustomerForwardID); a shop whose queues are full is passed by. After the last shop it
-    /// goes to the checkout.
+    /// goes to the checkout, or straight out when it bought nothing.
     /// </summary>
     private void Next()
     {
@@ -374,6 +374,11 @@ public class Customer : MonoBehaviour
                     return;
                 }
             }
+        }
+        if (Money.IsZero)
+        {
+            StartCoroutine(MoveForwardToLeave());
+            return;
         }
         SetStatus(STATUS_GOCHECKER);
         Walk(MarketManager.Instance.ReadyGoCheck.transform.position);

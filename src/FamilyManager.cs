@@ -30,7 +30,7 @@ public class FamilyManager : MonoBehaviour
     public GameObject MoveOutUnderGroundPos;
     public GameObject off_set_Pos;
     // The free-lot count shown on the lot.
-    public TextMesh RemainNumText;
+    public TMPro.TextMeshPro RemainNumText;
 
     private bool isCreate;
     private float arriveTime;

@@ -6,7 +6,9 @@ using UnityEngine;
 /// their queues. Queue t (TeamNum of them, QueueLen places each, null for a free place) leads to
 /// salesperson t, whose counter customer is CurCustomer[t]. Each salesperson takes
 /// GetSaleTime(ShopType) times the number of salespeople for a sale, because CustomerCapacity
-/// counts the whole area's sales a minute.
+/// counts the whole area's sales a minute. The area sells CustomerCapacity times a minute, each
+/// sale worth AreaProfit, and its customers carry the takings to the checkout, so the market
+/// earns ProfitPerMin.
 /// </summary>
 public class Shop : MonoBehaviour
 {
@@ -26,6 +28,8 @@ public class Shop : MonoBehaviour
     public GameObject ShopModel;
 
     private GameObject eff;
+    // Selling time no customer has paid for yet.
+    private double unsold;
 
     public void InitShop()
     {
@@ -183,6 +187,18 @@ public class Shop : MonoBehaviour
         return data.GetSaleTime(ShopType) * SalespersonNum * (data.ExpressCheckout ? data.FastSettlement / data.NormalSettlement : 1f);
     }
 
+    /// <summary>
+    /// What a customer served now pays for: one sale, or every sale the area had time for since
+    /// the last customer took its share.
+    /// </summary>
+    public System.Numerics.BigInteger Sale()
+    {
+        double saleTime = GameData.Instance.GetSaleTime(ShopType);
+        int sales = System.Math.Max(1, (int)(unsold / saleTime));
+        unsold = System.Math.Max(0, unsold - sales * saleTime);
+        return GameData.Instance.AreaProfit[ShopType] * sales;
+    }
+
     private GameObject Eff()
     {
         if (eff == null)
@@ -198,6 +214,7 @@ public class Shop : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        unsold += Time.deltaTime;
         if (eff != null && eff.activeSelf && !GameData.Instance.ExpressCheckout)
         {
             eff.SetActive(false);

@@ -44,7 +44,9 @@ public class Teach : MonoBehaviour
         AndroidTouch.Instance.IsCanControol = step == 34 || step == 40 || step == 49;
         if (step == 8)
         {
+            // The camera leaves the first shopper for the first shop, and the cars come again.
             MarketManager.Instance.FindShop0();
+            FamilyManager.Instance.ControlFirstCusmoter(true);
         }
         if (step == 49)
         {

@@ -72,6 +72,7 @@ public class UI_Teach : MonoBehaviour
             case 37:
             case 38:
             case 44:
+            case 48:
                 break;
             default:
                 Close();

@@ -22,7 +22,7 @@ public class StartTests
             Assert.DoesNotContain("UI_mainMenu", screen);
             host.Run("wait 0.05");
         }
-        Assert.Contains("loadtext: 99%", last);
+        Assert.Contains("loadtext: 100%", last);
         return host;
     }
 

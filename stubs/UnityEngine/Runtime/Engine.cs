@@ -40,6 +40,17 @@ namespace UnityEngine
 			Time.deltaTime = Step;
 			now += Time.deltaTime;
 			Time.time = (float)now;
+			if (loads.Count > 0)
+			{
+				var op = loads[0];
+				if (op.progress < 0.9f) { op.progress = 0.9f; op.loadedFrame = Time.frameCount; }
+				else if (op.allowSceneActivation && Time.frameCount > op.loadedFrame)
+				{
+					loads.RemoveAt(0);
+					ActivateScene(op.scene);
+					op.progress = 1; op.isDone = true;
+				}
+			}
 			Input.BeginFrame();
 			objects.RemoveAll(g => g.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
@@ -61,7 +72,6 @@ namespace UnityEngine
 			{
 				if (i.dead || i.due > now + 1e-6) continue;
 				if (i.owner.destroyed) { i.dead = true; continue; }
-				if (!i.owner.gameObject.activeInHierarchy) continue;
 				if (i.rate > 0) i.due += i.rate; else i.dead = true;
 				if (FindMethod(i.owner.GetType(), i.method, 0) == null) Report("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 				else Call(i.owner, i.method);
@@ -76,17 +86,6 @@ namespace UnityEngine
 				any = false;
 				foreach (var d in destroyQueue.ToArray())
 					if (d.due <= now + 1e-6) { destroyQueue.Remove(d); DestroyNow(d.o); any = true; }
-			}
-			if (loads.Count > 0)
-			{
-				var op = loads[0];
-				if (op.progress < 0.9f) { op.progress = 0.9f; op.loadedFrame = Time.frameCount; }
-				else if (op.allowSceneActivation && Time.frameCount > op.loadedFrame)
-				{
-					loads.RemoveAt(0);
-					ActivateScene(op.scene);
-					op.progress = 1; op.isDone = true;
-				}
 			}
 			Input.EndFrame();
 		}
