@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Numerics;
+using Xunit;
+
+// The market's life (issue 5), in the host's scene with a save past the tutorial.
+public class MarketTests
+{
+    static string NewSave()
+    {
+        string save = Directory.CreateTempSubdirectory().FullName;
+        File.WriteAllText(Path.Combine(save, "SaveFile.es3"), "{\"launch\": 1, \"CurTeachStep\": 49}");
+        return save;
+    }
+
+    static GameHost Market(string save)
+    {
+        GameHost host = new GameHost(save);
+        Until(host, () => MarketManager.Instance != null);
+        return host;
+    }
+
+    static void Until(GameHost host, Func<bool> done)
+    {
+        for (int i = 0; i < 6000 && !done(); i++)
+        {
+            host.Run("wait 0.05");
+        }
+        Assert.True(done());
+    }
+
+    static Checker Checkout()
+    {
+        return CheckerManager.Instance.Checkers[0].GetComponent<Checker>();
+    }
+
+    [Fact]
+    public void ShopperGoesFromCarToShopToCheckoutAndBackPayingTheTakings()
+    {
+        GameHost host = Market(NewSave());
+        Until(host, () => FamilyManager.Instance.FamilyList.Count > 0);
+        Family family = FamilyManager.Instance.FamilyList[0].GetComponent<Family>();
+        Customer shopper = family.Customers[0].GetComponent<Customer>();
+        Shop shop = MarketManager.Instance.ShopList[0].GetComponent<Shop>();
+        int served = shop.GetShopCustomerNum();
+        Until(host, () => shopper.Status == Customer.STATUS_CHECKERACCOUNTS);
+        BigInteger money = shopper.Money;
+        BigInteger cash = GameData.Instance.Cash;
+        Assert.True(money > 0 && money % GameData.Instance.AreaProfit[0] == 0);
+        Assert.True(shop.GetShopCustomerNum() > served);
+        Until(host, () => shopper.CashierQueueOrder == -1);
+        Assert.Equal(cash + money, GameData.Instance.Cash);
+        Until(host, () => family.isMoveOutPark > 0);
+    }
+
+    // Each shopper in the checkout queue by its family's lot: its place and what it carries.
+    static Dictionary<int, string> CheckoutQueue()
+    {
+        Dictionary<int, string> queue = new Dictionary<int, string>();
+        foreach (UnityEngine.GameObject go in FamilyManager.Instance.FamilyList)
+        {
+            Customer c = go.GetComponent<Family>().Customers[0].GetComponent<Customer>();
+            if (c.CashierQueueOrder >= 0 && c.CashierQueueOrder < 99)
+            {
+                queue[c.CursFamily.ParkingLot] = c.CashierQueueOrder + " " + c.Money;
+            }
+        }
+        return queue;
+    }
+
+    [Fact]
+    public void FamiliesShopsAndQueuedShoppersComeBackAfterARestart()
+    {
+        string save = NewSave();
+        GameHost host = Market(save);
+        MarketManager.Instance.updateShopLv(0);
+        Until(host, () => Checkout().CheckerQueue[1] != null && Checkout().CheckerQueue[0] != null
+            && Checkout().CheckerQueue[0].Status == Customer.STATUS_CHECKERACCOUNTS && Checkout().CheckerQueue[0].CheckProgressTime < 1);
+        GameData.Instance.WriteAll();
+        Dictionary<int, string> queue = CheckoutQueue();
+        // Cars already driving out at the save leave at once on the restart.
+        int families = FamilyManager.Instance.FamilyList.FindAll(f => f.GetComponent<Family>().isMoveOutPark != 2).Count;
+
+        Market(save);
+        Assert.Equal(families, FamilyManager.Instance.FamilyList.Count);
+        Assert.Equal(queue, CheckoutQueue());
+        Shop shop = MarketManager.Instance.ShopList[0].GetComponent<Shop>();
+        Assert.Equal(2, shop.Lv);
+        Assert.Single(shop.Salesperson);
+    }
+
+    // Seconds the next shopper to reach the head of the checkout takes to pay.
+    static float PaySeconds(GameHost host)
+    {
+        Customer paying = Checkout().CheckerQueue[0];
+        Until(host, () => Checkout().CheckerQueue[0] != paying && Checkout().CheckerQueue[0] != null
+            && Checkout().CheckerQueue[0].Status == Customer.STATUS_CHECKERACCOUNTS);
+        Customer head = Checkout().CheckerQueue[0];
+        float seconds = head.CheckProgressTime;
+        while (head.CashierQueueOrder == 0 && seconds < 100)
+        {
+            host.Run("wait 0.05");
+            seconds += 0.05f;
+        }
+        return seconds;
+    }
+
+    [Fact]
+    public void FastTrackCashierShortensTheCheckoutByItsRatio()
+    {
+        GameHost host = Market(NewSave());
+        GameData data = GameData.Instance;
+        float normal = data.CashierHandleTime(0);
+        Assert.InRange(PaySeconds(host), normal - 0.11f, normal + 0.11f);
+        data.FastTrackCashierIsTrue();
+        float fast = normal * data.FastTrackCashierTime / data.NormalfastTrackCashierTime;
+        Assert.True(fast < normal);
+        Assert.InRange(PaySeconds(host), fast - 0.11f, fast + 0.11f);
+    }
+}
