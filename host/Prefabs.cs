@@ -234,7 +234,7 @@ static class Prefabs
             Transform grid = child.transform.Find("Scroll View/Viewport/Content/grid" + i);
             grid.Find("Button").GetComponent<Button>().onClick.AddPersistentListener<int>(o.Build, i);
             typeof(UI_Office).GetField("cost" + i).SetValue(o, grid.Find("Button/cost").GetComponent<Text>());
-            typeof(UI_Office).GetField("bt" + i).SetValue(o, grid.gameObject);
+            typeof(UI_Office).GetField("bt" + i).SetValue(o, grid.Find("bt").gameObject);
         }
     }
 

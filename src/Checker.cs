@@ -50,7 +50,7 @@ public class Checker : MonoBehaviour
     public float PayTime()
     {
         GameData data = GameData.Instance;
-        return HandleTime * (false ? data.FastTrackCashierTime / data.NormalfastTrackCashierTime : 1f);
+        return HandleTime * (data.FastTrackCashier ? data.FastTrackCashierTime / data.NormalfastTrackCashierTime : 1f);
     }
 
     private void Update()

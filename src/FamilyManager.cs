@@ -45,14 +45,19 @@ public class FamilyManager : MonoBehaviour
     public void CreatorFamily()
     {
         isCreate = true;
-        // A car read back from the save in the middle of a drive has no leg running: it goes on
-        // to its next point, or, on its way out, leaves at once.
+        // A car read back from the save has lost its running leg or pending call: in the middle of
+        // a drive it goes on to its next point, parked it lets its shoppers out if they were not
+        // yet, and on its way out it leaves at once.
         for (int i = FamilyList.Count - 1; i >= 0; i--)
         {
             Family family = FamilyList[i].GetComponent<Family>();
             if (family.QueueOrder == -1 && family.isParking && family.isMoving)
             {
                 family.RunRoad(family.RunPosGo[family.aiIndex]);
+            }
+            else if (family.MoveInUndergroundStatus == 4 && family.isMoveOutPark == 0 && family.Customers[0].GetComponent<Customer>().PosStatus != 1)
+            {
+                family.MoveOutCar();
             }
             else if (family.isMoveOutPark == 2)
             {

@@ -1778,9 +1778,9 @@ public class UI_Area : MonoBehaviour
         SalaryGrade.text = (salarySlider.value / 5) + "";
         percentNumText.text = salarySlider.value + "";
         SalaryUpdateCost.text = FormatChange.instance.NumberFormatChange(SalaryUpdateCostNum(id).ToString());
+        updateCost.text = FormatChange.instance.NumberFormatChange(UpdateCost(id));
         TotalNum(id);
         TotalPriceNum.text = FormatChange.instance.NumberFormatChange(TotalNum(id));
-        updateCost.text = FormatChange.instance.NumberFormatChange(UpdateCost(id));
         CashierNum.text = GameData.instance.AreaCashierNum[id - 1] + "";
         ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
         Time.text = Math.Round((60f / (((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * (1 + GameData.instance.epicTimes[id + 1]))), 2).ToString();

@@ -30,6 +30,9 @@ public class UI_NewCity : MonoBehaviour
         }
         GameData.Instance.CityCounter++;
         GameData.Instance.WriteMapTimes();
+        // The new city starts with one open area, as updateCity starts it with one shop.
+        GameData.Instance.CounterNum = 1;
+        GameData.Instance.WriteCountNum();
         UI_MainMenu.Instance.UpdateCity();
         GameData.Instance.WriteAll();
         Close();

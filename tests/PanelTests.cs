@@ -64,10 +64,11 @@ public class PanelTests
         Assert.Equal("0.42", a.ServeredNum.text);
         Run(h, "hold UpdateCashier/BT_update 0.5");
         Assert.True(GameData.Instance.itemCurrentLevel[6] > 4);
-        // Switching into an area with all 5 hired shows that area.
+        // Switching into an area with all 5 hired shows that area and its profit.
         GameData.Instance.AreaCashierNum[5] = 5;
         Run(h, "click BT_GoLeft");
         Assert.Equal("化妆品码头", a.AreaName.text);
+        Assert.Equal(FormatChange.instance.NumberFormatChange(GameData.Instance.AreaProfit[5].ToString()), a.TotalPriceNum.text);
         GameData.Instance.Cash = 1;
         Pays(h, "click SalaryUpdate/BT_update", 0);
     }
