@@ -9,15 +9,17 @@ public class PanelTests
 {
     static BigInteger Cash => GameData.Instance.Cash;
 
-    static GameHost Start(string cash, int city = 1)
+    // away: the last save was days ago (day 0) and the offline panel is left open.
+    static GameHost Start(string cash, int city = 1, int diamonds = 0, bool away = false)
     {
         string save = Path.Combine(Path.GetTempPath(), "panels-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(save);
-        File.WriteAllText(Path.Combine(save, "SaveFile.es3"), "{\"CurTeachStep\":49,\"launch\":1,\"CurrentCityCounter\":" + city + "}");
+        File.WriteAllText(Path.Combine(save, "SaveFile.es3"), "{\"CurTeachStep\":49,\"launch\":1," + (away ? "\"Day1\":0," : "") + "\"CurrentCityCounter\":" + city + "}");
         File.WriteAllText(Path.Combine(save, "CurrentCash.txt"), "{\"Cash\":\"" + cash + "\"}");
+        File.WriteAllText(Path.Combine(save, "CurrentDiamond.txt"), "{\"Diamond\":\"" + diamonds + "\"}");
         GameHost host = new GameHost(save);
         Run(host, "wait 6");
-        Run(host, "click UI_offline/BT_Back");
+        if (!away) Run(host, "click UI_offline/BT_Back");
         return host;
     }
 
@@ -36,6 +38,12 @@ public class PanelTests
         Run(host, command);
         Assert.Equal(before - price, Cash);
     }
+
+    static BigInteger Diamonds => GameData.Instance.Diamond;
+
+    // An ad reward of either kind: 30 diamonds, or at least 90 s of income besides the ad's bonus.
+    static bool Rewarded(BigInteger cash, BigInteger diamonds) =>
+        Diamonds > diamonds || Cash - cash >= GameData.Instance.FixProfitPerMin() + GameData.Instance.ProfitPerMin() * 3 / 2;
 
     static T Panel<T>(string name) where T : Component => GameObject.Find(name + "(Clone)").GetComponent<T>();
 
@@ -186,5 +194,89 @@ public class PanelTests
         Assert.Equal(2, GameData.Instance.adTimes);
         Run(new GameHost(Application.persistentDataPath), "wait 6");
         Assert.Equal(2, GameData.Instance.adTimes);
+    }
+
+    // Away for a day, the pay is capped at 120 minutes of 60 a minute; an ad adds half a minute's.
+    [Theory]
+    [InlineData("BT_Back", 0, 7200, 0)]
+    [InlineData("BT_video", 0, 14430, 0)]
+    [InlineData("BT_useDiamond", 20, 21600, 20)]
+    [InlineData("BT_useDiamond", 19, 0, 0)]
+    public void OfflineProfitPaysTheClaimChosen(string button, int diamonds, int paid, int spent)
+    {
+        GameHost h = Start("1000", 1, diamonds, true);
+        Pays(h, "click UI_offline/" + button, -paid);
+        Assert.Equal(diamonds - spent, Diamonds);
+        Assert.Equal(paid == 0, Run(h, "screen").Contains("UI_offline"));
+    }
+
+    [Fact]
+    public void MissionRewardPaysAndIsCounted()
+    {
+        GameHost h = Start("100000");
+        Run(h, "click shop_0/shop_1_1");
+        Run(h, "hold UpdateCashier/BT_update 3");
+        Run(h, "click UI_Area/BT_Back");
+        Run(h, "click BG/BT_Task");
+        // Mission 1: produce at level 25 pays 500 cash.
+        Pays(h, "click UI_task/getReward", -500);
+        Assert.Equal(1, ES3.Load<int>("completeCount", 0));
+    }
+
+    [Fact]
+    public void BonusEventsGiveTheirRewards()
+    {
+        GameHost h = Start("100000");
+        BuildAreas(h, 2);
+        BigInteger cash = Cash, diamonds = Diamonds;
+        Run(h, "click Event/AdvertisementEvent");
+        Run(h, "click UI_OtherAd/BG/BT_watchVideo");
+        Assert.True(Rewarded(cash, diamonds));
+        // The bus shows from 10 s, express checkout from 50 s, fast cashier from 90 s, each for 60 s.
+        Run(h, "wait 20");
+        // The bus stop lies far from the market: none of the shoppers has gone in 10 s.
+        BusManager.Instance.transform.Find("FromBusStopToMarket/1/1").position = new UnityEngine.Vector3(1000, 0, 0);
+        Run(h, "click Event/BusEvent");
+        Run(h, "click UI_extra_customer/BG/BT_watchVideo");
+        Run(h, "wait 10");
+        Assert.Equal(50, BusManager.Instance.CustomerList.Count);
+        Run(h, "wait 30");
+        Run(h, "click Event/ExpressCheckoutEvent");
+        Run(h, "click UI_quick_checkOut/BG/BT_watchVideo");
+        Assert.True(GameData.Instance.ExpressCheckout);
+        Run(h, "wait 35");
+        Run(h, "click Event/FastTrackCashierEvent");
+        Run(h, "click UI_fast_cashier/BG/BT_watchVideo");
+        Assert.True(GameData.Instance.FastTrackCashier);
+    }
+
+    [Fact]
+    public void VipCarStopsAndItsOfferPays()
+    {
+        GameHost h = Start("1000");
+        Run(h, "wait 5");
+        BigInteger cash = Cash, diamonds = Diamonds;
+        Run(h, "click VipCar");
+        Assert.Contains("UI_VIP", Run(h, "screen"));
+        Run(h, "click UI_VIP/BG/BT_watchVideo");
+        Assert.True(Rewarded(cash, diamonds));
+    }
+
+    [Fact]
+    public void CameraPansEscapeQuitsAndATallScreenLiftsTheMenu()
+    {
+        GameHost h = Start("1000");
+        UnityEngine.Vector3 cam = Camera.main.transform.position;
+        // Dragging down moves the camera along -x+z by drag * dt / 1.41.
+        Run(h, "drag 0 -100");
+        Assert.Equal(-3.55, Camera.main.transform.position.x - cam.x, 2);
+        Assert.Equal(3.55, Camera.main.transform.position.z - cam.z, 2);
+        Run(h, "key Escape");
+        Assert.True(h.Done);
+        // The menu rises by half the screen's height past 1136 * 1080 / 640.
+        h = new GameHost(Application.persistentDataPath, 1080, 2340);
+        Run(h, "wait 6");
+        Engine.SetScreen(1080, 1920);
+        Assert.Equal(211, UI_MainMenu.Instance.transform.position.y);
     }
 }
