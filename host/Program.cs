@@ -107,7 +107,7 @@ public class GameHost
     {
         if (phase == TouchPhase.Began) finger = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
         finger += delta;
-        Engine.SetTouches(new UnityEngine.Touch { fingerId = 0, position = finger, deltaPosition = delta, phase = phase, tapCount = 1 });
+        Engine.SetTouches(new UnityEngine.Touch { position = finger, deltaPosition = delta, phase = phase });
         Frames(1);
     }
 

@@ -8,7 +8,6 @@ namespace Pathfinding
     {
         public float maxSpeed = 5f;
         public float endReachedDistance = 0.2f;
-        public bool canMove = true;
         bool hasDestination;
         Vector3 target;
 
@@ -23,7 +22,7 @@ namespace Pathfinding
 
         void Update()
         {
-            if (!canMove || !hasDestination) return;
+            if (!hasDestination) return;
             Vector3 p = transform.position;
             if (p == target) return;
             Vector3 ahead = new Vector3(target.x, p.y, target.z);

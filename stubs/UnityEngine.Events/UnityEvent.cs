@@ -21,12 +21,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		[SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
-		private List<UnityAction> m_Calls;
-
-		protected List<UnityAction> Calls => m_Calls ??= new List<UnityAction>();
-
-		public void RemoveAllListeners() => Calls.Clear();
-
 		// Stands in for the inspector wiring (UnityEventTools.AddPersistentListener): the call is kept
 		// as target + method name, so a clone of the owner calls the clone's counterpart.
 		protected void AddPersistent(Delegate call, object argument)
@@ -36,7 +30,7 @@ namespace UnityEngine.Events
 			(m_PersistentCalls ??= new List<PersistentCall>()).Add(new PersistentCall { target = target, methodName = call.Method.Name, argument = argument });
 		}
 
-		// Persistent calls first (a destroyed target is skipped), then the runtime listeners.
+		// The persistent calls in order (a destroyed target is skipped).
 		protected void InvokeAll()
 		{
 			if (m_PersistentCalls != null)
@@ -52,15 +46,12 @@ namespace UnityEngine.Events
 					m.Invoke(c.target, BindingFlags.DoNotWrapExceptions, null, c.argument == null ? null : new[] { c.argument }, null);
 				}
 			}
-			foreach (UnityAction a in Calls.ToArray()) a();
 		}
 	}
 
 	[Serializable]
 	public class UnityEvent : UnityEventBase
 	{
-		public void AddListener(UnityAction call) => Calls.Add(call);
-		public void RemoveListener(UnityAction call) => Calls.Remove(call);
 		public void AddPersistentListener(UnityAction call) => AddPersistent(call, null);
 		public void AddPersistentListener<T>(UnityAction<T> call, T argument) => AddPersistent(call, argument);
 		public void Invoke() => InvokeAll();

@@ -34,17 +34,14 @@ namespace UnityEngine.UI
 	// Pressing a selectable selects it in the EventSystem (UICashier reads the selection).
 	public class Selectable : UIBehaviour, IPointerDownHandler
 	{
-		[SerializeField] private bool m_Interactable = true;
 		private Image m_Image;
 
-		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-
 		// The target graphic: the Image on the same object, as the editor wires it.
-		public Image image { get => m_Image != null ? m_Image : (m_Image = GetComponent<Image>()); set => m_Image = value; }
+		public Image image => m_Image != null ? m_Image : (m_Image = GetComponent<Image>());
 
 		public virtual void OnPointerDown(PointerEventData eventData)
 		{
-			if (IsActive() && m_Interactable) EventSystem.current.SetSelectedGameObject(gameObject);
+			if (IsActive()) EventSystem.current.SetSelectedGameObject(gameObject);
 		}
 	}
 
@@ -57,7 +54,7 @@ namespace UnityEngine.UI
 
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (IsActive() && interactable) m_OnClick.Invoke();
+			if (IsActive()) m_OnClick.Invoke();
 		}
 	}
 

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public Transform transform => gameObject?.transform;
 		public override string name { get => gameObject?.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-		public bool CompareTag(string t) => gameObject.CompareTag(t);
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();

@@ -29,7 +29,6 @@ namespace UnityEngine
 		public Transform transform { get; internal set; }
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 		public bool CompareTag(string t) => tag == t;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && !destroyed && (transform.parent == null ? sceneId != Engine.TEMPLATE : transform.parent.gameObject.activeInHierarchy);

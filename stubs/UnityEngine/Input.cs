@@ -1,4 +1,4 @@
-// Plain stand-in for Unity's UnityEngine.Input (touches, keys, mouse fed by the host for one frame), Touch, TouchPhase, KeyCode.
+// Plain stand-in for Unity's UnityEngine.Input (touches and keys fed by the host for one frame), Touch, TouchPhase, KeyCode.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,10 +7,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -26,30 +24,20 @@ namespace UnityEngine
 	{
 		internal static Touch[] nextTouches;
 		internal static readonly List<KeyCode> nextKeys = new List<KeyCode>();
-		internal static bool? nextMouse;
-		static Touch[] current = new Touch[0];
+		static Touch[] current = System.Array.Empty<Touch>();
 		static readonly List<KeyCode> keys = new List<KeyCode>();
-		static bool mouse, mouseBefore;
 
 		internal static void BeginFrame()
 		{
-			current = nextTouches ?? new Touch[0]; nextTouches = null;
+			current = nextTouches ?? System.Array.Empty<Touch>(); nextTouches = null;
 			keys.Clear(); keys.AddRange(nextKeys); nextKeys.Clear();
-			mouseBefore = mouse; mouse = nextMouse ?? false; nextMouse = null;
 		}
-		internal static void EndFrame() { current = new Touch[0]; keys.Clear(); }
+		internal static void EndFrame() { current = System.Array.Empty<Touch>(); keys.Clear(); }
 
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static int touchCount => current.Length;
 		public static Touch[] touches => (Touch[])current.Clone();
-		public static Touch GetTouch(int index) => current[index];
 		/// <summary>A key the host pressed is down, held and released within that one frame.</summary>
-		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
-		public static bool GetKey(KeyCode key) => keys.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => keys.Contains(key);
-		public static Vector3 mousePosition { get; internal set; }
-		public static bool GetMouseButton(int button) => button == 0 && mouse;
-		public static bool GetMouseButtonDown(int button) => button == 0 && mouse && !mouseBefore;
-		public static bool GetMouseButtonUp(int button) => button == 0 && !mouse && mouseBefore;
 	}
 }

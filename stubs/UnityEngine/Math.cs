@@ -90,7 +90,6 @@ namespace UnityEngine
 			set => this = Euler(value);
 		}
 		static float Wrap(float a) { a %= 360; if (a < 0) a += 360; return MathF.Abs(a - 360) < 1e-4f ? 0 : a; }
-		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
 			if (forward.sqrMagnitude < 1e-10f) return identity;

@@ -20,7 +20,6 @@ namespace UnityEngine
 	{
 		public static void Log(object m) => Console.Error.WriteLine(m);
 		public static void LogWarning(object m) => Console.Error.WriteLine("Warning: " + m);
-		public static void LogError(object m) => Console.Error.WriteLine("Error: " + m);
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -74,13 +73,11 @@ namespace UnityEngine
 	/// <summary>Reads a local file at once.</summary>
 	public class WWW : IDisposable
 	{
-		public readonly string url;
 		public bool isDone => true;
 		public byte[] bytes { get; }
 		public string error { get; }
 		public WWW(string url)
 		{
-			this.url = url;
 			string p = url.StartsWith("file://") ? url.Substring(7) : url;
 			try { bytes = File.ReadAllBytes(p); } catch (Exception e) { error = e.Message; bytes = new byte[0]; }
 		}
@@ -118,32 +115,27 @@ namespace UnityEngine
 		public void Move(Vector3 motion) { transform.position += motion; }
 	}
 
-	/// <summary>Plays nothing; keeps its play state.</summary>
+	/// <summary>Plays nothing.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip; public bool loop;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
 	}
 
-	/// <summary>Plain play state; nothing moves.</summary>
+	/// <summary>Nothing moves.</summary>
 	public class Animation : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public bool Play() => isPlaying = true;
-		public bool Play(string name) => isPlaying = true;
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
-	/// <summary>Plain play state; emits nothing.</summary>
+	/// <summary>Emits nothing.</summary>
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }

@@ -13,7 +13,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal string method;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done, endOfFrame;
@@ -37,15 +36,13 @@ namespace UnityEngine
 		internal void EngSleep() { if (engEnabled) { engEnabled = false; EngCall("OnDisable"); } }
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			var m = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1) ?? Engine.FindMethod(GetType(), methodName, 1);
+			var m = Engine.FindMethod(GetType(), methodName, 0) ?? Engine.FindMethod(GetType(), methodName, 1);
 			if (m == null) { Engine.Report("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var args = m.GetParameters().Length == 0 ? null : new[] { value };
+			var args = m.GetParameters().Length == 0 ? null : new object[1];
 			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in Engine.coroutines) if (c.owner == this && c.routine == routine) c.done = true; }
 		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.done = true; }
 		public void StopCoroutine(string methodName) { foreach (var c in Engine.coroutines) if (c.owner == this && c.method == methodName) c.done = true; }
 		public void StopAllCoroutines() { foreach (var c in Engine.coroutines) if (c.owner == this) c.done = true; }

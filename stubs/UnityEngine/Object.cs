@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal bool destroyed;
 		internal Object CloneShallow() => (Object)MemberwiseClone();
 		public virtual string name { get => objName; set => objName = value; }
-		public int GetInstanceID() => RuntimeHelpers.GetHashCode(this);
 
 		static bool Dead(Object o) => (object)o == null || o.destroyed;
 		public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);

@@ -86,7 +86,6 @@ namespace UnityEngine
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
 		}
 
-		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
 		public void LookAt(Vector3 target) => LookAt(target, Vector3.up);
 		public void LookAt(Vector3 target, Vector3 up) { if (target != position) rotation = Quaternion.LookRotation(target - position, up); }
 		public void Translate(Vector3 v) => Translate(v, Space.Self);

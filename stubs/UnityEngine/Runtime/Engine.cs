@@ -30,9 +30,7 @@ namespace UnityEngine
 		public static void LoadScene(string name) { loads.Clear(); ActivateScene(name); }
 		public static void SetTouches(params Touch[] touches) => Input.nextTouches = touches;
 		public static void PressKey(KeyCode key) => Input.nextKeys.Add(key);
-		public static void SetMouse(Vector3 position, bool buttonDown) { Input.mousePosition = position; Input.nextMouse = buttonDown; }
 		public static List<GameObject> Roots() => objects.FindAll(g => !g.destroyed && g.transform.parent == null && g.sceneId != TEMPLATE);
-		public static bool IsLayout(GameObject go) => go.layout;
 
 		public static void Frame()
 		{
@@ -150,7 +148,7 @@ namespace UnityEngine
 				Report("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, routine = routine, method = method };
+			var c = new Coroutine { owner = owner, method = method };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Resume(c);
@@ -334,7 +332,7 @@ namespace UnityEngine
 			GameObject Copy(GameObject s, Transform p)
 			{
 				var g = new GameObject(s.name, s.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
-				g.layout |= s.layout; g.tag = s.tag; g.layer = s.layer; g.active = s.active;
+				g.layout |= s.layout; g.tag = s.tag; g.active = s.active;
 				map[s] = g; map[s.transform] = g.transform;
 				g.transform.localPosition = s.transform.localPosition; g.transform.localRotation = s.transform.localRotation; g.transform.localScale = s.transform.localScale;
 				if (s.transform is RectTransform) pairs.Add((s.transform, g.transform));
