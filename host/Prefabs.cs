@@ -161,6 +161,7 @@ static class Prefabs
     {
         UI_MainMenu m = go.AddComponent<UI_MainMenu>();
         m.Task = Btn(go, "BG/BT_Task", m.TaskClick);
+        go.transform.Find("BG/BT_Task/complete").gameObject.SetActive(false);
         m.NewCity = Btn(go, "BG/BT_NewCity", m.NewCityClick);
         m.Manager = Btn(go, "BG/BT_Manager", m.ManagerClick);
         m.Settings = Btn(go, "BG/BT_Settings", m.SettingsClick);
@@ -217,6 +218,8 @@ static class Prefabs
         Btn(go, "BT_Back", a.Back);
         LongPress(go, "UpdateCashier/BT_update", "itemUpdate").AddPersistentListener(a.UpdateCashier);
         Btn(go, "EmployCashier/BT_update", a.EmployCashier);
+        // The hire price's label, which the panel shows and hides by GameObject.Find.
+        go.transform.Find("EmployCashier/BT_update/CostText").GetComponent<Text>();
         Btn(go, "SalaryUpdate/BT_update", a.SalaryUpdate);
         Btn(go, "BT_GoLeft", a.GoLeft);
         Btn(go, "BT_GoRight", a.GoRight);
@@ -256,6 +259,7 @@ static class Prefabs
         Btn(go, "bt_back", f.Back);
         Btn(go, "bt_shop", f.OpenShop);
         f.canClick = Btn(go, "canClick", f.ClickAddDiamond).gameObject;
+        f.canClick.SetActive(false);
         f.canNotClick = go.transform.Find("canNotClick").gameObject;
         // The shop: one button per home item, each passing itself to Update.
         f.shopGameObject = go.transform.Find("Shop").gameObject;

@@ -31,6 +31,10 @@ static class Scenes
     {
         GameObject cam = new GameObject("Main Camera", typeof(Camera));
         cam.tag = "MainCamera";
+        // Over the market, inside the bounds AndroidTouch keeps the camera in.
+        cam.transform.position = new Vector3(50, 50, -50);
+        // The camera follows no one until AndroidTouch.SetTransform.
+        Engine.LeaveEmpty(typeof(AndroidTouch), "playerTransform");
         cam.AddComponent<AndroidTouch>();
         new GameObject("Sound").AddComponent<Sound>();
         Canvas();

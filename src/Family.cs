@@ -1174,7 +1174,7 @@ public class Family : MonoBehaviour
         aiIndex = 1;
     }
     /// <summary>
-    /// Runs for every car when the lot is upgraded. isStop stops the shopper release from counting
+    /// Runs for every car when the lot is upgraded. For a car holding a space, isStop stops the shopper release from counting
     /// the space a second time. Cars already following the road are parked at once, and cars that
     /// are leaving are removed. A car still moving toward its space has its space returned and is
     /// removed 0.2 s later.
@@ -1182,7 +1182,7 @@ public class Family : MonoBehaviour
     public void UpdateParkingdEvent()
     {
 
-        isStop = true;
+        isStop = ParkingLot != -1;
         if (MoveInUndergroundStatus == 0)
         {
             if (QueueOrder == -1)

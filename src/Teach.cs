@@ -10,7 +10,7 @@ public class Teach : MonoBehaviour
     public static Teach Instance;
 
     // Steps at which closing the parking panel leaves touch control on.
-    public enum Status { ONTEACH9 = 9, ONTEACH30 = 30, ONTEACH35 = 35 }
+    public enum Status { ONTEACH9 = 34, ONTEACH30 = 40, ONTEACH35 = 49 }
 
     public int CurTeachStatus { get; set; }
 

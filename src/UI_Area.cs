@@ -103,8 +103,9 @@ public class UI_Area : MonoBehaviour
     private int[] salaryNum = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 };
     //对应顾客数量
     private int[] cashierNum = { 1, 2, 3, 4, 5 };
-    //每隔300秒提供服务
-    private int[] constant = { 300, 300, 300, 300, 300, 300, 300, 300, 300, 300, 300 };
+    // Seconds per sale of one salesperson: 60 / constant is each area's base rate a minute, as
+    // UI_Office sets it (30 for produce).
+    private int[] constant = { 2, 3, 8, 10, 25, 120, 600, 1800, 7200, 14400, 28800 };
     //切换页面按钮
     public Button BTLeft;
     public Button BTRight;
@@ -163,15 +164,12 @@ public class UI_Area : MonoBehaviour
     /// </summary>
     public void init()
     {
-        // Must run first because it fills datalist, which the name, grade and times lines below
-        // read.
+        // Must run first because it fills datalist, which ItemNameText below reads.
         LoadAreaData();
         // Wages go up in steps of 5 up to 500, so the slider holds the raw wage value rather than
         // the step count.
         salarySlider.maxValue = 500;
         AreaName.text = area[id - 1];
-        //名称说明
-        ItemName.text = datalist[id - 1].NAME;
 
         areaImage = transform.Find("areaImage").GetComponent<Image>();
 
@@ -203,14 +201,11 @@ public class UI_Area : MonoBehaviour
 
         ItemGrade.text = GameData.instance.itemCurrentLevel[id - 1].ToString();
 
-        NextItemGradeText.text = datalist[id - 1].GRADE.ToString();
-
         FloorPrice.text = FormatChange.instance.NumberFormatChange(floorCost[id - 1]);
         CashierNum.text = GameData.instance.AreaCashierNum[id - 1].ToString();
 
-        ItemNameText(id);
+        ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         SaveItemName();
-        AdditionTimesText.text = datalist[id - 1].TIMES.ToString();
 
 
         TotalPriceNum.text = FormatChange.instance.NumberFormatChange(GameData.instance.AreaProfit[id - 1].ToString());
@@ -228,13 +223,13 @@ public class UI_Area : MonoBehaviour
         }
 
         // Customers per minute = (base rate + wage bonus) × cashiers × (1 + bonus). The base rate
-        // is 60 / 300 = 0.2 per cashier. Each wage step of 5 adds 5% of that. Example: wage 50
-        // gives 0.2 + 0.2×0.05×10 = 0.3; with 2 cashiers and a bonus of 0 this is 0.6. The bonus
-        // is read at epicTimes[id + 1], which is epicTimes[2..12] for districts 1..11.
+        // is 60 / constant, 30 per cashier for produce. Each wage step of 5 adds 5% of that.
+        // Example: wage 50 gives 30 + 30×0.05×10 = 45; with 2 cashiers and a bonus of 0 this is
+        // 90. The bonus is read at epicTimes[id + 1], which is epicTimes[2..12] for districts 1..11.
         ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * GameData.instance.AreaCashierNum[id - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
 
         // Service time in seconds for one customer by one cashier, which is 60 / per-cashier rate.
-        // With the numbers above this is 60 / 0.3 = 200.
+        // With the numbers above this is 60 / 45 = 1.33.
         Time.text = Math.Round((60f / (((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * (1 + GameData.instance.epicTimes[id + 1]))), 2).ToString();
 
         // The read loop runs inside the first step of the coroutine, and StartCoroutine executes
@@ -1048,16 +1043,12 @@ public class UI_Area : MonoBehaviour
             // In the first tier the bar is not offset by the tier start.
             ItemSlider.maxValue = datalist[1].GRADE - datalist[0].GRADE;
             ItemSlider.value = GameData.instance.itemCurrentLevel[id - 1];
-            // The labels for the first tier are written only at exactly level 1.
-            if (curLevel == 1)
-            {
-                ItemName.text = datalist[0].NAME;
-                AdditionTimesText.text = FormatChange.instance.NumberFormatChange(datalist[0].TIMES.ToString());
-                ItemDes.text = datalist[0].DESCRIPTION;
-                NextItemGradeText.text = datalist[1].GRADE.ToString();
-                ItemSprite.sprite = CurrretSprite[0];
-                GameData.instance.StastisticsSprite[id - 1] = ItemSprite.sprite;
-            }
+            ItemName.text = datalist[0].NAME;
+            AdditionTimesText.text = FormatChange.instance.NumberFormatChange(datalist[0].TIMES.ToString());
+            ItemDes.text = datalist[0].DESCRIPTION;
+            NextItemGradeText.text = datalist[1].GRADE.ToString();
+            ItemSprite.sprite = CurrretSprite[0];
+            GameData.instance.StastisticsSprite[id - 1] = ItemSprite.sprite;
             return datalist[0].NAME;
         }
 
@@ -1248,6 +1239,7 @@ public class UI_Area : MonoBehaviour
         {
 
             ItemName.text = datalist[16].NAME;
+            AdditionTimesText.text = FormatChange.instance.NumberFormatChange(datalist[16].TIMES.ToString());
             ItemDes.text = datalist[16].DESCRIPTION;
             NextItemGradeText.text = datalist[17].GRADE.ToString();
             ItemSlider.maxValue = datalist[17].GRADE - datalist[16].GRADE;
@@ -1260,6 +1252,7 @@ public class UI_Area : MonoBehaviour
         {
 
             ItemName.text = datalist[17].NAME;
+            AdditionTimesText.text = FormatChange.instance.NumberFormatChange(datalist[17].TIMES.ToString());
             ItemDes.text = datalist[17].DESCRIPTION;
             // At the cap the "next" level shown is the last tier itself, and the bar stays at the
             // final span.
@@ -1503,6 +1496,8 @@ public class UI_Area : MonoBehaviour
                 GameData.instance.AreaCashierNum[id - 1]++;
                 CashierNum.text = GameData.instance.AreaCashierNum[id - 1].ToString();
                 MarketManager.Instance.addShopSalesperson(id - 1);
+                // Back saves the new rate stored below.
+                isUp = Math.Max(isUp, 1);
                 //雇佣后数据增加
                 ButtonState();
             }
@@ -1522,6 +1517,7 @@ public class UI_Area : MonoBehaviour
         EmployCost(GameData.instance.AreaCashierNum[id - 1]);
         GameData.instance.WriteAreaCashierNum();
         ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * GameData.instance.AreaCashierNum[id - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
+        GameData.instance.CustomerCapacity[id - 1] = HandleTime(id - 1);
 
         Time.text = Math.Round((60f / (((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * (1 + GameData.instance.epicTimes[id + 1]))), 2).ToString();
 
@@ -1614,8 +1610,8 @@ public class UI_Area : MonoBehaviour
         }
         ServeredNum.text = Math.Round((((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * cashierNum[GameData.instance.AreaCashierNum[id - 1] - 1] * (1 + GameData.instance.epicTimes[id + 1])), 2).ToString();
 
-        // The stored capacity is parsed back from the rounded label, so it keeps 2 decimal places.
-        GameData.instance.CustomerCapacity[id - 1] = float.Parse(ServeredNum.text);
+        // The stored capacity is the label's rate before rounding, so areas 10 and 11 keep theirs.
+        GameData.instance.CustomerCapacity[id - 1] = HandleTime(id - 1);
         Time.text = Math.Round((60f / (((60f / constant[id - 1]) + ((60f / constant[id - 1]) * 0.05f * GameData.instance.salaryNum[id - 1] / 5f)) * (1 + GameData.instance.epicTimes[id + 1]))), 2).ToString();
 
 
@@ -1813,47 +1809,47 @@ public class UI_Area : MonoBehaviour
     {
         if (id == 1)
         {
-            GameData.instance.AreaName[0] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[0] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 2)
         {
-            GameData.instance.AreaName[1] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[1] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 3)
         {
-            GameData.instance.AreaName[2] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[2] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 4)
         {
-            GameData.instance.AreaName[3] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[3] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 5)
         {
-            GameData.instance.AreaName[4] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[4] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 6)
         {
-            GameData.instance.AreaName[5] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[5] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 7)
         {
-            GameData.instance.AreaName[6] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[6] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 8)
         {
-            GameData.instance.AreaName[7] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[7] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 9)
         {
-            GameData.instance.AreaName[8] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[8] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 10)
         {
-            GameData.instance.AreaName[9] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[9] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
         if (id == 11)
         {
-            GameData.instance.AreaName[10] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
+            GameData.instance.ItemName[10] = ItemNameText(GameData.instance.itemCurrentLevel[id - 1]);
         }
     }
 
@@ -1890,6 +1886,6 @@ public class UI_Area : MonoBehaviour
     //加载顾客数据
     public float HandleTime(int id)
     {
-        return ((60f / this.constant[id]) + ((60f / this.constant[id]) * 0.05f * GameData.instance.salaryNum[id] / 5f)) * this.cashierNum[id] * (1 + GameData.instance.epicTimes[id + 2]);
+        return ((60f / this.constant[id]) + ((60f / this.constant[id]) * 0.05f * GameData.instance.salaryNum[id] / 5f)) * GameData.instance.AreaCashierNum[id] * (1 + GameData.instance.epicTimes[id + 2]);
     }
 }

@@ -609,6 +609,7 @@ public class UI_FamilySystem : MonoBehaviour
         m.AD.SetActive(true);
         m.WatchVideo.gameObject.SetActive(!GameData.Instance.IsOPPO);
         m.FamilyTag();
+        m.Gemstone.text = "" + GameData.instance.gemstone;
         AndroidTouch.Instance.IsShowFamily = true;
         AndroidTouch.Instance.IsCanControol = true;
         UICalledManager.Instance.OpenUIID = -1;

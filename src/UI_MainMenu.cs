@@ -240,6 +240,8 @@ public class UI_MainMenu : MonoBehaviour {
 			GameData.instance.adTimes = 1;
 			//写一个广告次数（GameData.instance.adTimes发生了变化，所以要写进文本里，覆盖原来的数据）
 			GameData.instance.WriteAdTimes();
+			GameData.instance.AdDurantionTime = 0;
+			GameData.instance.WriteADtime();
 		}
 		
 		familyTime =GameData.instance.time;
@@ -340,6 +342,7 @@ public class UI_MainMenu : MonoBehaviour {
 			familyTime -= GameData.instance.TimeDifference*60;
 		}
 
+		GameData.instance.time = familyTime;
 		GameData.instance.WriteFamilyTime();
 		while (familyTime > 0)
 		{

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// One row of the statistics panel: an open area's names (GameData.AreaName, which the area panel
-/// keeps at its current item, and ItemName), its item icon and its profit per minute, the area's
+/// One row of the statistics panel: an open area's name (GameData.AreaName), its current item
+/// (ItemName, which the area panel keeps), its item icon and its profit per minute, the area's
 /// share of GameData.ProfitPerMin.
 /// </summary>
 public class UI_Stastistics_Grid : MonoBehaviour {

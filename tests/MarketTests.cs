@@ -90,6 +90,23 @@ public class MarketTests
         Assert.Single(shop.Salesperson);
     }
 
+    [Fact]
+    public void ACarBackFromThePoolCountsItsLotAfterALotUpgrade()
+    {
+        GameHost host = Market(NewSave());
+        Until(host, () => FamilyManager.Instance.FamilyList.Count > 0);
+        UnityEngine.Transform first = FamilyManager.Instance.FamilyList[0].transform;
+        // The lot grows while a car that has left waits in the pool, to come again.
+        Until(host, () => !FamilyManager.Instance.SpawnPool.IsSpawned(first));
+        host.Run("click parking");
+        host.Run("click BT_ParkingUpdate");
+        host.Run("click UI_Parking/BT_Back");
+        Until(host, () => FamilyManager.Instance.SpawnPool.IsSpawned(first));
+        FamilyManager.Instance.ControlFirstCusmoter(false);
+        Until(host, () => FamilyManager.Instance.FamilyList.Count == 0);
+        Assert.Equal("12", FamilyManager.Instance.RemainNumText.text);
+    }
+
     // Seconds the next shopper to reach the head of the checkout takes to pay.
     static float PaySeconds(GameHost host)
     {

@@ -9,12 +9,12 @@ public class PanelTests
 {
     static BigInteger Cash => GameData.Instance.Cash;
 
-    // away: the last save was days ago (day 0) and the offline panel is left open.
-    static GameHost Start(string cash, int city = 1, int diamonds = 0, bool away = false)
+    // away: the last save was days ago (day 0) and the offline panel is left open; keys: more saved values.
+    static GameHost Start(string cash, int city = 1, int diamonds = 0, bool away = false, string keys = "")
     {
         string save = Path.Combine(Path.GetTempPath(), "panels-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(save);
-        File.WriteAllText(Path.Combine(save, "SaveFile.es3"), "{\"CurTeachStep\":49,\"launch\":1," + (away ? "\"Day1\":0," : "") + "\"CurrentCityCounter\":" + city + "}");
+        File.WriteAllText(Path.Combine(save, "SaveFile.es3"), "{\"CurTeachStep\":49,\"launch\":1," + keys + (away ? "\"Day1\":0," : "") + "\"CurrentCityCounter\":" + city + "}");
         File.WriteAllText(Path.Combine(save, "CurrentCash.txt"), "{\"Cash\":\"" + cash + "\"}");
         File.WriteAllText(Path.Combine(save, "CurrentDiamond.txt"), "{\"Diamond\":\"" + diamonds + "\"}");
         GameHost host = new GameHost(save);
@@ -65,11 +65,11 @@ public class PanelTests
         Run(h, "click shop_6/shop_7_1");
         UI_Area a = Panel<UI_Area>("UI_Area");
         Assert.Equal("服装码头", a.AreaName.text);
-        Pays(h, "click UpdateCashier/BT_update", a.CostNum(6));
-        Pays(h, "click EmployCashier/BT_update", BigInteger.Parse(a.EmployCost(1)));
-        Pays(h, "click SalaryUpdate/BT_update", a.SalaryUpdateCostNum(7));
-        // The service rate counts the area's 2 hired salespeople.
-        Assert.Equal("0.42", a.ServeredNum.text);
+        Pays(h, "click UpdateCashier/BT_update", 5000000000);
+        Pays(h, "click EmployCashier/BT_update", 5000000000000000000);
+        Pays(h, "click SalaryUpdate/BT_update", 800000000);
+        // The service rate counts the area's 2 hired salespeople: 0.1 a minute each, 5% more.
+        Assert.Equal("0.21", a.ServeredNum.text);
         Run(h, "hold UpdateCashier/BT_update 0.5");
         Assert.True(GameData.Instance.itemCurrentLevel[6] > 4);
         // Switching into an area with all 5 hired shows that area and its profit.
@@ -81,22 +81,100 @@ public class PanelTests
         Pays(h, "click SalaryUpdate/BT_update", 0);
     }
 
+    static string Tier(UI_Area a) => a.ItemName.text + " " + a.ItemDes.text + " " + a.NextItemGradeText.text + " " + a.AdditionTimesText.text;
+
+    [Fact]
+    public void AreaPanelShowsTheItemTierOfEachAreasLevelOnOpeningAndSwitching()
+    {
+        GameHost h = Start("100000");
+        BuildAreas(h, 2);
+        GameData.Instance.itemCurrentLevel = new[] { 30, 3, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+        Run(h, "click shop_1/shop_2_1");
+        UI_Area a = Panel<UI_Area>("UI_Area");
+        Assert.Equal("Apples Fruit 25 1", Tier(a));
+        Run(h, "click BT_GoLeft");
+        Assert.Equal("Potatoes Vegetables 50 2", Tier(a));
+        Run(h, "click BT_GoRight");
+        Assert.Equal("Apples Fruit 25 1", Tier(a));
+    }
+
+    [Fact]
+    public void WageRaiseStoresTheAreasOwnRateUnrounded()
+    {
+        GameHost h = Start("1" + new string('0', 46), 5);
+        BuildAreas(h, 11);
+        Run(h, "click shop_10/shop_11_1");
+        Run(h, "click SalaryUpdate/BT_update");
+        // Vehicles sell once in 480 minutes: 1/480 and 5% more, which the label rounds to 0.
+        Assert.Equal(1.05 / 480, GameData.Instance.CustomerCapacity[10], 7);
+        Run(h, "click UI_Area/BT_Back");
+        Run(h, "click shop_0/shop_1_1");
+        BigInteger profit = GameData.Instance.ProfitPerMin();
+        Run(h, "click SalaryUpdate/BT_update");
+        Assert.Equal("31.5", Panel<UI_Area>("UI_Area").ServeredNum.text);
+        Assert.Equal(profit + GameData.Instance.AreaProfit[0] * 3 / 2, GameData.Instance.ProfitPerMin());
+    }
+
+    [Fact]
+    public void HireStoresTheRateItShows()
+    {
+        GameHost h = Start("100000");
+        Run(h, "click shop_0/shop_1_1");
+        BigInteger profit = GameData.Instance.ProfitPerMin();
+        Pays(h, "click EmployCashier/BT_update", 1000);
+        Assert.Equal("60", Panel<UI_Area>("UI_Area").ServeredNum.text);
+        Assert.Equal(profit + GameData.Instance.AreaProfit[0] * 30, GameData.Instance.ProfitPerMin());
+        // Too little cash: no hire, and the rate stays.
+        GameData.Instance.Cash = 1;
+        Pays(h, "click EmployCashier/BT_update", 0);
+        Assert.Equal(2, GameData.Instance.AreaCashierNum[0]);
+        Run(h, "click UI_Area/BT_Back");
+        Assert.Equal(60f, ES3.Load<float[]>("CustomerCapacity", new float[11])[0]);
+    }
+
+    [Fact]
+    public void HireAfterSwitchingFromAFullAreaPaysTheShownPrice()
+    {
+        GameHost h = Start("10000000");
+        BuildAreas(h, 2);
+        Run(h, "click shop_0/shop_1_1");
+        UI_Area a = Panel<UI_Area>("UI_Area");
+        foreach (int price in new[] { 1000, 10000, 100000, 1000000 }) Pays(h, "click EmployCashier/BT_update", price);
+        Assert.False(a.transform.Find("EmployCashier/BT_update/CostText").gameObject.activeSelf);
+        Run(h, "click BT_GoRight");
+        Assert.Equal("100,000", a.employCost.text);
+        Pays(h, "click EmployCashier/BT_update", 100000);
+        Run(h, "click BT_GoLeft");
+        Run(h, "click BT_GoRight");
+        Pays(h, "click EmployCashier/BT_update", 1000000);
+    }
+
+    [Fact]
+    public void StatisticsRowsShowEachOpenAreasNameAndItem()
+    {
+        GameHost h = Start("100000");
+        BuildAreas(h, 2);
+        GameData.Instance.itemCurrentLevel[1] = 30;
+        Run(h, "click shop_0/shop_1_1");
+        Run(h, "click BT_GoRight");
+        Run(h, "click UI_Area/BT_Back");
+        Run(h, "click OfficePos/2");
+        Run(h, "click Office/BT_Stastistics");
+        string screen = Run(h, "screen");
+        foreach (string row in new[] { "grid0/areaName: 农产品专区", "grid0/itemName: Cabbage", "grid1/areaName: 水果专区", "grid1/itemName: Bananas" })
+            Assert.Contains(row + "\n", screen);
+    }
+
     [Fact]
     public void CheckoutHiresAndUpgradesByTapAndLongPress()
     {
         GameHost h = Start("1000000");
         Run(h, "click checkerPos/1");
-        UICashier c = Panel<UICashier>("UI_Cashier");
         Pays(h, "click addEmployGrid/bt_employ", 100);
         Pays(h, "click employGrid1/bt_update", 5);
-        BigInteger before = Cash;
-        Run(h, "hold employGrid0/bt_update 0.5");
-        int grade = GameData.Instance.CashierGrade[0];
-        Assert.True(grade > 4);
-        BigInteger spent = 0;
-        for (GameData.Instance.CashierGrade[0] = 1; GameData.Instance.CashierGrade[0] < grade; GameData.Instance.CashierGrade[0]++)
-            spent += c.updateCostShow(1);
-        Assert.Equal(before - spent, Cash);
+        // Held for 0.5 s, the row goes up five grades, 1 to 6, paying each grade's price.
+        Pays(h, "hold employGrid0/bt_update 0.5", 77);
+        Assert.Equal(6, GameData.Instance.CashierGrade[0]);
         GameData.Instance.Cash = 1;
         Pays(h, "click addEmployGrid/bt_employ", 0);
     }
@@ -118,15 +196,24 @@ public class PanelTests
         GameData.Instance.Cash = 1;
         Pays(h, "click BT_ParkingUpdate", 0);
         Assert.Equal(2, p.currentGrade);
+        Run(h, "click UI_Parking/BT_Back");
+        Assert.True(AndroidTouch.Instance.IsCanControol);
     }
 
     [Fact]
     public void FamilySystemClosesAndItsHintSkipsTopGrades()
     {
-        GameHost h = Start("1000");
+        GameHost h = Start("1000", keys: "\"time\":3595,\"gemstone\":10,");
         Run(h, "click BG/BT_Family");
         Assert.DoesNotContain("ProfitBanner", Run(h, "screen"));
+        // The gems wait for the countdown; a home item bought shows its price off the menu's gems.
+        h.Run("click canClick");
+        Assert.Equal(0, Diamonds);
+        Run(h, "click bt_shop");
+        Run(h, "click Shop/Role");
+        Run(h, "click Shop/BT_close");
         Run(h, "click bt_back");
+        Assert.Equal("9", UI_MainMenu.Instance.Gemstone.text);
         string screen = Run(h, "screen");
         Assert.Contains("ProfitBanner", screen);
         Assert.DoesNotContain("FamilySystem", screen);
@@ -152,6 +239,9 @@ public class PanelTests
         Assert.Equal(2, ES3.Load<int>("CurrentCityCounter", 0));
         Assert.Equal(0, ES3.Load<int>("curMarketlv", "curMarketlv.txt", -1));
         Assert.Equal(500, Cash);
+        // Produce at level 1 earns 60 a minute, times the second city's 50.
+        Run(h, "wait 0.1");
+        Assert.Equal(3000, GameData.Instance.ProfitPerMin());
         Assert.DoesNotContain("UI_NewCity", Run(h, "screen"));
         Run(h, "click BG/BT_NewCity");
         Run(h, "click UI_NewCity/BT_NewCity");
@@ -186,14 +276,29 @@ public class PanelTests
     }
 
     [Fact]
-    public void VideoBoostIsKeptAcrossARestart()
+    public void VideoBoostDoublesTheProfitUntilItEnds()
     {
         GameHost h = Start("1000");
         Run(h, "click BG/BT_WatchVideo");
         Run(h, "click UI_Advertising/BG/BT_watchVideo");
-        Assert.Equal(2, GameData.Instance.adTimes);
-        Run(new GameHost(Application.persistentDataPath), "wait 6");
-        Assert.Equal(2, GameData.Instance.adTimes);
+        Run(h, "wait 0.1");
+        Assert.Equal(120, GameData.Instance.ProfitPerMin());
+        ES3.Save("DurationTime", 20f);
+        h = new GameHost(Application.persistentDataPath);
+        Run(h, "wait 6");
+        Assert.Equal(120, GameData.Instance.ProfitPerMin());
+        Run(h, "wait 20");
+        Assert.Equal(60, GameData.Instance.ProfitPerMin());
+        Assert.Equal(1, ES3.Load<int>("ADtimes", 0));
+    }
+
+    [Fact]
+    public void TimersEndedWhileAwayAreSaved()
+    {
+        Start("1000", away: true, keys: "\"ADtimes\":2,\"DurationTime\":100,\"time\":3000,");
+        Assert.Equal(0, ES3.Load<float>("DurationTime", -1));
+        Assert.True(ES3.Load<float>("time", 3600) <= 0);
+        Assert.Equal(60, GameData.Instance.ProfitPerMin());
     }
 
     // Away for a day, the pay is capped at 120 minutes of 60 a minute; an ad adds half a minute's.
@@ -214,9 +319,12 @@ public class PanelTests
     public void MissionRewardPaysAndIsCounted()
     {
         GameHost h = Start("100000");
+        GameObject complete = UI_MainMenu.Instance.Task.transform.Find("complete").gameObject;
+        Assert.False(complete.activeSelf);
         Run(h, "click shop_0/shop_1_1");
         Run(h, "hold UpdateCashier/BT_update 3");
         Run(h, "click UI_Area/BT_Back");
+        Assert.True(complete.activeSelf);
         Run(h, "click BG/BT_Task");
         // Mission 1: produce at level 25 pays 500 cash.
         Pays(h, "click UI_task/getReward", -500);
@@ -271,6 +379,12 @@ public class PanelTests
         Run(h, "drag 0 -100");
         Assert.Equal(-3.55, Camera.main.transform.position.x - cam.x, 2);
         Assert.Equal(3.55, Camera.main.transform.position.z - cam.z, 2);
+        // With a panel open the camera stays: it follows no one.
+        cam = Camera.main.transform.position;
+        Run(h, "click BG/BT_Settings");
+        Run(h, "wait 2");
+        Assert.Equal(cam, Camera.main.transform.position);
+        Run(h, "click UI_Setting/BT_Back");
         Run(h, "key Escape");
         Assert.True(h.Done);
         // The menu rises by half the screen's height past 1136 * 1080 / 640.

@@ -10,6 +10,7 @@ namespace UnityEngine
 		internal int sceneId;      // scene id of a root (Engine.DDOL, Engine.TEMPLATE or a loaded scene)
 		internal bool layout;    // made by a scene build/prefab make, a clone of one, or a blank placeholder
 		internal bool active = true;
+		internal bool stray;     // the root of a blank chain Find made for a path no active object had
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, new Type[0]) { }
@@ -80,20 +81,24 @@ namespace UnityEngine
 			return r.ToArray();
 		}
 
-		/// <summary>The active object whose hierarchy path ends with <paramref name="path"/>, else a new blank placeholder chain.</summary>
+		/// <summary>The active object whose hierarchy path ends with <paramref name="path"/>, one a scene or prefab holds before
+		/// a stray blank chain made here earlier, else a new stray blank placeholder chain (left out of Engine.Roots).</summary>
 		public static GameObject Find(string path)
 		{
 			bool rooted = path.StartsWith("/");
 			var segs = path.Trim('/').Split('/');
+			GameObject blank = null;
 			foreach (var go in Engine.objects.ToArray())
 			{
 				if (go.destroyed || go.name != segs[^1] || !go.activeInHierarchy) continue;
 				var t = go.transform; int i = segs.Length - 1;
 				while (i >= 0 && t != null && t.gameObject.name == segs[i]) { t = t.parent; i--; }
-				if (i < 0 && (!rooted || t == null)) return go;
+				if (i < 0 && (!rooted || t == null)) { if (!go.root.stray) return go; blank ??= go; }
 			}
+			if (blank != null) return blank;
 			Transform p = null;
 			foreach (var s in segs) p = Engine.Blank(s, p).transform;
+			p.root.gameObject.stray = true;
 			return p.gameObject;
 		}
 		public static GameObject CreatePrimitive(PrimitiveType type)

@@ -182,7 +182,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random(12345);
+		static System.Random rng = new System.Random();
 		public static float value => (float)rng.NextDouble();
 		/// <summary>Float range, both ends inclusive as in Unity.</summary>
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);

@@ -26,11 +26,14 @@ namespace UnityEngine
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void RegisterScene(string name, Action build) => scenes[name] = build;
 		public static void RegisterPrefab(string path, Func<GameObject> make) => prefabs[path] = make;
+		/// <summary>A reference field the scenes and prefabs leave empty: it gets no blank placeholder.</summary>
+		public static void LeaveEmpty(Type type, string field) => empty.Add((type, field));
+		static readonly HashSet<(Type, string)> empty = new HashSet<(Type, string)>();
 		/// <summary>Boot: drops pending async loads, then loads the scene at once.</summary>
 		public static void LoadScene(string name) { loads.Clear(); ActivateScene(name); }
 		public static void SetTouches(params Touch[] touches) => Input.nextTouches = touches;
 		public static void PressKey(KeyCode key) => Input.nextKeys.Add(key);
-		public static List<GameObject> Roots() => objects.FindAll(g => !g.destroyed && g.transform.parent == null && g.sceneId != TEMPLATE);
+		public static List<GameObject> Roots() => objects.FindAll(g => !g.destroyed && g.transform.parent == null && g.sceneId != TEMPLATE && !g.stray);
 
 		public static void Frame()
 		{
@@ -265,7 +268,7 @@ namespace UnityEngine
 		internal static void ActivateScene(string name)
 		{
 			if (!scenes.TryGetValue(name, out var build)) { Report("Scene '" + name + "' couldn't be loaded: it is not in the host's scene table."); return; }
-			foreach (var root in Roots()) if (root.sceneId != DDOL) DestroyNow(root);
+			foreach (var root in objects.FindAll(g => !g.destroyed && g.transform.parent == null && g.sceneId != TEMPLATE)) if (root.sceneId != DDOL) DestroyNow(root);
 			int id = activeScene = ++sceneCount;
 			var outer = batch;
 			batch = new List<Component>();
@@ -305,7 +308,7 @@ namespace UnityEngine
 			for (var t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!Serialized(f) || f.IsDefined(typeof(HideInInspector)) || f.GetValue(mb) != null) continue;
+					if (!Serialized(f) || f.IsDefined(typeof(HideInInspector)) || f.GetValue(mb) != null || empty.Contains((t, f.Name))) continue;
 					var ft = f.FieldType;
 					if (ft == typeof(string)) f.SetValue(mb, "");
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(mb, Activator.CreateInstance(ft));
