@@ -1174,10 +1174,10 @@ public class Family : MonoBehaviour
         aiIndex = 1;
     }
     /// <summary>
-    /// Runs for every car when the lot is upgraded. For a car holding a space, isStop stops the shopper release from counting
+    /// Runs for every car when the lot is upgraded. isStop stops the shopper release from counting
     /// the space a second time. Cars already following the road are parked at once, and cars that
     /// are leaving are removed. A car still moving toward its space has its space returned and is
-    /// removed 0.2 s later.
+    /// removed 0.2 s later. A car holding no space (queued, or back in the pool) is not marked.
     /// </summary>
     public void UpdateParkingdEvent()
     {

@@ -33,7 +33,8 @@ namespace UnityEngine
 		public static void LoadScene(string name) { loads.Clear(); ActivateScene(name); }
 		public static void SetTouches(params Touch[] touches) => Input.nextTouches = touches;
 		public static void PressKey(KeyCode key) => Input.nextKeys.Add(key);
-		public static List<GameObject> Roots() => objects.FindAll(g => !g.destroyed && g.transform.parent == null && g.sceneId != TEMPLATE && !g.stray);
+		public static List<GameObject> Roots() => AllRoots().FindAll(g => !g.stray);
+		static List<GameObject> AllRoots() => objects.FindAll(g => !g.destroyed && g.transform.parent == null && g.sceneId != TEMPLATE);
 
 		public static void Frame()
 		{
@@ -268,7 +269,7 @@ namespace UnityEngine
 		internal static void ActivateScene(string name)
 		{
 			if (!scenes.TryGetValue(name, out var build)) { Report("Scene '" + name + "' couldn't be loaded: it is not in the host's scene table."); return; }
-			foreach (var root in objects.FindAll(g => !g.destroyed && g.transform.parent == null && g.sceneId != TEMPLATE)) if (root.sceneId != DDOL) DestroyNow(root);
+			foreach (var root in AllRoots()) if (root.sceneId != DDOL) DestroyNow(root);
 			int id = activeScene = ++sceneCount;
 			var outer = batch;
 			batch = new List<Component>();
