@@ -207,7 +207,7 @@ static class Prefabs
         // The row template is part of the panel, so its long-press button calls this panel.
         GameObject row = go.transform.Find("cashierPreb").gameObject;
         c.cashierPreb = row;
-        foreach (string text in new[] { "cashierEmploy/grade", "cashierEmploy/serialNumber", "perMinText", "waitNum", "bg/waitNum", "bt_update/costText" })
+        foreach (string text in new[] { "cashierEmploy/grade", "cashierEmploy/serialNumber", "perMinText", "waitNum", "bt_update/costText" })
             row.transform.Find(text).GetComponent<Text>();
         LongPress(row, "bt_update", "GameObject").AddPersistentListener<int>(c.UpdateCashier, 0);
     }

@@ -67,7 +67,7 @@ public class ChangAn : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, 
 	{
 		this.m_OnLongpress.Invoke();
 		this.isPointDown = true;
-		this.isActive = true;
+		this.isActive = this.go != null && this.go.activeInHierarchy;
 		if (this.go != null && this.go.activeInHierarchy)
 		{
 			base.StartCoroutine("CreateButtonFlash");

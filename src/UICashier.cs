@@ -784,7 +784,7 @@ public class UICashier : MonoBehaviour
                 else
                 {
                     GameObject.Find("Cashier_bg/Scroll View/Viewport/content/employGrid7/bt_update/costText").GetComponent<Text>().text = "已满级";
-                    GameObject.Find("Cashier_bg/Scroll View/Viewport/content/employGrid7/bg/waitNum").GetComponent<Text>().text = CheckerManager.Instance.CheckerQueueNum(7).ToString();
+                    GameObject.Find("Cashier_bg/Scroll View/Viewport/content/employGrid7/waitNum").GetComponent<Text>().text = CheckerManager.Instance.CheckerQueueNum(7).ToString();
                 }
                 break;
         }
@@ -1210,8 +1210,9 @@ public class UICashier : MonoBehaviour
         EmployCostText.text = FormatChange.instance.NumberFormatChange(UpdateCostNum(GameData.instance.CashierNum).ToString());
         addItem.transform.SetSiblingIndex(9999);
         // The unlock check and the upgrade buttons run again with the new count and Cash, so the
-        // hire row shows the next section requirement.
+        // hire row shows the next section requirement, and then the cash check, as in Start.
         JudgmentCashier();
+        EmployButton();
         UpdateButtonState();
         GameData.instance.WriteCashiers();
         // Once the new count reaches cashierNumMax, the hire row is deactivated, as Start does

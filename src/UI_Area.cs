@@ -1685,6 +1685,7 @@ public class UI_Area : MonoBehaviour
         }
         if (GameData.instance.CounterNum > id)
         {
+            GameData.instance.cacheNum[id - 1] = GameData.instance.GetDic(id).Count;
             Sound.Instance.PlayAudioByName("8");
             id++;
             // New lists are needed because TraversaStaffData and LoadAreaData only append.

@@ -321,6 +321,7 @@ public class UI_MainMenu : MonoBehaviour {
 		if (clickCount != 0) {
 			//时间差归0
 			GameData.instance.TimeDifference= 0;
+			StopCoroutine("TimeCountDown1");
 			StartCoroutine ("TimeCountDown1");
 			clickCount = 0;
 		}
@@ -836,11 +837,11 @@ public class UI_MainMenu : MonoBehaviour {
 	}
 	public void StopAllEvent()
     {
-		StopCoroutine("CheckEvent1");
-		StopCoroutine("CheckEvent2");
-		StopCoroutine("CheckEvent3");
+		CancelInvoke("CheckEvent1");
+		CancelInvoke("CheckEvent2");
+		CancelInvoke("CheckEvent3");
 
-		StopCoroutine("CheckEvent4");
+		CancelInvoke("CheckEvent4");
 		
 		BusEvent.gameObject.SetActive(false);
 		ExpressCheckoutEvent.gameObject.SetActive(false);

@@ -58,8 +58,7 @@ public class UI_Task : MonoBehaviour
             value = int.Parse(maxText.text);
         }
 
-        // The index is GameData.instance.completeCount, so datalist must hold at least
-        // completeCount + 1 entries or indexing throws.
+        // The index is GameData.instance.completeCount; past the last mission nothing is loaded.
         loadMissionData(GameData.instance.completeCount);
         IsComplete();
     }
@@ -112,8 +111,8 @@ public class UI_Task : MonoBehaviour
         // 更换按钮贴图，并改变按钮大小
         getReward.image.SetNativeSize();
         // Complete when the current stat, in minText, reaches the target, in maxText; both must
-        // hold integer text.
-        if (int.Parse(minText.text) >= int.Parse(maxText.text))
+        // hold integer text. Once every mission is claimed, none is left to complete.
+        if (GameData.instance.completeCount < datalist.Count && int.Parse(minText.text) >= int.Parse(maxText.text))
         {
             getReward.enabled = true;
             getReward.image.sprite = completeSprite;
@@ -170,9 +169,8 @@ public class UI_Task : MonoBehaviour
 
     public void StopEff()
     {
-        // The spawned effect is hidden rather than despawned, and the panel itself is destroyed
-        // here.
-        ScattersMoney.transform.gameObject.SetActive(false);
+        // The spawned effect goes back to the pool, and the panel itself is destroyed here.
+        VipCarManager.Instance.Spawnpool.Despawn(ScattersMoney);
         Destroy(gameObject);
     }
 
@@ -218,6 +216,11 @@ public class UI_Task : MonoBehaviour
 
     public void loadMissionData(int completeCount)
     {
+        // Past the last mission there is none to show.
+        if (completeCount >= datalist.Count)
+        {
+            return;
+        }
         minText.text = JudgementTaskNumber(GameData.instance.completeCount);
         taskName.text = datalist[GameData.instance.completeCount].NAME;
         taskDescription.text = datalist[GameData.instance.completeCount].DES;
@@ -379,8 +382,8 @@ public class UI_Task : MonoBehaviour
                 return minText.text = GameData.instance.CounterNum > GameData.instance.CounterNum1
                     ? GameData.instance.CounterNum.ToString()
                     : GameData.instance.CounterNum1.ToString();
-            // Past the last mapped mission this returns null, and int.Parse on minText then throws
-            // in loadMissionData and IsComplete.
+            // Past the last mapped mission this returns null; loadMissionData does not call it past
+            // the data file's last mission.
             default:
                 return null;
         }

@@ -10,11 +10,11 @@ public class PanelTests
     static BigInteger Cash => GameData.Instance.Cash;
 
     // away: the last save was days ago (day 0) and the offline panel is left open; keys: more saved values.
-    static GameHost Start(string cash, int city = 1, int diamonds = 0, bool away = false, string keys = "")
+    static GameHost Start(string cash, int city = 1, int diamonds = 0, bool away = false, string keys = "", int step = 49)
     {
         string save = Path.Combine(Path.GetTempPath(), "panels-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(save);
-        File.WriteAllText(Path.Combine(save, "SaveFile.es3"), "{\"CurTeachStep\":49,\"launch\":1," + keys + (away ? "\"Day1\":0," : "") + "\"CurrentCityCounter\":" + city + "}");
+        File.WriteAllText(Path.Combine(save, "SaveFile.es3"), "{\"CurTeachStep\":" + step + ",\"launch\":1," + keys + (away ? "\"Day1\":0," : "") + "\"CurrentCityCounter\":" + city + "}");
         File.WriteAllText(Path.Combine(save, "CurrentCash.txt"), "{\"Cash\":\"" + cash + "\"}");
         File.WriteAllText(Path.Combine(save, "CurrentDiamond.txt"), "{\"Diamond\":\"" + diamonds + "\"}");
         GameHost host = new GameHost(save);
@@ -392,5 +392,40 @@ public class PanelTests
         Run(h, "wait 6");
         Engine.SetScreen(1080, 1920);
         Assert.Equal(211, UI_MainMenu.Instance.transform.position.y);
+    }
+
+    [Fact]
+    public void LastMissionPaysAndThePanelStillOpens()
+    {
+        GameHost h = Start("1" + new string('0', 40), 5, keys: "\"completeCount\":37,");
+        BuildAreas(h, 10);
+        Run(h, "click BG/BT_Task");
+        // Mission 38, the last: 10 open areas pay 20 diamonds.
+        Run(h, "click UI_task/getReward");
+        Assert.Equal(20, Diamonds);
+        Run(h, "wait 3");
+        Run(h, "click BG/BT_Task");
+        Assert.False(Panel<UI_Task>("UI_task").getReward.enabled);
+    }
+
+    [Fact]
+    public void NewCityTutorialStopsTheBonusEvents()
+    {
+        GameHost h = Start("1000", step: 40);
+        // 2,000,000,000 cash at step 40 starts the new-city tutorial; the bus would show from 10 s.
+        GameData.Instance.AddCash(2000000000);
+        Run(h, "wait 30");
+        Assert.Equal(41, Teach.Instance.CurTeachStatus);
+        Assert.False(UI_MainMenu.Instance.BusEvent.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void LongPressWithoutAFlashTargetUpgrades()
+    {
+        GameHost h = Start("100000");
+        Run(h, "click shop_0/shop_1_1");
+        Panel<UI_Area>("UI_Area").transform.Find("UpdateCashier/BT_update").GetComponent<ChangAn>().go = null;
+        Run(h, "hold UpdateCashier/BT_update 0.5");
+        Assert.True(GameData.Instance.itemCurrentLevel[0] > 4);
     }
 }
