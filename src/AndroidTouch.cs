@@ -355,11 +355,14 @@ public class AndroidTouch : MonoBehaviour
 
 	public void DetectingBoundary()
 	{
-		// Outside tutorial status 49, the right x limit shrinks from 101.92 to 86.4, and it is
-		// never restored.
+		// Outside tutorial status 49, the right x limit shrinks from 101.92 to 86.4.
 		if (Teach.Instance.CurTeachStatus != 49)
 		{
 			this.offsetx.y = 86.4f;
+		}
+		else
+		{
+			this.offsetx.y = 101.92f;
 		}
 		Vector3 position = base.transform.position;
 		if (position.x <= this.offsetx.x)

@@ -94,11 +94,10 @@ public class BusManager : MonoBehaviour
 
 	public void AllClear()
 	{
-		for (int i = 0; i < this.BusList.Count; i++)
+		for (int i = this.BusList.Count - 1; i >= 0; i--)
 		{
 			this.BusList[i].gameObject.SetActive(false);
-			// Bus.Reset also removes the bus from BusList while this loop is walking it, so items
-			// shift and some buses can be skipped.
+			// Bus.Reset also removes the bus from BusList, so the loop walks it from the end.
 			this.BusList[i].GetComponent<Bus>().Reset();
 		}
 		this.BusList.Clear();

@@ -117,7 +117,7 @@ public class Family : MonoBehaviour
         FamilyManager.Instance.UpdateParkingFamily += UpdateParkingdEvent;
         init();
     }
-    private void OnDestory()
+    private void OnDestroy()
     {
         FamilyManager.Instance.UpdateParkingFamily -= UpdateParkingdEvent;
     }
@@ -544,7 +544,7 @@ public class Family : MonoBehaviour
 
         transform.position = FamilyManager.Instance.MoveOutUnderGroundPos.transform.position;
         transform.rotation = FamilyManager.Instance.MoveOutUnderGroundPos.transform.rotation;
-        transform.Rotate(new Vector3(transform.rotation.x - 23, transform.rotation.y, transform.rotation.z));
+        transform.Rotate(new Vector3(-23, 0, 0));
     }
     /// <summary>
     /// Runs every frame while isMoveOutPark is 1, for 1.2 seconds. An underground car (status 2)
@@ -590,7 +590,7 @@ public class Family : MonoBehaviour
     /// </summary>
     IEnumerator MoveOutAni()
     {
-        transform.Rotate(new Vector3(transform.rotation.x + 23, transform.rotation.y, transform.rotation.z));
+        transform.Rotate(new Vector3(23, 0, 0));
         while (transform.position != runOutPosGo[2])
         {
             transform.position = Vector3.MoveTowards(transform.position, runOutPosGo[2], Time.deltaTime * 10f);
@@ -827,9 +827,9 @@ public class Family : MonoBehaviour
         // The rotation set here is replaced by one of the fixed rotations below.
         transform.rotation = isParkingInLeft ? Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(0, -90, 0)), 10f) : Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(0, 90, 0)), 10f);
         transform.position = RunPosGo[5];
-        // Facing is reversed for the first twelve spaces of grades below 4, matching the x offset
-        // chosen above.
-        if (currentGrade < 4 && ParkingLot < 13)
+        // Facing is reversed for the first twelve spaces of grades below 3 and the first six of
+        // grade 3, matching the x offset chosen above.
+        if ((currentGrade < 3 && ParkingLot < 13) || (currentGrade == 3 && ParkingLot < 7))
         {
             if (!isParkingInLeft)
             {
@@ -1127,10 +1127,13 @@ public class Family : MonoBehaviour
     }
     /// <summary>
     /// Turns toward the space at 3.5 times per second until the target rotation is matched exactly.
+    /// The spaces whose x offset is reversed in Activation face the other way.
     /// </summary>
     public IEnumerator FixRotation()
     {
-        Quaternion tarQua = isParkingInLeft ? Quaternion.Euler(new Vector3(0, -90, 0)) : Quaternion.Euler(new Vector3(0, 90, 0));
+        int grade = ParkingData.parkingData.currentGrade;
+        bool reversed = (grade < 3 && ParkingLot < 13) || (grade == 3 && ParkingLot < 7);
+        Quaternion tarQua = isParkingInLeft != reversed ? Quaternion.Euler(new Vector3(0, -90, 0)) : Quaternion.Euler(new Vector3(0, 90, 0));
         while (transform.rotation != tarQua)
         {
             int currentGrade = ParkingData.parkingData.currentGrade;
@@ -1223,7 +1226,7 @@ public class Family : MonoBehaviour
             {
                 isStop = false;
                 int currentGrade = ParkingData.parkingData.currentGrade;
-                if (currentGrade < 4 && ParkingLot < 13)
+                if ((currentGrade < 3 && ParkingLot < 13) || (currentGrade == 3 && ParkingLot < 7))
                 {
                     if (!isParkingInLeft)
                     {

@@ -8,20 +8,17 @@ public class Man : MonoBehaviour
     [HideInInspector]
     public GameObject[] man_model_type;
     public GameObject[] model_type;
-    /// <summary>
-    /// Id is backed by a static field, so every Man instance reads and writes the same value.
-    /// </summary>
-    public static int id;
+    private int id;
     public int Id
     {
         get
         {
-            return Man.id;
+            return this.id;
         }
 
         set
         {
-            Man.id = value;
+            this.id = value;
         }
     }
 

@@ -1337,7 +1337,7 @@ public class MarketManager : MonoBehaviour
             tempFootPath.Find((ParkingData.parkingData.currentGrade) + "").gameObject.SetActive(true);
         }
 
-        tempua.Find((ParkingData.parkingData.currentGrade) + "").gameObject.SetActive(true);
+        tempua.Find((ParkingData.parkingData.currentGrade >= 9 ? 9 : ParkingData.parkingData.currentGrade) + "").gameObject.SetActive(true);
 
         GameObject tempObj2 = (GameObject)Resources.Load("Prefabs/parking/parking_lvl_" + (ParkingData.parkingData.currentGrade >= 9 ? 9 : ParkingData.parkingData.currentGrade));
 

@@ -76,8 +76,8 @@ public class TruckManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns every spot to the free list and deactivates all trucks, stopping their invokes and
-	/// coroutines first so none resumes after being hidden.
+	/// Returns every spot to the free list and gives all trucks and their targets back to the pool,
+	/// stopping their invokes and coroutines first so none resumes after being hidden.
 	/// </summary>
 	public void AllClear()
 	{
@@ -91,6 +91,8 @@ public class TruckManager : MonoBehaviour
 			this.TruckList[j].GetComponent<Truck>().CancelInvoke();
 			this.TruckList[j].GetComponent<Truck>().StopAllCoroutines();
 			this.TruckList[j].gameObject.SetActive(false);
+			this.spawnPool.Despawn(this.TruckList[j].GetComponent<Truck>().NextPoint);
+			this.spawnPool.Despawn(this.TruckList[j].transform);
 		}
 		this.TruckList.Clear();
 		base.StopAllCoroutines();

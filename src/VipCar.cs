@@ -414,13 +414,12 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 		}
 		if (this.isStop)
 		{
-			// isStop is cleared before the open-UI check, so a tap while another UI is open still
-			// uses up this car's chance.
-			this.isStop = false;
+			// A tap while another UI is open is ignored and leaves the car waiting for the next one.
 			if (UICalledManager.Instance.OpenUIID != -1)
 			{
 				return;
 			}
+			this.isStop = false;
 			// Both coroutine objects are created here; nothing runs until the UI manager starts
 			// one of them.
 			UICalledManager.Instance.CallVIP(this.CancleCall(), this.OKCall());

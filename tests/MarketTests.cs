@@ -135,4 +135,65 @@ public class MarketTests
         Assert.True(fast < normal);
         Assert.InRange(PaySeconds(host), fast - 0.11f, fast + 0.11f);
     }
+
+    [Fact]
+    public void ClearingTheBusesStopsEveryOne()
+    {
+        GameHost host = Market(NewSave());
+        BusManager buses = BusManager.Instance;
+        buses.CreaterBus();
+        buses.CreaterBus();
+        List<UnityEngine.GameObject> list = new List<UnityEngine.GameObject>(buses.BusList);
+        buses.AllClear();
+        host.Run("wait 15");
+        Assert.All(list, bus => Assert.False(bus.activeSelf));
+        Assert.Empty(buses.CustomerList);
+    }
+
+    // The first family of a new market, with its car parked in a space of the lot's grade.
+    static Family ParkedFamily(GameHost host, Func<Family, bool> space)
+    {
+        Family family = null;
+        Until(host, () => (family = FamilyManager.Instance.FamilyList.ConvertAll(f => f.GetComponent<Family>())
+            .Find(f => f.MoveInUndergroundStatus == 4 && f.isMoveOutPark == 0 && f.Customers[0].activeSelf && space(f))) != null);
+        // Past the turn into the space.
+        host.Run("wait 2");
+        return family;
+    }
+
+    [Fact]
+    public void ACarLeavingItsSpaceTurnsOnlyTowardTheRoad()
+    {
+        GameHost host = Market(NewSave());
+        // Every space of the first grade faces the other way.
+        Family family = ParkedFamily(host, f => true);
+        UnityEngine.Quaternion parked = family.transform.rotation;
+        Until(host, () => family.isMoveOutPark == 2);
+        float turned = 0;
+        while (family.isMoveOutPark == 2 && family.aiIndex == 0)
+        {
+            float angle = UnityEngine.Quaternion.Angle(parked, family.transform.rotation);
+            Assert.True(angle >= turned - 0.01f, angle + " after " + turned);
+            turned = angle;
+            host.Run("wait 0.05");
+        }
+        Assert.True(turned > 10);
+    }
+
+    [Fact]
+    public void ACarInTheSecondSixOfTheThirdGradeFacesItsSpaceAfterTheUpgrade()
+    {
+        GameHost host = Market(NewSave());
+        GameData.Instance.Cash = 100000;
+        host.Run("click parking");
+        host.Run("click BT_ParkingUpdate");
+        host.Run("click UI_Parking/BT_Back");
+        Family family = ParkedFamily(host, f => f.ParkingLot >= 7 && f.ParkingLot <= 12);
+        host.Run("click parking");
+        host.Run("click BT_ParkingUpdate");
+        host.Run("click UI_Parking/BT_Back");
+        Assert.Equal(3, ParkingData.parkingData.currentGrade);
+        Assert.True(family.isParkingInLeft);
+        Assert.Equal(270, family.transform.rotation.eulerAngles.y, 0);
+    }
 }

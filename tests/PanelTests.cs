@@ -428,4 +428,16 @@ public class PanelTests
         Run(h, "hold UpdateCashier/BT_update 0.5");
         Assert.True(GameData.Instance.itemCurrentLevel[0] > 4);
     }
+
+    [Fact]
+    public void VipCarTappedWhileAPanelIsOpenWaitsForTheNextTap()
+    {
+        GameHost h = Start("1000");
+        Run(h, "wait 5");
+        Run(h, "click BG/BT_Settings");
+        Run(h, "click VipCar");
+        Run(h, "click UI_Setting/BT_Back");
+        Run(h, "click VipCar");
+        Assert.Contains("UI_VIP", Run(h, "screen"));
+    }
 }
