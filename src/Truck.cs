@@ -40,9 +40,9 @@ public class Truck : MonoBehaviour
 		target.x -= 80f;
 		base.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
 		yield return this.MoveTo(target);
-		this.NextPoint.gameObject.SetActive(false);
 		TruckManager.Instance.TruckList.Remove(base.gameObject);
 		SpawnPool pool = FamilyManager.instance.SpawnPool;
+		pool.Despawn(this.NextPoint);
 		if (pool.IsSpawned(base.transform))
 		{
 			pool.Despawn(base.transform);
