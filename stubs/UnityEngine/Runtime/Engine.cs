@@ -29,8 +29,8 @@ namespace UnityEngine
 		/// <summary>A reference field the scenes and prefabs leave empty: it gets no blank placeholder.</summary>
 		public static void LeaveEmpty(Type type, string field) => empty.Add((type, field));
 		static readonly HashSet<(Type, string)> empty = new HashSet<(Type, string)>();
-		/// <summary>Boot: drops pending async loads, then loads the scene at once.</summary>
-		public static void LoadScene(string name) { loads.Clear(); ActivateScene(name); }
+		/// <summary>Boot: drops pending async loads, starts the clock at 0 as a launch does, then loads the scene at once.</summary>
+		public static void LoadScene(string name) { loads.Clear(); now = 0; Time.time = 0; ActivateScene(name); }
 		public static void SetTouches(params Touch[] touches) => Input.nextTouches = touches;
 		public static void PressKey(KeyCode key) => Input.nextKeys.Add(key);
 		public static List<GameObject> Roots() => AllRoots().FindAll(g => !g.stray);
