@@ -28,10 +28,8 @@ public class AdvertisementData : MonoBehaviour {
 
     public BigInteger Cost()
     {
-        // Grade 3 gives 2^3 = 8, so the cost is 9; the float is turned into a string and parsed
-        // back.
-        float x = Mathf.Pow(2f, grade);
-        cost = (BigInteger)BigInteger.Parse(x + "") + 1;
+        // Grade 3 gives 2^3 = 8, so the cost is 9.
+        cost = BigInteger.Pow(2, grade) + 1;
         return cost;
     }
     public float VehicleFlow()

@@ -99,7 +99,7 @@ public class AgriculturalProductsData : MonoBehaviour {
         BigDecimal wholePrice = GameData.Instance.CashDecimal[0];
         if (wholePrice < 100)
         {
-            updateShowText = BigDecimal.Parse(string.Format("{0:F}", double.Parse(wholePrice.ToString())));
+            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(wholePrice.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
         }
         else
         {

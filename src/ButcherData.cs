@@ -83,7 +83,7 @@ public class ButcherData : MonoBehaviour
         if (wholePrice < 100)
         {
             // Below 100 the value keeps two decimals from a double round trip.
-            updateShowText = BigDecimal.Parse(string.Format("{0:F}", double.Parse(wholePrice.ToString())));
+            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(wholePrice.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
         }
         else
         {

@@ -94,7 +94,7 @@ public class CosmeticsData : MonoBehaviour
         // default, so 12.345 shows as 12.35.
         if (CashSp < 100)
         {
-            updateShowText = BigDecimal.Parse($"{double.Parse(CashSp.ToString()):F}");
+            updateShowText = BigDecimal.Parse(System.FormattableString.Invariant($"{double.Parse(CashSp.ToString(), System.Globalization.CultureInfo.InvariantCulture):F}"));
         }
         else
         {
@@ -127,7 +127,7 @@ public class CosmeticsData : MonoBehaviour
         }
         else if (GameData.instance.itemCurrentLevel[5] >=datalist[4].GRADE && GameData.instance.itemCurrentLevel[5] < datalist[5].GRADE)
         {
-            times = 300;
+            times = 120;
         }
         else if (GameData.instance.itemCurrentLevel[5] >=datalist[5].GRADE&& GameData.instance.itemCurrentLevel[5] < datalist[6].GRADE)
         {

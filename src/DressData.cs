@@ -85,7 +85,7 @@ public class DressData : MonoBehaviour
         // 7.46.
         if (CashSp < 100)
         {
-            updateShowText = BigDecimal.Parse($"{double.Parse(CashSp.ToString()):F}");
+            updateShowText = BigDecimal.Parse(System.FormattableString.Invariant($"{double.Parse(CashSp.ToString(), System.Globalization.CultureInfo.InvariantCulture):F}"));
         }
         else
         {

@@ -106,7 +106,7 @@ public class DrinkData : MonoBehaviour
         // Under 100 the shown cost keeps two decimals, so 3.999 shows as 4.00.
         if (CashSp < 100)
         {
-            updateShowText = BigDecimal.Parse($"{double.Parse(CashSp.ToString()):F}");
+            updateShowText = BigDecimal.Parse(System.FormattableString.Invariant($"{double.Parse(CashSp.ToString(), System.Globalization.CultureInfo.InvariantCulture):F}"));
         }
         else
         {

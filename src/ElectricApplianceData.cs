@@ -77,7 +77,7 @@ public class ElectricApplianceData : MonoBehaviour
         // 12.345 becomes 12.35. The BigInteger cast below still drops the fraction.
         if (tempUpdateCost < 100)
         {
-            updateShowText = BigDecimal.Parse(string.Format("{0:F}", double.Parse(tempUpdateCost.ToString())));
+            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(tempUpdateCost.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
         }
         else
         {

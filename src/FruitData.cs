@@ -68,7 +68,7 @@ public class FruitData : MonoBehaviour {
         // BigInteger is still truncated.
         if (tempUpdateCost < 100)
         {
-            updateShowText = BigDecimal.Parse(string.Format("{0:F}", double.Parse(tempUpdateCost.ToString())));
+            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(tempUpdateCost.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
         }
         else
         {

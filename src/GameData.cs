@@ -592,6 +592,7 @@ public partial class GameData : MonoBehaviour
                         {
                             yield return new WaitForSeconds(0.1f);
                         }
+                        WriteAgriList();
                         break;
                     }
                 case 2:
@@ -603,8 +604,6 @@ public partial class GameData : MonoBehaviour
                         {
                             yield return new WaitForSeconds(0.1f);
                         }
-                        // Only the fruit branch saves its list on every step. The other lists are
-                        // saved only where their own write methods are called.
                         WriteFruitList();
                         break;
                     }
@@ -617,6 +616,7 @@ public partial class GameData : MonoBehaviour
                         {
                             yield return new WaitForSeconds(0.1f);
                         }
+                        ES3.Save("ButcherList", ButcherList);
                         break;
                     }
                 case 4:
@@ -627,6 +627,7 @@ public partial class GameData : MonoBehaviour
                         if(i>20){
                             yield return new WaitForSeconds(0.1f);
                         }
+                        ES3.Save("SeaList", SeaList);
                         break;
                     }
                 case 5:
@@ -637,6 +638,7 @@ public partial class GameData : MonoBehaviour
                         if(i>20){
                             yield return new WaitForSeconds(0.1f);
                         }
+                        ES3.Save("DrinkList", DrinkList);
                         break;
                     }
                 case 6:
@@ -647,6 +649,7 @@ public partial class GameData : MonoBehaviour
                         if(i>20){
                             yield return new WaitForSeconds(0.1f);
                         }
+                        ES3.Save("CosmerList", CosmerList);
                         break;
                     }
                 case 7:
@@ -657,6 +660,7 @@ public partial class GameData : MonoBehaviour
                         if(i>20){
                             yield return new WaitForSeconds(0.1f);
                         }
+                        ES3.Save("DressList", DressList);
                         break;
                     }
                 case 8:
@@ -667,6 +671,7 @@ public partial class GameData : MonoBehaviour
                         if(i>20){
                             yield return new WaitForSeconds(0.1f);
                         }
+                        ES3.Save("ElecList", ElecList);
                         break;
                     }
                 case 9:
@@ -677,6 +682,7 @@ public partial class GameData : MonoBehaviour
                         if(i>20){
                             yield return new WaitForSeconds(0.1f);
                         }
+                        ES3.Save("TelList", TelList);
                         break;
                     }
                 case 10:
@@ -687,6 +693,7 @@ public partial class GameData : MonoBehaviour
                         if(i>20){
                             yield return new WaitForSeconds(0.1f);
                         }
+                        ES3.Save("JewList", JewList);
                         break;
                     }
                 case 11:
@@ -697,6 +704,7 @@ public partial class GameData : MonoBehaviour
                         if(i>20){
                             yield return new WaitForSeconds(0.1f);
                         }
+                        ES3.Save("VehicleList", VehicleList);
                         break;
                     }
 
@@ -852,8 +860,9 @@ public partial class GameData : MonoBehaviour
                 MarketManager.Instance.ShopList[i].GetComponent<Shop>().StartAddEff();
             }
         }
-        // Each call schedules its own timeout. A second activation does not cancel the first, so
-        // the flag can turn off less than 120 s after the latest activation.
+        // A second activation cancels the first timeout, so the flag turns off 120 s after the
+        // latest activation.
+        CancelInvoke("ExpressCheckoutTimeUp");
         Invoke("ExpressCheckoutTimeUp", 120f);
     }
 
@@ -900,6 +909,7 @@ public partial class GameData : MonoBehaviour
             }
 
         }
+        CancelInvoke("FastTrackCashierTimeUp");
         Invoke("FastTrackCashierTimeUp", 60f);
     }
 
@@ -1300,6 +1310,8 @@ public partial class GameData : MonoBehaviour
     /// </summary>
     public void LoadCurrentTime1()
     {
+        Year1 = ES3.Load<int>("Year1", DateTime.Now.Year);
+        Month1 = ES3.Load<int>("Month1", DateTime.Now.Month);
         Day1 = ES3.Load<int>("Day1", DateTime.Now.Day);
         Hour1 = ES3.Load<int>("Hour1", DateTime.Now.Hour);
         Minute1 = ES3.Load<int>("Minute1", DateTime.Now.Minute);
@@ -1316,15 +1328,18 @@ public partial class GameData : MonoBehaviour
     }
 
     /// <summary>
-    /// Stores only day, hour, minute and second. A gap that spans a change of month cannot be told
-    /// apart from the same day.
+    /// Stores the date and the time of day, so a gap that spans a change of month is counted too.
     /// </summary>
     public void WriteCurrentTime1()
     {
+        Year1 = DateTime.Now.Year;
+        Month1 = DateTime.Now.Month;
         Day1 = DateTime.Now.Day;
         Hour1 = DateTime.Now.Hour;
         Minute1 = DateTime.Now.Minute;
         Second1 = DateTime.Now.Second;
+        ES3.Save("Year1", Year1);
+        ES3.Save("Month1", Month1);
         ES3.Save("Day1", Day1);
         ES3.Save("Hour1", Hour1);
         ES3.Save("Minute1", Minute1);
@@ -1348,6 +1363,8 @@ public partial class GameData : MonoBehaviour
     }
 
     //时间差相关
+    public int Year1 = DateTime.Now.Year;
+    public int Month1 = DateTime.Now.Month;
     public int Day1;
     public int Hour1;
     public int Minute1;
@@ -1414,7 +1431,8 @@ public partial class GameData : MonoBehaviour
 
     /// <summary>
     /// Rebuilds the price caches from the saved lists. List position i becomes key i, so cache keys
-    /// start at 0 whatever level the list began at.
+    /// start at 0 whatever level the list began at. Each area's running value is its last entry,
+    /// so the cache build goes on from there.
     /// </summary>
     public void LoadList(){
         AgriList = ES3.Load<List<string>>("AgriList", new List<string>());
@@ -1431,48 +1449,48 @@ public partial class GameData : MonoBehaviour
 
         for (int i = 0; i < AgriList.Count; i++)
         {
-            AgriDataPoolCache[i] = BigDecimal.Parse(AgriList[i]);
+            AgriDataPoolCache[i] = agri = BigDecimal.Parse(AgriList[i]);
         }
 
         for (int i = 0; i < FruitList.Count; i++)
         {
-            FruitDataPoolCache[i] = BigDecimal.Parse(FruitList[i]);
+            FruitDataPoolCache[i] = fruit = BigDecimal.Parse(FruitList[i]);
         }
         for (int i = 0; i < ButcherList.Count; i++)
         {
-            ButcherDataPoolCache[i] = BigDecimal.Parse(ButcherList[i]);
+            ButcherDataPoolCache[i] = butch = BigDecimal.Parse(ButcherList[i]);
         }
         for (int i = 0; i < SeaList.Count; i++)
         {
-            SeaDataPoolCache[i] = BigDecimal.Parse(SeaList[i]);
+            SeaDataPoolCache[i] = sea = BigDecimal.Parse(SeaList[i]);
         }
         for (int i = 0; i < DrinkList.Count; i++)
         {
-            DrinkDataPoolCache[i] = BigDecimal.Parse(DrinkList[i]);
+            DrinkDataPoolCache[i] = drink = BigDecimal.Parse(DrinkList[i]);
         }
         for (int i = 0; i < CosmerList.Count; i++)
         {
-            CosmerDataPoolCache[i] = BigDecimal.Parse(CosmerList[i]);
+            CosmerDataPoolCache[i] = cosmer = BigDecimal.Parse(CosmerList[i]);
         }
         for (int i = 0; i < DressList.Count; i++)
         {
-            DressDataPoolCache[i] = BigDecimal.Parse(DressList[i]);
+            DressDataPoolCache[i] = dress = BigDecimal.Parse(DressList[i]);
         }
         for (int i = 0; i < ElecList.Count; i++)
         {
-            ElecDataPoolCache[i] = BigDecimal.Parse(ElecList[i]);
+            ElecDataPoolCache[i] = elec = BigDecimal.Parse(ElecList[i]);
         }
         for (int i = 0; i < TelList.Count; i++)
         {
-            TelDataPoolCache[i] = BigDecimal.Parse(TelList[i]);
+            TelDataPoolCache[i] = tel = BigDecimal.Parse(TelList[i]);
         }
         for (int i = 0; i < JewList.Count; i++)
         {
-            JewDataPoolCache[i] = BigDecimal.Parse(JewList[i]);
+            JewDataPoolCache[i] = jew = BigDecimal.Parse(JewList[i]);
         }
         for (int i = 0; i < VehicleList.Count; i++)
         {
-            VehicleDataPoolCache[i] = BigDecimal.Parse(VehicleList[i]);
+            VehicleDataPoolCache[i] = ve = BigDecimal.Parse(VehicleList[i]);
         }
       }
 
@@ -1496,7 +1514,7 @@ public partial class GameData : MonoBehaviour
     public void WriteIsToday()
     {
         TimeSpan ss = new TimeSpan();
-        ES3.Save<string>("today", ss.Days);
+        ES3.Save<int>("today", ss.Days);
     }
     
     //老用户启动次数
@@ -1733,8 +1751,8 @@ public partial class GameData : MonoBehaviour
         for (int i = 0; i < count; i++)
         {
             Transform famTransform = FamilyManager.Instance.SpawnPool.Spawn("Family");
+            // The loader puts the family into its QueueList slot.
             Instance.LoadFamilyComponent(ES2Reader.Create("FamilyQueueList/Family_" + i), famTransform.gameObject);
-            FamilyManager.Instance.QueueList.Add(famTransform);
         }
     }
 

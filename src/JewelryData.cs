@@ -64,7 +64,7 @@ public class JewelryData : MonoBehaviour
         BigDecimal tempUpdateCost = GameData.Instance.CashDecimal[9];
         if (tempUpdateCost < 100)
         {
-            updateShowText = BigDecimal.Parse(string.Format("{0:F}", double.Parse(tempUpdateCost.ToString())));
+            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(tempUpdateCost.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
         }
         else
         {

@@ -78,19 +78,20 @@ public class LoadData : MonoBehaviour
             GameData.instance.LoadGemstone();
         }
 
-        int day = System.DateTime.Now.Day;
+        // Days from the saved date to today, across months and years (a save without a year and
+        // month counts as this month).
+        int day = (System.DateTime.Now.Date - new System.DateTime(GameData.instance.Year1, GameData.instance.Month1, 1).AddDays(GameData.instance.Day1 - 1)).Days;
         int hour = System.DateTime.Now.Hour;
         int minute = System.DateTime.Now.Minute;
         int second = System.DateTime.Now.Second;
 
-        // Both moments become seconds built from day of month, hour, minute and second, and the
+        // Both moments become seconds built from days, hour, minute and second, and the
         // difference is given in minutes. A save at day 5 10:00:00 and a launch at day 5 12:30:00
         // give 9000 seconds, which is 150 minutes.
-        GameData.instance.TimeDifference = (float)(day * 24 * 60 * 60 + hour * 60 * 60 + minute * 60 + second - (GameData.instance.Day1 * 24 * 60 * 60 + GameData.instance.Hour1 * 60 * 60 + GameData.instance.Minute1 * 60 + GameData.instance.Second1)) / 60.0f;
+        GameData.instance.TimeDifference = (float)(day * 24 * 60 * 60 + hour * 60 * 60 + minute * 60 + second - (GameData.instance.Hour1 * 60 * 60 + GameData.instance.Minute1 * 60 + GameData.instance.Second1)) / 60.0f;
 
-        // Only the day-of-month value is compared, so a new day means the saved Day1 differs from
-        // today's day.
-        if (GameData.Instance.Day1 != day)
+        // A new day means the saved date is not today's.
+        if (day != 0)
         {
             GameData.Instance.CurVipcarShowNum = 0;
             GameData.Instance.CurExtraCustomers = 0;

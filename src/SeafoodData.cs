@@ -118,7 +118,7 @@ public class SeafoodData : MonoBehaviour
         // precision, usually two places. Costs of 100 or more are cut to whole numbers.
         if (fakRichcard < 100)
         {
-            updateShowText = BigDecimal.Parse(string.Format("{0:F}", double.Parse(fakRichcard.ToString())));
+            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(fakRichcard.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
         }
         else
         {

@@ -84,7 +84,7 @@ public class VehicleData : MonoBehaviour
         BigDecimal cost = GameData.Instance.CashDecimal[10];
         if ((cost < 100))
         {
-            updateShowText = BigDecimal.Parse(String.Format("{0:F}", double.Parse(cost.ToString())));
+            updateShowText = BigDecimal.Parse(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(cost.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
         }
         else
         {

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Numerics;
 using UnityEngine;
 using Xunit;
 
@@ -37,5 +38,31 @@ public class GameDataRulesTests
         sdk.SetPlatformId("3a");
         Assert.Equal(12, sdk.GetPlatformId());
         Assert.False(sdk.IsNumber("1.5"));
+    }
+
+    [Fact]
+    public void AdvertisementCostIsTwoToTheGradePlusOne()
+    {
+        AdvertisementData ad = new GameObject("LoadData").AddComponent<AdvertisementData>();
+        ad.grade = 30;
+        Assert.Equal(BigInteger.Pow(2, 30) + 1, ad.Cost());
+    }
+
+    // The butcher's price cache, built part way, comes back whole after a restart and goes on
+    // from its last level.
+    [Fact]
+    public void PriceCacheBuiltPartWayComesBackAfterARestart()
+    {
+        GameData gd = NewGameData();
+        gd.LoadCacheNum();
+        // The first 21 levels come at once; the 22nd waits before it is saved.
+        gd.AgriDataPool(3).MoveNext();
+        GameData again = new GameObject("LoadData").AddComponent<GameData>();
+        again.LoadCacheNum();
+        again.LoadList();
+        Assert.Equal(21, again.cacheNum[2]);
+        Assert.Equal(21, again.ButcherDataPoolCache.Count);
+        again.AgriDataPool(3).MoveNext();
+        Assert.Equal(gd.ButcherDataPoolCache[21].ToString(), again.ButcherDataPoolCache[21].ToString());
     }
 }

@@ -196,4 +196,18 @@ public class MarketTests
         Assert.True(family.isParkingInLeft);
         Assert.Equal(270, family.transform.rotation.eulerAngles.y, 0);
     }
+
+    // A car saved while it waits in the entrance queue loads back into its queue slot, once.
+    [Fact]
+    public void AQueuedCarLoadsIntoItsQueueSlotOnce()
+    {
+        GameHost host = Market(NewSave());
+        Until(host, () => FamilyManager.Instance.QueueList[0] != null);
+        UnityEngine.Transform queued = FamilyManager.Instance.QueueList[0];
+        GameData.Instance.WriteFamilyComponent(ES2Writer.Create("FamilyQueueList/Family_0"), queued.gameObject);
+        ES3.Save("FamilyQueueList", 1);
+        GameData.Instance.LoadFamilyQueueList();
+        Assert.Equal(4, FamilyManager.Instance.QueueList.Count);
+        Assert.NotSame(queued, FamilyManager.Instance.QueueList[0]);
+    }
 }

@@ -440,4 +440,47 @@ public class PanelTests
         Run(h, "click VipCar");
         Assert.Contains("UI_VIP", Run(h, "screen"));
     }
+
+    // Cosmetics income rises from the last level of each tier into the next.
+    [Fact]
+    public void CosmeticsIncomeRisesIntoEachTier()
+    {
+        Start("1000");
+        CosmeticsData c = CosmeticsData.cosmeticsData;
+        for (int k = 1; k < c.datalist.Count; k++)
+        {
+            GameData.Instance.itemCurrentLevel[5] = c.datalist[k].GRADE - 1;
+            BigInteger last = c.Profit();
+            GameData.Instance.itemCurrentLevel[5] = c.datalist[k].GRADE;
+            Assert.True(c.Profit() > last, "tier " + k);
+        }
+    }
+
+    // Saved a month ago on today's day of the month: away for a month, the pay is capped at 120 minutes.
+    [Fact]
+    public void OfflineProfitCountsAGapAcrossMonths()
+    {
+        DateTime now = DateTime.Now, month = now.AddMonths(-1);
+        Start("1000", keys: $"\"Year1\":{month.Year},\"Month1\":{month.Month},\"Day1\":{now.Day},\"Hour1\":{now.Hour},\"Minute1\":{now.Minute},\"Second1\":{now.Second},");
+        Assert.Equal(8200, Cash);
+    }
+
+    // A device that writes 2,5 for 2.5 shows and charges the produce area's first price.
+    [Fact]
+    public void AreaPriceUnder100OnACommaDecimalDevice()
+    {
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            GameHost h = Start("1000");
+            Run(h, "click shop_0/shop_1_1");
+            Assert.Equal("2.00", Panel<UI_Area>("UI_Area").updateCost.text);
+            Pays(h, "click UpdateCashier/BT_update", 2);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
 }

@@ -18,8 +18,6 @@ public static class ES3
         File.Exists(path) ? JsonNode.Parse(File.ReadAllText(path))?.AsObject() ?? new JsonObject() : null;
 
     public static void Save<T>(string key, T value) => Write(key, value, DefaultFile);
-    // Saves the value as it is, whatever T names (GameData saves an int as Save<string>).
-    public static void Save<T>(string key, object value) => Write(key, value, DefaultFile);
     public static void Save<T>(string key, T value, string filePath) => Write(key, value, filePath);
 
     static void Write(string key, object value, string filePath)
