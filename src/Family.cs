@@ -1126,15 +1126,16 @@ public class Family : MonoBehaviour
         StartCoroutine("FixRotation");
     }
     /// <summary>
-    /// Turns toward the space at 3.5 times per second until the target rotation is matched exactly.
-    /// The spaces whose x offset is reversed in Activation face the other way.
+    /// Turns toward the space at 3.5 times per second until the target rotation is matched. The
+    /// spaces whose x offset is reversed in Activation face the other way. The angle is compared,
+    /// as a turn may end on the negated quaternion of the same rotation.
     /// </summary>
     public IEnumerator FixRotation()
     {
         int grade = ParkingData.parkingData.currentGrade;
         bool reversed = (grade < 3 && ParkingLot < 13) || (grade == 3 && ParkingLot < 7);
         Quaternion tarQua = isParkingInLeft != reversed ? Quaternion.Euler(new Vector3(0, -90, 0)) : Quaternion.Euler(new Vector3(0, 90, 0));
-        while (transform.rotation != tarQua)
+        while (Quaternion.Angle(transform.rotation, tarQua) > 0)
         {
             int currentGrade = ParkingData.parkingData.currentGrade;
             if (currentGrade < 3 && ParkingLot < 13)
