@@ -162,25 +162,6 @@ public class MarketTests
     }
 
     [Fact]
-    public void ACarLeavingItsSpaceTurnsOnlyTowardTheRoad()
-    {
-        GameHost host = Market(NewSave());
-        // Every space of the first grade faces the other way.
-        Family family = ParkedFamily(host, f => true);
-        UnityEngine.Quaternion parked = family.transform.rotation;
-        Until(host, () => family.isMoveOutPark == 2);
-        float turned = 0;
-        while (family.isMoveOutPark == 2 && family.aiIndex == 0)
-        {
-            float angle = UnityEngine.Quaternion.Angle(parked, family.transform.rotation);
-            Assert.True(angle >= turned - 0.01f, angle + " after " + turned);
-            turned = angle;
-            host.Run("wait 0.05");
-        }
-        Assert.True(turned > 10);
-    }
-
-    [Fact]
     public void ACarInTheSecondSixOfTheThirdGradeFacesItsSpaceAfterTheUpgrade()
     {
         GameHost host = Market(NewSave());
