@@ -339,11 +339,12 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 	}
 
 	/// <summary>
-	/// Deactivates first, then re-enables pathfinding toward pos1 for the next time the pooled car
-	/// is used.
+	/// Leaves VipcarList and deactivates first, then re-enables pathfinding toward pos1 for the
+	/// next time the pooled car is used.
 	/// </summary>
 	public void Reset()
 	{
+		VipCarManager.Instance.VipcarList.Remove(base.gameObject);
 		base.gameObject.SetActive(false);
 		int num = ParkingData.parkingData.currentGrade;
 		if (num > 9)

@@ -147,8 +147,8 @@ public class VipCarManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the first listed car is updated; VipcarList is not trimmed when a car returns to the
-	/// pool.
+	/// Only the first listed car is updated: the live one, as VipCar.Reset takes a car that has
+	/// left off VipcarList.
 	/// </summary>
 	public void updateParking()
 	{
