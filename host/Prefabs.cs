@@ -1,8 +1,7 @@
 // The prefab table: each Resources.Load path and pool prefab whose object must carry project
-// components (shared/notes/flow.md sections 3 and 4), with the references between project objects
-// a prefab holds and the array lengths the code indexes. Buttons a player reaches by `click` are
-// wired here as the editor would wire Button.onClick; everything else is left to the engine's
-// blank placeholders.
+// components, with the references between project objects a prefab holds and the array lengths
+// the code indexes. Buttons a player reaches by `click` are wired here as the editor would wire
+// Button.onClick; everything else is left to the engine's blank placeholders.
 using System;
 using System.Reflection;
 using Pathfinding;

@@ -1,6 +1,6 @@
-// The scene table: each scene's root objects with the project components the code needs there
-// (shared/notes/flow.md section 2), added in the order Unity's Script Execution Order would wake
-// them. Everything else is left to the engine's blank placeholders.
+// The scene table: each scene's root objects with the project components the code needs there,
+// added in the order Unity's Script Execution Order would wake them. Everything else is left to
+// the engine's blank placeholders.
 using PathologicalGames;
 using UnityEngine;
 

@@ -3,7 +3,7 @@ using System.Numerics;
 using UnityEngine;
 using Xunit;
 
-// Rules issue 3 adds to GameData and FormatChange, and SDKBase's platform id (issue 2).
+// Rules of GameData and FormatChange, and SDKBase's platform id.
 public class GameDataRulesTests
 {
     static GameData NewGameData()

@@ -4,7 +4,7 @@ using System.IO;
 using System.Numerics;
 using Xunit;
 
-// The market's life (issue 5), in the host's scene with a save past the tutorial.
+// The market's life, in the host's scene with a save past the tutorial.
 public class MarketTests
 {
     static string NewSave()

@@ -4,7 +4,7 @@ using System.Numerics;
 using UnityEngine;
 using Xunit;
 
-// Every panel's job (issue 7), played through the host with a save past the tutorial.
+// Every panel's job, played through the host with a save past the tutorial.
 public class PanelTests
 {
     static BigInteger Cash => GameData.Instance.Cash;

@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in is one static world: tests take turns.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The start (issue 4), driven through the host as a player drives it.
+// The start, driven through the host as a player drives it.
 public class StartTests
 {
     static GameHost NewPlayer(string save = null)

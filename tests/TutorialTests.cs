@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The tutorial (issue 6), played through the host as a new player plays it.
+// The tutorial, played through the host as a new player plays it.
 public class TutorialTests
 {
     static int Step => Teach.Instance.CurTeachStatus;
