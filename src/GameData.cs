@@ -549,7 +549,7 @@ public partial class GameData : MonoBehaviour
     {
         // Any CityCounter above 10 returns false before CityCost is indexed, so CityCost must hold
         // entries up to index 10.
-        if (instance.CityCounter > UMENGEvent_10)
+        if (instance.CityCounter > 10)
         { 
             return false;
         }
@@ -566,8 +566,8 @@ public partial class GameData : MonoBehaviour
         salaryNum = new int[] { 500, 500, 500, 500, 500, 500, 500, 500,500, 500, 500 };
         ParkingData.parkingData.currentGrade = 19;
         ParkingData.parkingData.currentAdGrade = 100;
-        CounterNum = UMENGEvent_11;
-        CurMarketlv = UMENGEvent_10;
+        CounterNum = 11;
+        CurMarketlv = 10;
         MarketManager.Instance.ShopNum = 11;
 }
 
@@ -711,7 +711,7 @@ public partial class GameData : MonoBehaviour
             }
             // The progress counter is saved after every level, so a restart continues from the
             // next uncached level instead of from the start.
-            cacheNum[id - GameData.UMENGEvent_1]++;
+            cacheNum[id - 1]++;
             WriteCacheNum();
         }
 
@@ -1400,7 +1400,7 @@ public partial class GameData : MonoBehaviour
     public void LoadAreaServerdNum()
     {
         // Holds one serving limit per area for all 11 areas.
-        AreaServerdNum = ES3.Load<int[]>("AreaServerdNum", new int[UMENGEvent_11]);
+        AreaServerdNum = ES3.Load<int[]>("AreaServerdNum", new int[11]);
 
     }
     public void WriteAreaServerdNum()
@@ -1411,7 +1411,7 @@ public partial class GameData : MonoBehaviour
     public void LoadCacheNum()
     {
         // Holds one count of cached price levels per area for all 11 areas, starting at 0.
-        cacheNum = ES3.Load<int[]>("CacheNum", new int[UMENGEvent_11]);
+        cacheNum = ES3.Load<int[]>("CacheNum", new int[11]);
     }
 
     public void WriteCacheNum()
