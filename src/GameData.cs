@@ -1513,8 +1513,8 @@ public partial class GameData : MonoBehaviour
     /// </summary>
     public void WriteIsToday()
     {
-        TimeSpan ss = new TimeSpan();
-        ES3.Save<int>("today", ss.Days);
+        TimeSpan zero = new TimeSpan();
+        ES3.Save<int>("today", zero.Days);
     }
     
     //老用户启动次数
@@ -1567,11 +1567,11 @@ public partial class GameData : MonoBehaviour
 
         for (int i = 0; i < shop.TeamNum; i++)
         {
-            List<Customer> someQueue = shop.SalequeueQueueAll[i];
+            List<Customer> queue = shop.SalequeueQueueAll[i];
             tempTeam[i] = new int[shop.QueueLen];
             for (int j = 0; j < shop.QueueLen; j++)
             {
-                if (someQueue[j] != null)
+                if (queue[j] != null)
                 {
                     tempTeam[i][j] = 1;
                 }
@@ -1668,9 +1668,9 @@ public partial class GameData : MonoBehaviour
     /// Writes one family's route, movement flags and transform. Its customers are written into the
     /// same stream only when QueueOrder is -1, after their count.
     /// </summary>
-    public void WriteFamilyComponent(ES2Writer _write, GameObject obj)
+    public void WriteFamilyComponent(ES2Writer _write, GameObject familyObject)
     {
-        Family family = obj.GetComponent<Family>();
+        Family family = familyObject.GetComponent<Family>();
         using (ES2Writer writer = _write)
         {
             writer.Write<int>(family.aiIndex);
@@ -1811,22 +1811,22 @@ public partial class GameData : MonoBehaviour
         }
     }
 
-    public void WriteBusComponent(ES2Writer _write, Customer obj)
+    public void WriteBusComponent(ES2Writer _write, Customer customer)
     {
         using (ES2Writer writer = _write)
         {
-            WriteCustomerComponent(_write, obj);
+            WriteCustomerComponent(_write, customer);
             writer.Save(false);
         }
     }
 
-    public void LoadBusComponent(ES2Reader _read, Customer obj)
+    public void LoadBusComponent(ES2Reader _read, Customer customer)
     {
         using (_read)
         {
-            obj.gameObject.SetActive(true);
-            LoadCustomerComponent(_read, obj);
-            obj.Load();
+            customer.gameObject.SetActive(true);
+            LoadCustomerComponent(_read, customer);
+            customer.Load();
         }
     }
 
@@ -1865,13 +1865,13 @@ public partial class GameData : MonoBehaviour
     public void LoadFamilyParkingNum()
     {
         // These lots are used when no lot list was saved.
-        List<int> lotCount = new List<int>();
-        lotCount.Add(1);
-        lotCount.Add(2);
-        lotCount.Add(3);
-        lotCount.Add(7);
-        lotCount.Add(8);
-        lotCount.Add(9);
+        List<int> defaultLots = new List<int>();
+        defaultLots.Add(1);
+        defaultLots.Add(2);
+        defaultLots.Add(3);
+        defaultLots.Add(7);
+        defaultLots.Add(8);
+        defaultLots.Add(9);
         // Lots are rebuilt from the current layout when saved positions are being ignored.
         if (dontSaveParkingAndCustomer)
         {
@@ -1880,7 +1880,7 @@ public partial class GameData : MonoBehaviour
         }
         else
         {
-            FamilyManager.Instance.ParkingNum = ES3.Load<List<int>>("FamilyParkingNum", lotCount);
+            FamilyManager.Instance.ParkingNum = ES3.Load<List<int>>("FamilyParkingNum", defaultLots);
         }
     }
 
@@ -2019,11 +2019,11 @@ public partial class GameData : MonoBehaviour
             writer.Save(false);
         }
     }
-    public void LoadFamilyComponent(ES2Reader _reader, GameObject obj)
+    public void LoadFamilyComponent(ES2Reader _reader, GameObject familyObject)
     {
         using (ES2Reader reader = _reader)
         {
-            Family family = obj.GetComponent<Family>();
+            Family family = familyObject.GetComponent<Family>();
             family.aiIndex = reader.Read<int>();
             family.ParkingLot = reader.Read<int>();
             // Reading uses the saved lengths, so RunPosGo and runOutPosGo must already be at least
@@ -2116,8 +2116,7 @@ public partial class GameData : MonoBehaviour
         instance.PosStatus = reader.Read<int>();
         instance.IsReturn = reader.Read<bool>();
         instance.HasCar = reader.Read<int>();
-        string monney = reader.Read<string>();
-        instance.Money = BigInteger.Parse(monney);
+        instance.Money = BigInteger.Parse(reader.Read<string>());
         instance.StartPos = reader.Read<Vector3>();
         instance.CashierQueueOrder = reader.Read<int>();
         instance.CashierID = reader.Read<int>();
@@ -2146,10 +2145,10 @@ public partial class GameData : MonoBehaviour
         // excluded). It is -1 when the customer is being served by salesperson QueueID.
         if (instance.ShopQueue[instance.NextShopId] >= 0 && instance.ShopQueue[instance.NextShopId] != 99)
         {
-            List<List<Customer>> someQueue = MarketManager.Instance.ShopList[instance.NextShopId].GetComponent<Shop>().SalequeueQueueAll;
+            List<List<Customer>> queues = MarketManager.Instance.ShopList[instance.NextShopId].GetComponent<Shop>().SalequeueQueueAll;
             instance.Queueing = true;
             instance.transform.position = instance.transform.position;
-            someQueue[instance.QueueID][instance.ShopQueue[instance.NextShopId]] = instance;
+            queues[instance.QueueID][instance.ShopQueue[instance.NextShopId]] = instance;
         }
         else if (instance.ShopQueue[instance.NextShopId] == -1)
         {
