@@ -453,8 +453,8 @@ public class UI_Office : MonoBehaviour
                 NoticeText.text = "";
                 // With index 10 and showingTime 2 the slope is 256 / 20 = 12.8, so one second
                 // after start the character two behind the newest gets alpha 25.
-                float a = 256.0f / (float)(index * showingTime);
-                float h = (float)(Time.time - Startime) * a;
+                float a = 256.0f / (index * showingTime);
+                float h = (Time.time - Startime) * a;
             
                 for(int j = 0; j <= index && j < text.Length; j++)
                 {
@@ -511,8 +511,8 @@ public class UI_Office : MonoBehaviour
             while(index < text.Length || lerp < 255)
             {
                 objMesh.text = "";
-                float a = 256.0f / (float)(index * showingTime);
-                float h = (float)(Time.time - Startime) * a;
+                float a = 256.0f / (index * showingTime);
+                float h = (Time.time - Startime) * a;
             
                 for(int j = 0; j <= index && j < text.Length; j++)
                 {
@@ -565,8 +565,7 @@ public class UI_Office : MonoBehaviour
         int r = Mathf.RoundToInt(color.r * 255.0f);
         int g = Mathf.RoundToInt(color.g * 255.0f);
         int b = Mathf.RoundToInt(color.b * 255.0f);
-        string temp_hex = string.Format("{0:X2}{1:X2}{2:X2}", r, g, b);
-        return temp_hex;
+        return string.Format("{0:X2}{1:X2}{2:X2}", r, g, b);
     }
 
     /// <summary>

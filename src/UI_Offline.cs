@@ -89,7 +89,7 @@ public partial class UI_Offline : MonoBehaviour
         {
             durationTime = -durationTime;
         }
-        durTime = (double)durationTime;
+        durTime = durationTime;
         // Caps the payable offline span: without a manager at 120, with one at 600. Below a cap,
         // 0.01 is added so a zero gap still gives a non-zero product. Exactly 120 matches neither
         // branch and is kept as is.
@@ -213,8 +213,7 @@ public partial class UI_Offline : MonoBehaviour
         ScattersMoney.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
         ScattersMoney.eulerAngles = new Vector3(135, -45, 0);
         ScattersMoney.transform.Find("ScattersMoney").GetComponent<ParticleSystem>().Play();
-        string str = showText;
-        ScattersMoney.transform.Find("Money").GetComponent<TextMeshPro>().text = str;
+        ScattersMoney.transform.Find("Money").GetComponent<TextMeshPro>().text = showText;
         Invoke("StopEff2", 2.0f);
     }
     public void GetTwoTimesProfit()
@@ -241,8 +240,7 @@ public partial class UI_Offline : MonoBehaviour
         ScattersMoney.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
         ScattersMoney.eulerAngles = new Vector3(135, -45, 0);
         ScattersMoney.transform.Find("ScattersMoney").GetComponent<ParticleSystem>().Play();
-        string str = showText;
-        ScattersMoney.transform.Find("Money").GetComponent<TextMeshPro>().text = str;
+        ScattersMoney.transform.Find("Money").GetComponent<TextMeshPro>().text = showText;
         Invoke("StopEff", 2.0f);
     }
     /// <summary>
