@@ -40,8 +40,7 @@ public class SDKForAndroid : SDKBase
 		{
 			return;
 		}
-		int num = this.platformId;
-		if (num != 0)
+		if (this.platformId != 0)
 		{
 			this.Call("login", new object[0]);
 		}
@@ -53,8 +52,7 @@ public class SDKForAndroid : SDKBase
 		{
 			return;
 		}
-		int num = this.platformId;
-		if (num != 0)
+		if (this.platformId != 0)
 		{
 			this.Call("SDKLogout", new object[0]);
 		}
@@ -119,8 +117,7 @@ public class SDKForAndroid : SDKBase
 		{
 			return;
 		}
-		int num = this.platformId;
-		if (num != 0)
+		if (this.platformId != 0)
 		{
 			this.Call("moreGame", new object[0]);
 		}
@@ -163,8 +160,7 @@ public class SDKForAndroid : SDKBase
 		{
 			return;
 		}
-		int num = this.platformId;
-		if (num != 0)
+		if (this.platformId != 0)
 		{
 			this.Call("exit", new object[0]);
 		}
@@ -185,8 +181,7 @@ public class SDKForAndroid : SDKBase
 		{
 			return;
 		}
-		int num = this.platformId;
-		if (num != 0)
+		if (this.platformId != 0)
 		{
 			this.Call("showMoreGame", new object[0]);
 		}
@@ -198,8 +193,7 @@ public class SDKForAndroid : SDKBase
 		{
 			return;
 		}
-		int num = this.platformId;
-		if (num != 0)
+		if (this.platformId != 0)
 		{
 			this.Call("SDKLoginGame", new object[]
 			{
@@ -215,8 +209,7 @@ public class SDKForAndroid : SDKBase
 		{
 			return;
 		}
-		int num = this.platformId;
-		if (num != 0)
+		if (this.platformId != 0)
 		{
 			this.Call("SDKCreateRole", new object[]
 			{
