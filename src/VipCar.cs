@@ -50,10 +50,10 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 
 	private void Awake()
 	{
-		int num = this.car_model.Length;
+		int modelCount = this.car_model.Length;
 		// Picks one model at random; car_model must not be empty, or Random.Range(0, 0) returns 0
 		// and the index is out of range.
-		this.car_model_type = UnityEngine.Object.Instantiate<GameObject>(this.car_model[UnityEngine.Random.Range(0, num)]);
+		this.car_model_type = UnityEngine.Object.Instantiate<GameObject>(this.car_model[UnityEngine.Random.Range(0, modelCount)]);
 		this.car_model_type.transform.parent = base.transform;
 		this.car_model_type.transform.position = Vector3.zero;
 		this.anim = this.car_model_type.GetComponent<Animation>();
@@ -89,11 +89,11 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 		}
 		this.ScattersItem.parent = MarketManager.Instance.EffectManager;
 		// Places the effect at the screen centre in world space.
-		this.ScattersItem.position = Camera.main.ScreenToWorldPoint(new Vector3((float)(Screen.width / 2), (float)(Screen.height / 2), 0f));
+		this.ScattersItem.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0f));
 		this.ScattersItem.eulerAngles = new Vector3(135f, -45f, 0f);
 		this.ScattersItem.transform.Find("ScattersMoney").GetComponent<ParticleSystem>().Play();
-		string text = GameData.Instance.ProfitText;
-		this.ScattersItem.transform.Find("Money").GetComponent<TextMeshPro>().text = text;
+		string profitText = GameData.Instance.ProfitText;
+		this.ScattersItem.transform.Find("Money").GetComponent<TextMeshPro>().text = profitText;
 	}
 
 	private IEnumerator MoveToStop()
@@ -225,42 +225,42 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 		}
 		yield return 0;
 		this.runIndex = 6;
-		int num = ParkingData.parkingData.currentGrade;
-		// The exit layout caps at grade 8, so the num == 9 check below can never be true.
-		if (num > 8)
+		int grade = ParkingData.parkingData.currentGrade;
+		// The exit layout caps at grade 8, so the grade == 9 check below can never be true.
+		if (grade > 8)
 		{
-			num = 8;
+			grade = 8;
 		}
-		Transform transform = VipCarManager.Instance.TurnACorner.transform.Find(string.Concat(num));
-		int num2 = transform.childCount;
-		if (num == 9)
+		Transform corner = VipCarManager.Instance.TurnACorner.transform.Find(string.Concat(grade));
+		int cornerPosIndex = corner.childCount;
+		if (grade == 9)
 		{
-			num2--;
+			cornerPosIndex--;
 		}
-		Vector3 position = transform.Find("pos" + num2).position;
-		Vector3 position2;
+		Vector3 cornerPos = corner.Find("pos" + cornerPosIndex).position;
+		Vector3 groundPos;
 		if (ParkingData.parkingData.currentGrade < 4)
 		{
 			// Grades below 4 read their exit points from an extra "2" child level.
-			position2 = VipCarManager.Instance.MoveOutOnTheGroundPos.transform.Find(num + "/2/pos1").position;
+			groundPos = VipCarManager.Instance.MoveOutOnTheGroundPos.transform.Find(grade + "/2/pos1").position;
 		}
 		else
 		{
-			position2 = VipCarManager.Instance.MoveOutOnTheGroundPos.transform.Find(num + "/pos1").position;
+			groundPos = VipCarManager.Instance.MoveOutOnTheGroundPos.transform.Find(grade + "/pos1").position;
 		}
 		// The second exit point takes the corner's x so the car drives straight from the corner.
-		position2.x = position.x;
-		this.runOutPosGo[0] = position;
-		this.runOutPosGo[1] = position2;
+		groundPos.x = cornerPos.x;
+		this.runOutPosGo[0] = cornerPos;
+		this.runOutPosGo[1] = groundPos;
 		for (int i = 2; i < 4; i++)
 		{
 			if (ParkingData.parkingData.currentGrade < 4)
 			{
-				this.runOutPosGo[i] = VipCarManager.Instance.MoveOutOnTheGroundPos.transform.Find(num + "/2/pos" + i).position;
+				this.runOutPosGo[i] = VipCarManager.Instance.MoveOutOnTheGroundPos.transform.Find(grade + "/2/pos" + i).position;
 			}
 			else
 			{
-				this.runOutPosGo[i] = VipCarManager.Instance.MoveOutOnTheGroundPos.transform.Find(num + "/pos" + i).position;
+				this.runOutPosGo[i] = VipCarManager.Instance.MoveOutOnTheGroundPos.transform.Find(grade + "/pos" + i).position;
 			}
 		}
 		int len = 4;
@@ -275,8 +275,7 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 				GameData.Instance.Rotate_Func(base.transform);
 				yield return 0;
 			}
-			int num3 = len;
-			len = num3 - 1;
+			len--;
 			yield return 0;
 		}
 		yield return 0;
@@ -311,27 +310,25 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 		{
 			while (base.transform.position != this.Target)
 			{
-				base.transform.position = Vector3.MoveTowards(base.transform.position, this.Target, Time.deltaTime * (float)this.Speed);
+				base.transform.position = Vector3.MoveTowards(base.transform.position, this.Target, Time.deltaTime * this.Speed);
 				GameData.Instance.Init_LookAtRotate(base.transform, this.Target);
 				GameData.Instance.Rotate_Func(base.transform);
 				yield return 0;
 			}
-			int num = i;
-			int num2 = ParkingData.parkingData.currentGrade;
-			if (num2 > 9)
+			int grade = ParkingData.parkingData.currentGrade;
+			if (grade > 9)
 			{
-				num2 = 9;
+				grade = 9;
 			}
 			this.Target = VipCarManager.Instance.transform.Find(string.Concat(new object[]
 			{
 				"intoParkingPos_vip/",
-				num2,
+				grade,
 				"/pos",
-				num + 1 + 1
+				i + 2
 			})).position;
 			yield return 0;
-			int num3 = i;
-			i = num3 + 1;
+			i++;
 		}
 		this.endMove = true;
 		this.runIndex = 3;
@@ -346,15 +343,15 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 	{
 		VipCarManager.Instance.VipcarList.Remove(base.gameObject);
 		base.gameObject.SetActive(false);
-		int num = ParkingData.parkingData.currentGrade;
-		if (num > 9)
+		int grade = ParkingData.parkingData.currentGrade;
+		if (grade > 9)
 		{
-			num = 9;
+			grade = 9;
 		}
 		Vector3 position = VipCarManager.Instance.transform.Find(string.Concat(new object[]
 		{
 			"intoParkingPos_vip/",
-			num,
+			grade,
 			"/pos",
 			1
 		})).position;
