@@ -108,42 +108,42 @@ public class VipCarManager : MonoBehaviour
 		// Counts a show and records its time before spawning.
 		GameData.Instance.CurVipcarShowNum++;
 		GameData.Instance.WriteCurrentShowTime();
-		Transform transform = this.Spawnpool.Spawn("VipCar");
-		transform.parent = base.transform;
-		int num = ParkingData.parkingData.currentGrade;
-		if (num > 9)
+		Transform vipCar = this.Spawnpool.Spawn("VipCar");
+		vipCar.parent = base.transform;
+		int grade = ParkingData.parkingData.currentGrade;
+		if (grade > 9)
 		{
-			num = 9;
+			grade = 9;
 		}
 		Vector3 position = base.transform.Find(string.Concat(new object[]
 		{
 			"intoParkingPos_vip/",
-			num,
+			grade,
 			"/pos",
 			1
 		})).position;
-		Transform transform2 = this.Spawnpool.Spawn("Target");
-		transform.GetComponent<VipCar>().NextPoint = transform2;
-		transform.position = position;
-		transform.rotation = base.transform.Find(string.Concat(new object[]
+		Transform target = this.Spawnpool.Spawn("Target");
+		vipCar.GetComponent<VipCar>().NextPoint = target;
+		vipCar.position = position;
+		vipCar.rotation = base.transform.Find(string.Concat(new object[]
 		{
 			"intoParkingPos_vip/",
-			num,
+			grade,
 			"/pos",
 			1
 		})).rotation;
-		Vector3 position2 = VipCarManager.Instance.transform.Find(string.Concat(new object[]
+		Vector3 firstTarget = VipCarManager.Instance.transform.Find(string.Concat(new object[]
 		{
 			"intoParkingPos_vip/",
-			num,
+			grade,
 			"/pos",
 			1
 		})).position;
 		// The first drive target is pos1, the same point as the spawn position, so RunRoad
 		// finishes that leg at once and moves on to pos2.
-		transform.GetComponent<VipCar>().MoveToNextPointNew(position2);
+		vipCar.GetComponent<VipCar>().MoveToNextPointNew(firstTarget);
 		this.IsAlive = true;
-		this.VipcarList.Add(transform.gameObject);
+		this.VipcarList.Add(vipCar.gameObject);
 	}
 
 	/// <summary>
