@@ -42,10 +42,10 @@ public class Bus : MonoBehaviour
 
 	private void Awake()
 	{
-		int num = this.bus_model.Length;
+		int modelCount = this.bus_model.Length;
 		// Picks one model at random. bus_model must be non-empty, or Range(0,0) gives index 0 and
 		// the lookup throws.
-		this.bus_type = (UnityEngine.Object.Instantiate(this.bus_model[UnityEngine.Random.Range(0, num)]) as GameObject);
+		this.bus_type = UnityEngine.Object.Instantiate(this.bus_model[UnityEngine.Random.Range(0, modelCount)]);
 		this.bus_type.transform.parent = base.transform;
 		this.bus_type.gameObject.SetActive(false);
 	}
@@ -90,7 +90,7 @@ public class Bus : MonoBehaviour
 	{
 		this.StopPos = base.transform.position;
 		// Drives 80 units in −x from wherever it is, then deactivates.
-		this.stopPos.x = this.stopPos.x - 80f;
+		this.stopPos.x -= 80f;
 		while (base.transform.position != this.StopPos)
 		{
 			base.transform.position = Vector3.MoveTowards(base.transform.position, this.StopPos, Time.deltaTime * this.busSpeed);

@@ -74,22 +74,22 @@ public class BusManager : MonoBehaviour
 
 	public void CreaterBus()
 	{
-		Transform transform = this.spawnPool.Spawn("Bus");
-		transform.parent = base.transform;
-		transform.GetComponent<Bus>().BusPos(this.StartPos.transform, this.EndPos.transform.position);
-		this.BusList.Add(transform.gameObject);
+		Transform bus = this.spawnPool.Spawn("Bus");
+		bus.parent = base.transform;
+		bus.GetComponent<Bus>().BusPos(this.StartPos.transform, this.EndPos.transform.position);
+		this.BusList.Add(bus.gameObject);
 	}
 
 	public int GetNum()
 	{
 		// Also stores the value, so the next CreaterCustomer spawns 30–59 customers.
-		this.num = UnityEngine.Random.Range(30, 60);
-		return this.num;
+		this.customerNum = UnityEngine.Random.Range(30, 60);
+		return this.customerNum;
 	}
 
 	public void SetNum(int _num)
 	{
-		this.num = _num;
+		this.customerNum = _num;
 	}
 
 	public void AllClear()
@@ -122,15 +122,15 @@ public class BusManager : MonoBehaviour
 		}
 		// The list is cleared, but customers from earlier waves are not reset here.
 		this.CustomerList.Clear();
-		this.Customers = new GameObject[this.num];
-		for (int i = 0; i < this.num; i++)
+		this.Customers = new GameObject[this.customerNum];
+		for (int i = 0; i < this.customerNum; i++)
 		{
-			Transform transform = this.spawnPool.Spawn("Customer");
-			this.Customers[i] = transform.gameObject;
+			Transform customer = this.spawnPool.Spawn("Customer");
+			this.Customers[i] = customer.gameObject;
 			Vector3 position = base.transform.Find("FromBusStopToMarket/" + curGrade + "/1").position;
-			bool flag = UnityEngine.Random.Range(0, 2) == 1;
-			bool flag2 = UnityEngine.Random.Range(0, 2) == 1;
-			if (flag2)
+			bool wideZ = UnityEngine.Random.Range(0, 2) == 1;
+			bool wideX = UnityEngine.Random.Range(0, 2) == 1;
+			if (wideX)
 			{
 				// Random spread of 0–2.97 or 0–1.98 in x, and 0–1.98 in z. The two z branches are
 				// the same.
@@ -140,7 +140,7 @@ public class BusManager : MonoBehaviour
 			{
 				position.x += UnityEngine.Random.Range(0, 100) / 100f * 2f;
 			}
-			if (flag)
+			if (wideZ)
 			{
 				position.z += UnityEngine.Random.Range(0, 100) / 100f * 2f;
 			}
@@ -148,8 +148,8 @@ public class BusManager : MonoBehaviour
 			{
 				position.z += UnityEngine.Random.Range(0, 100) / 100f * 2f;
 			}
-			Transform transform2 = this.spawnPool.Spawn("Target");
-			this.Customers[i].GetComponent<Customer>().NextPoint = transform2;
+			Transform target = this.spawnPool.Spawn("Target");
+			this.Customers[i].GetComponent<Customer>().NextPoint = target;
 			this.Customers[i].GetComponent<Customer>().InitShopOrder();
 			this.Customers[i].GetComponent<Customer>().transform.position = position;
 			this.Customers[i].GetComponent<Customer>().Show2();
@@ -160,7 +160,7 @@ public class BusManager : MonoBehaviour
 		yield break;
 	}
 
-	private int num = 50;
+	private int customerNum = 50;
 
 	private List<GameObject> busList = new List<GameObject>();
 
