@@ -111,14 +111,14 @@ public class TruckManager : MonoBehaviour
 		// With no free spot index nothing spawns; this method never removes an index itself.
 		if (this.LocatioIdle.Count != 0)
 		{
-			Transform transform = this.spawnPool.Spawn("Truck");
-			Transform transform2 = this.spawnPool.Spawn("Target");
+			Transform truck = this.spawnPool.Spawn("Truck");
+			Transform target = this.spawnPool.Spawn("Target");
 			// Each truck gets its own pooled "Target" transform to steer toward.
-			transform.GetComponent<Truck>().NextPoint = transform2;
-			transform.gameObject.SetActive(true);
-			transform.parent = base.transform;
-			transform.position = this.StartPos.transform.position;
-			this.TruckList.Add(transform.gameObject);
+			truck.GetComponent<Truck>().NextPoint = target;
+			truck.gameObject.SetActive(true);
+			truck.parent = base.transform;
+			truck.position = this.StartPos.transform.position;
+			this.TruckList.Add(truck.gameObject);
 		}
 	}
 
