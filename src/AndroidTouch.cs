@@ -47,9 +47,9 @@ public class AndroidTouch : MonoBehaviour
 	{
 		// Distance between the old touch pair compared with the new pair; true when the fingers
 		// moved apart. Equal distances give false.
-		float num = Mathf.Sqrt((oP1.x - oP2.x) * (oP1.x - oP2.x) + (oP1.y - oP2.y) * (oP1.y - oP2.y));
-		float num2 = Mathf.Sqrt((nP1.x - nP2.x) * (nP1.x - nP2.x) + (nP1.y - nP2.y) * (nP1.y - nP2.y));
-		return num < num2;
+		float oldDistance = Mathf.Sqrt((oP1.x - oP2.x) * (oP1.x - oP2.x) + (oP1.y - oP2.y) * (oP1.y - oP2.y));
+		float newDistance = Mathf.Sqrt((nP1.x - nP2.x) * (nP1.x - nP2.x) + (nP1.y - nP2.y) * (nP1.y - nP2.y));
+		return oldDistance < newDistance;
 	}
 
 	private void Awake()
@@ -83,7 +83,7 @@ public class AndroidTouch : MonoBehaviour
 
 	public void SetOfSet()
 	{
-		this.screenYfix = (float)((double)this.screenYfix / 1.414);
+		this.screenYfix = (float)(this.screenYfix / 1.414);
 	}
 
 	private void CameraFollow()
@@ -201,8 +201,7 @@ public class AndroidTouch : MonoBehaviour
 		}
 		// Turns off panning while the menu is shown.
 		AndroidTouch.Instance.IsCanControol = false;
-		int openUIID = UICalledManager.Instance.OpenUIID;
-		switch (openUIID)
+		switch (UICalledManager.Instance.OpenUIID)
 		{
 		case 0:
 			UICalledManager.Instance.CallParking();
@@ -252,23 +251,20 @@ public class AndroidTouch : MonoBehaviour
 			return;
 		case 21:
 			// Bumps the counter and saves the time before hiding the event icon.
-			openUIID = GameData.Instance.CurExtraCustomers;
-			GameData.Instance.CurExtraCustomers = openUIID + 1;
+			GameData.Instance.CurExtraCustomers++;
 			GameData.Instance.WriteCurrentShowTime();
 			UI_MainMenu.Instance.BusEvent.gameObject.SetActive(false);
 			UICalledManager.Instance.CallExtra_customer();
 			return;
 		case 22:
-			openUIID = GameData.Instance.CurExpressCheckoutNum;
-			GameData.Instance.CurExpressCheckoutNum = openUIID + 1;
+			GameData.Instance.CurExpressCheckoutNum++;
 			GameData.Instance.WriteCurrentShowTime();
 			UICalledManager.Instance.CallQuick_checkOut();
 			UI_MainMenu.Instance.ExpressCheckoutEvent.gameObject.SetActive(false);
 			GameData.InitCurTime("expressCheckoutTimeText");
 			return;
 		case 23:
-			openUIID = GameData.Instance.CurExpressLaneNum;
-			GameData.Instance.CurExpressLaneNum = openUIID + 1;
+			GameData.Instance.CurExpressLaneNum++;
 			GameData.Instance.WriteCurrentShowTime();
 			UI_MainMenu.Instance.FastTrackCashierEvent.gameObject.SetActive(false);
 			UICalledManager.Instance.CallFast_customer();
@@ -300,10 +296,10 @@ public class AndroidTouch : MonoBehaviour
 	{
 		// Steers toward the normalized drag direction at cusrSpeed. Dividing by mass (5) eases the
 		// change in velocity.
-		Vector3 vector = this.n_screenPos - this.m_screenPos;
-		vector.Normalize();
-		vector *= this.cusrSpeed;
-		return (vector - this.velocityV) / this.mass;
+		Vector3 desired = this.n_screenPos - this.m_screenPos;
+		desired.Normalize();
+		desired *= this.cusrSpeed;
+		return (desired - this.velocityV) / this.mass;
 	}
 
 	public IEnumerator TouchMove()
