@@ -160,7 +160,7 @@ public class UI_OtherAdvertise : MonoBehaviour
         }
         GetMoney();
         GameData.instance.UmengOtherNum++;
-        SDKManager.Instance.UmengEventSDK(5.ToString(), GameData.instance.UmengOtherNum.ToString());
+        SDKManager.Instance.UmengEventSDK(GameData.UmengOther.ToString(), GameData.instance.UmengOtherNum.ToString());
         GameData.instance.writeUmengTimes();
         UICalledManager.Instance.OpenUIID = -1;
         AndroidTouch.Instance.IsCanControol = true;
@@ -191,8 +191,8 @@ public class UI_OtherAdvertise : MonoBehaviour
         ScattersItem.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
         ScattersItem.eulerAngles = new Vector3(135, -45, 0);
         ScattersItem.transform.Find("ScattersMoney").GetComponent<ParticleSystem>().Play();
-        string str = FormatChange.instance.NumberFormatChange(profit.ToString());
-        ScattersItem.transform.Find("Money").GetComponent<TextMeshPro>().text = str;
+        string money = FormatChange.instance.NumberFormatChange(profit.ToString());
+        ScattersItem.transform.Find("Money").GetComponent<TextMeshPro>().text = money;
     }
     public void StopEff()
     {
