@@ -173,7 +173,6 @@ public class VipCar : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 			return;
 		}
 		base.StopAllCoroutines();
-		int currentGrade = ParkingData.parkingData.currentGrade;
 		base.transform.position = VipCarManager.Instance.transform.Find("VipStop").position;
 		this.SetMove(false, Vector3.zero);
 		base.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
