@@ -37,7 +37,7 @@ public class MarketManager : MonoBehaviour
     /**
      * 是否全屏操作
      **/
-    private int run;
+    private int isFullScreen;
 
     /**
      * 新范围 要适配的 宽度
@@ -85,7 +85,7 @@ public class MarketManager : MonoBehaviour
     public List<GameObject> ShopList
     {
         get { return _shopList; }
-        set { _shopList = value; ; }
+        set { _shopList = value; }
     }
 
     // *市街最大等级
@@ -206,8 +206,8 @@ public class MarketManager : MonoBehaviour
     }
     public int IsFullScreen
     {
-        get { return run; }
-        set { run = value; }
+        get { return isFullScreen; }
+        set { isFullScreen = value; }
     }
 
     public Transform ButtonFlashAll
@@ -335,7 +335,7 @@ public class MarketManager : MonoBehaviour
         // Levels are stored zero-based but prefab names are one-based: CurMarketlv 0 loads
         // "market_lvl_1".
         GameObject tempObj = (GameObject)Resources.Load("Prefabs/market/market_lvl_" + (GameData.Instance.CurMarketlv + 1));
-        Market = Instantiate(tempObj) as GameObject;
+        Market = Instantiate(tempObj);
 
         Market.transform.parent = transform;
 
@@ -370,7 +370,7 @@ public class MarketManager : MonoBehaviour
         // Prefab names are zero-padded to two digits: CurStreetLv 0 loads "street_lvl_01",
         // CurStreetLv 9 loads "street_lvl_10".
         GameObject tempObj1 = (GameObject)Resources.Load("Prefabs/street/street_lvl_" + (GameData.Instance.CurStreetLv + 1 < 10 ? "0" : "") + (GameData.Instance.CurStreetLv + 1));
-        street = Instantiate(tempObj1) as GameObject;
+        street = Instantiate(tempObj1);
         street.transform.parent = transform;
 
 
@@ -379,7 +379,7 @@ public class MarketManager : MonoBehaviour
         // parking_lvl_9.
         GameObject tempObj2 = (GameObject)Resources.Load("Prefabs/parking/parking_lvl_" + (ParkingData.parkingData.currentGrade >= 9 ? 9 : ParkingData.parkingData.currentGrade));
 
-        Parking = Instantiate(tempObj2) as GameObject;
+        Parking = Instantiate(tempObj2);
 
         Parking.transform.parent = transform;
 
@@ -476,8 +476,8 @@ public class MarketManager : MonoBehaviour
             go.transform.SetAsLastSibling();
             Instance.ButtonFlashAll = go.transform;
         }
-        int num = ButtonFlashAll.childCount;
-        for (int i = 0; i < num; i++)
+        int childCount = ButtonFlashAll.childCount;
+        for (int i = 0; i < childCount; i++)
         {
             ButtonFlashAll.transform.GetChild(i).gameObject.SetActive(false);
         }
@@ -937,7 +937,7 @@ public class MarketManager : MonoBehaviour
 
 
         GameObject tempObj = (GameObject)Resources.Load("Prefabs/market/market_lvl_" + (GameData.Instance.CurMarketlv + 1));
-        Market = Instantiate(tempObj) as GameObject;
+        Market = Instantiate(tempObj);
         Market.transform.parent = transform;
 
 
@@ -1086,7 +1086,7 @@ public class MarketManager : MonoBehaviour
             GameObject tempObj = (GameObject)Resources.Load("Prefabs/people/Salesperson");
 
 
-            GameObject tempObj1 = Instantiate(tempObj) as GameObject;
+            GameObject tempObj1 = Instantiate(tempObj);
             tempObj1.transform.parent = ShopList[shopID].GetComponent<Shop>().ShopModel.transform;
 
             // 不同级别的 ShopPos 是不一样的
@@ -1341,7 +1341,7 @@ public class MarketManager : MonoBehaviour
 
         GameObject tempObj2 = (GameObject)Resources.Load("Prefabs/parking/parking_lvl_" + (ParkingData.parkingData.currentGrade >= 9 ? 9 : ParkingData.parkingData.currentGrade));
 
-        Parking = Instantiate(tempObj2) as GameObject;
+        Parking = Instantiate(tempObj2);
 
         Parking.transform.parent = transform;
 
@@ -1376,7 +1376,7 @@ public class MarketManager : MonoBehaviour
         Destroy(Market);
 
         GameObject tempObj = (GameObject)Resources.Load("Prefabs/market/market_lvl_" + (GameData.Instance.CurMarketlv + 1));
-        Market = Instantiate(tempObj) as GameObject;
+        Market = Instantiate(tempObj);
         Market.transform.parent = transform;
         transform.Find("OfficePos/" + (GameData.Instance.CurMarketlv + 1)).gameObject.SetActive(true);
 
@@ -1392,7 +1392,7 @@ public class MarketManager : MonoBehaviour
         // "street_lvl_10".
         GameObject tempObj1 = (GameObject)Resources.Load("Prefabs/street/street_lvl_" + (GameData.Instance.CurStreetLv + 1 >= 10 ? "" : "0") + (GameData.Instance.CurStreetLv + 1));
 
-        street = Instantiate(tempObj1) as GameObject;
+        street = Instantiate(tempObj1);
 
         street.transform.parent = transform;
 
@@ -1401,7 +1401,7 @@ public class MarketManager : MonoBehaviour
 
         Camera.main.transform.position = transform.Find("CameraInitPos").position;
         Destroy(Parking);
-        Parking = Instantiate(tempObj2) as GameObject;
+        Parking = Instantiate(tempObj2);
 
         Parking.transform.parent = transform;
 
