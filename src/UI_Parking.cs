@@ -51,12 +51,12 @@ public class UI_Parking:MonoBehaviour
             adUpdateCost.text = $"{FormatChange.instance.NumberFormatChange(BigDecimal.Pow((BigDecimal)2, ParkingData.parkingData.currentAdGrade + 1).ToString())}";
             advertiseUpdate.enabled = false;
         }
-        if (ParkingData.parkingData.currentGrade < 19)
+        if (ParkingData.parkingData.currentGrade < MarketManager.Instance.PARKINGLV_MAX1)
         {
             parkingUpdateCost.text = $"{FormatChange.instance.NumberFormatChange(ParkingData.parkingData.cost[ParkingData.parkingData.currentGrade].ToString())}";
         }
         advertisePersonPerMin.text = numPerMinText.text;
-        slider.value = (float)ParkingData.parkingData.currentAdGrade;
+        slider.value = ParkingData.parkingData.currentAdGrade;
         ButtonJudge();
         ButtonState();
     }
@@ -84,7 +84,7 @@ public class UI_Parking:MonoBehaviour
     //UI按键显示判断
     public void ButtonJudge()
     {
-        if (ParkingData.parkingData.currentGrade == 19)
+        if (ParkingData.parkingData.currentGrade == MarketManager.Instance.PARKINGLV_MAX1)
         {
             upgradePark.sprite = canNotUpdate;
             upgradePark.GetComponent<Button>().enabled = false;
