@@ -59,11 +59,11 @@ public class Missions
     /// <summary>
     /// Parameters are positional: id, name, description, value, reward, rewardType.
     /// </summary>
-    public Missions(int  _id, string _name, string _descriptionint, int _value, int _reward, int _rewardType)
+    public Missions(int  _id, string _name, string _description, int _value, int _reward, int _rewardType)
     {
         ID = _id;
         NAME = _name;
-        DESCRIPTION = _descriptionint;
+        DESCRIPTION = _description;
         VALUE = _value;
         REWARD = _reward;
         REWARDTYPE = _rewardType;

@@ -80,11 +80,11 @@ public class ParkingData : MonoBehaviour
 
     IEnumerator Init()
     {
-        string p = Application.streamingAssetsPath + "/GameData/parkingSpace.json";
+        string path = Application.streamingAssetsPath + "/GameData/parkingSpace.json";
 
         string json = "";
 
-        WWW www = new WWW(p);
+        WWW www = new WWW(path);
 
         // Blocks the main thread until the request finishes. Init depends on this to finish
         // synchronously.
@@ -133,15 +133,15 @@ public class ParkingData : MonoBehaviour
     //车位效率升级有关的函数方法，重载方法，传入等级参数求停车位数
     public int ShowSpaceNum(int currentGrade)
     {
-        int num;
+        int spaces;
         if(currentGrade <= 8)
         {
-            num = currentGrade * 6;
+            spaces = currentGrade * 6;
         }else
         {
-            num = (currentGrade - 1) * 6;
+            spaces = (currentGrade - 1) * 6;
         }
-        return num;
+        return spaces;
     }
 
 

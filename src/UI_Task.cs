@@ -155,9 +155,9 @@ public class UI_Task : MonoBehaviour
         ScattersMoney.transform.Find("ScattersMoney").GetComponent<ParticleSystem>().Play();
         // completeCount was already incremented in GetReward, so index minus one points back at
         // the mission just paid out.
-        var num = FormatChange.instance.NumberFormatChange(
+        var rewardText = FormatChange.instance.NumberFormatChange(
             datalist[GameData.instance.completeCount - 1].REWARD.ToString());
-        ScattersMoney.transform.Find("Money").GetComponent<TMPro.TextMeshPro>().text = num;
+        ScattersMoney.transform.Find("Money").GetComponent<TMPro.TextMeshPro>().text = rewardText;
         UICalledManager.Instance.OpenUIID = -1;
         AndroidTouch.Instance.IsCanControol = true;
 
