@@ -1609,59 +1609,59 @@ public partial class GameData : MonoBehaviour
     }
 
     //存储顾客组件信息
-    public void WriteCustomerComponent(ES2Writer writer, Customer instance)
+    public void WriteCustomerComponent(ES2Writer writer, Customer customer)
     {
-        writer.Write<Vector3>(instance.transform.localPosition);
-        writer.Write<Vector3>(instance.transform.localEulerAngles);
-        writer.Write<Vector3>(instance.transform.localScale);
-        writer.Write<Vector3>(instance.LastPosion);
+        writer.Write<Vector3>(customer.transform.localPosition);
+        writer.Write<Vector3>(customer.transform.localEulerAngles);
+        writer.Write<Vector3>(customer.transform.localScale);
+        writer.Write<Vector3>(customer.LastPosion);
 
         // The parking lot is written only for customers who came by car. The reader decides
         // whether to read it from the customer's HasCar before reading the saved HasCar, so both
         // sides must agree on that value.
-        if (instance.HasCar == 1)
+        if (customer.HasCar == 1)
         {
-            writer.Write<int>(instance.transform.parent.GetComponent<Family>().ParkingLot);
+            writer.Write<int>(customer.transform.parent.GetComponent<Family>().ParkingLot);
         }
-        writer.Write<int>(instance.PosStatus);
-        writer.Write<bool>(instance.IsReturn);
-        writer.Write<int>(instance.HasCar);
-        writer.Write<string>(instance.Money.ToString());
-        writer.Write<Vector3>(instance.StartPos);
-        writer.Write<int>(instance.CashierQueueOrder);
-        writer.Write<int>(instance.CashierID);
-        writer.Write<int>(instance.QueueID);
-        writer.Write<int>(instance.ShopQueue.Length);
-        for (int i = 0; i < instance.ShopQueue.Length; i++)
+        writer.Write<int>(customer.PosStatus);
+        writer.Write<bool>(customer.IsReturn);
+        writer.Write<int>(customer.HasCar);
+        writer.Write<string>(customer.Money.ToString());
+        writer.Write<Vector3>(customer.StartPos);
+        writer.Write<int>(customer.CashierQueueOrder);
+        writer.Write<int>(customer.CashierID);
+        writer.Write<int>(customer.QueueID);
+        writer.Write<int>(customer.ShopQueue.Length);
+        for (int i = 0; i < customer.ShopQueue.Length; i++)
         {
-            writer.Write<int>(instance.ShopQueue[i]);
+            writer.Write<int>(customer.ShopQueue[i]);
         }
-        writer.Write<float>(instance.AddQueueTimeOffset);
-        writer.Write<int>(instance.Status);
-        writer.Write<int>(instance.Index);
-        writer.Write<int>(instance.NextShopId);
-        writer.Write<Vector3>(instance.TargetPos);
-        writer.Write<float>(instance.GetSalespersonProgressTime());
-        writer.Write<float>(instance.GetCheckProgressTime());
+        writer.Write<float>(customer.AddQueueTimeOffset);
+        writer.Write<int>(customer.Status);
+        writer.Write<int>(customer.Index);
+        writer.Write<int>(customer.NextShopId);
+        writer.Write<Vector3>(customer.TargetPos);
+        writer.Write<float>(customer.GetSalespersonProgressTime());
+        writer.Write<float>(customer.GetCheckProgressTime());
 
-        int count = instance.ShopOrder.Count;
+        int count = customer.ShopOrder.Count;
         writer.Write<int>(count);
         for (int i = 0; i < count; i++)
         {
-            writer.Write<int>(instance.ShopOrder[i]);
+            writer.Write<int>(customer.ShopOrder[i]);
         }
 
         // The saved data always holds a Transform. A missing target is replaced by a freshly
         // spawned one before writing.
-        if (instance.NextPoint == null)
+        if (customer.NextPoint == null)
         {
             Transform target = FamilyManager.Instance.SpawnPool.Spawn("Target");
-            instance.NextPoint = target;
+            customer.NextPoint = target;
         }
 
-        writer.Write<Transform>(instance.NextPoint);
+        writer.Write<Transform>(customer.NextPoint);
 
-       Shop nextShop = MarketManager.Instance.ShopList[instance.NextShopId].GetComponent<Shop>();
+       Shop nextShop = MarketManager.Instance.ShopList[customer.NextShopId].GetComponent<Shop>();
     }
 
     /// <summary>
@@ -1704,8 +1704,8 @@ public partial class GameData : MonoBehaviour
             {
                 for (int i = 0; i < family.Customers.Length; i++)
                 {
-                    Customer instance = family.Customers[i].GetComponent<Customer>();
-                    WriteCustomerComponent(_write, instance);
+                    Customer customer = family.Customers[i].GetComponent<Customer>();
+                    WriteCustomerComponent(_write, customer);
                 }
             }
 
@@ -2078,12 +2078,12 @@ public partial class GameData : MonoBehaviour
             {
                 for (int i = 0; i < customersLen; i++)
                 {
-                    Customer instance = family.Customers[i].GetComponent<Customer>();
-                    instance.gameObject.SetActive(true);
-                    instance.CursFamily = family;
-                    LoadCustomerComponent(_reader, instance);
-                    instance.transform.parent = family.transform;
-                    instance.Load();
+                    Customer customer = family.Customers[i].GetComponent<Customer>();
+                    customer.gameObject.SetActive(true);
+                    customer.CursFamily = family;
+                    LoadCustomerComponent(_reader, customer);
+                    customer.transform.parent = family.transform;
+                    customer.Load();
                 }
             }
             else
@@ -2098,82 +2098,82 @@ public partial class GameData : MonoBehaviour
     }
 
     //加载顾客组件信息
-    public void LoadCustomerComponent(ES2Reader reader, Customer instance)
+    public void LoadCustomerComponent(ES2Reader reader, Customer customer)
     {
-        instance.transform.localPosition = reader.Read<Vector3>();
-        instance.transform.localEulerAngles = reader.Read<Vector3>();
-        instance.transform.localScale = reader.Read<Vector3>();
+        customer.transform.localPosition = reader.Read<Vector3>();
+        customer.transform.localEulerAngles = reader.Read<Vector3>();
+        customer.transform.localScale = reader.Read<Vector3>();
         // Removes any tilt so the customer stands upright whatever pitch was saved.
-        Vector3 curentAngle = instance.transform.eulerAngles;
+        Vector3 curentAngle = customer.transform.eulerAngles;
         curentAngle.x = 0;
-        instance.transform.eulerAngles = curentAngle;
-        instance.LastPosion = reader.Read<Vector3>();
-        if (instance.HasCar == 1)
+        customer.transform.eulerAngles = curentAngle;
+        customer.LastPosion = reader.Read<Vector3>();
+        if (customer.HasCar == 1)
         {
-            instance.ParkingLot = reader.Read<int>();
-            instance.CursFamily.ParkingLot = instance.ParkingLot;
+            customer.ParkingLot = reader.Read<int>();
+            customer.CursFamily.ParkingLot = customer.ParkingLot;
         }
-        instance.PosStatus = reader.Read<int>();
-        instance.IsReturn = reader.Read<bool>();
-        instance.HasCar = reader.Read<int>();
-        instance.Money = BigInteger.Parse(reader.Read<string>());
-        instance.StartPos = reader.Read<Vector3>();
-        instance.CashierQueueOrder = reader.Read<int>();
-        instance.CashierID = reader.Read<int>();
-        instance.QueueID = reader.Read<int>();
+        customer.PosStatus = reader.Read<int>();
+        customer.IsReturn = reader.Read<bool>();
+        customer.HasCar = reader.Read<int>();
+        customer.Money = BigInteger.Parse(reader.Read<string>());
+        customer.StartPos = reader.Read<Vector3>();
+        customer.CashierQueueOrder = reader.Read<int>();
+        customer.CashierID = reader.Read<int>();
+        customer.QueueID = reader.Read<int>();
         int len = reader.Read<int>();
         for (int i = 0; i < len; i++)
         {
-            instance.ShopQueue[i] = reader.Read<int>();
+            customer.ShopQueue[i] = reader.Read<int>();
         }
-        instance.AddQueueTimeOffset = reader.Read<float>();
-        instance.Status = reader.Read<int>();
-        instance.SetStatus(instance.Status);
-        instance.Index = reader.Read<int>();
-        instance.NextShopId = reader.Read<int>();
-        instance.LoadPos = reader.Read<Vector3>();
-        instance.ProgressTime = reader.Read<float>();
-        instance.CheckProgressTime = reader.Read<float>();
+        customer.AddQueueTimeOffset = reader.Read<float>();
+        customer.Status = reader.Read<int>();
+        customer.SetStatus(customer.Status);
+        customer.Index = reader.Read<int>();
+        customer.NextShopId = reader.Read<int>();
+        customer.LoadPos = reader.Read<Vector3>();
+        customer.ProgressTime = reader.Read<float>();
+        customer.CheckProgressTime = reader.Read<float>();
         int orderCount = reader.Read<int>();
-        instance.ShopOrder = new List<int>();
+        customer.ShopOrder = new List<int>();
         for (int i = 0; i < orderCount; i++)
         {
-            instance.ShopOrder.Add(reader.Read<int>());
+            customer.ShopOrder.Add(reader.Read<int>());
         }
-        instance.NextPoint = reader.Read<Transform>();
+        customer.NextPoint = reader.Read<Transform>();
         // The saved ShopQueue value for the next shop is a queue slot when 0 or more (99
         // excluded). It is -1 when the customer is being served by salesperson QueueID.
-        if (instance.ShopQueue[instance.NextShopId] >= 0 && instance.ShopQueue[instance.NextShopId] != 99)
+        if (customer.ShopQueue[customer.NextShopId] >= 0 && customer.ShopQueue[customer.NextShopId] != 99)
         {
-            List<List<Customer>> queues = MarketManager.Instance.ShopList[instance.NextShopId].GetComponent<Shop>().SalequeueQueueAll;
-            instance.Queueing = true;
-            instance.transform.position = instance.transform.position;
-            queues[instance.QueueID][instance.ShopQueue[instance.NextShopId]] = instance;
+            List<List<Customer>> queues = MarketManager.Instance.ShopList[customer.NextShopId].GetComponent<Shop>().SalequeueQueueAll;
+            customer.Queueing = true;
+            customer.transform.position = customer.transform.position;
+            queues[customer.QueueID][customer.ShopQueue[customer.NextShopId]] = customer;
         }
-        else if (instance.ShopQueue[instance.NextShopId] == -1)
+        else if (customer.ShopQueue[customer.NextShopId] == -1)
         {
-            Shop shop = MarketManager.Instance.ShopList[instance.NextShopId].GetComponent<Shop>();
-            instance.transform.position = instance.transform.position;
-            shop.CurCustomer[instance.QueueID] = instance;
+            Shop shop = MarketManager.Instance.ShopList[customer.NextShopId].GetComponent<Shop>();
+            customer.transform.position = customer.transform.position;
+            shop.CurCustomer[customer.QueueID] = customer;
 
-            shop.Salesperson[instance.QueueID].GetComponent<Salesperson>().Reception = true;
+            shop.Salesperson[customer.QueueID].GetComponent<Salesperson>().Reception = true;
             // Restores the sales progress so the customer's sale continues from where it stopped.
-            shop.Salesperson[instance.QueueID].GetComponent<Salesperson>().ReInitQuadSlide(instance.ProgressTime);
+            shop.Salesperson[customer.QueueID].GetComponent<Salesperson>().ReInitQuadSlide(customer.ProgressTime);
         }
         // A checker slot from 0 to 98 puts the customer back into that cashier's queue, and -1
         // sends the customer out. Slot 0 while paying also resumes the checkout progress.
-        if (instance.CashierQueueOrder >= 0 && instance.CashierQueueOrder < 99 && CheckerManager.Instance.Checkers[instance.CashierID] != null)
+        if (customer.CashierQueueOrder >= 0 && customer.CashierQueueOrder < 99 && CheckerManager.Instance.Checkers[customer.CashierID] != null)
         {
-            CheckerManager.Instance.Checkers[instance.CashierID].GetComponent<Checker>().CashierID = instance.CashierID;
-            CheckerManager.Instance.Checkers[instance.CashierID].GetComponent<Checker>().CheckerQueue[instance.CashierQueueOrder] = instance;
+            CheckerManager.Instance.Checkers[customer.CashierID].GetComponent<Checker>().CashierID = customer.CashierID;
+            CheckerManager.Instance.Checkers[customer.CashierID].GetComponent<Checker>().CheckerQueue[customer.CashierQueueOrder] = customer;
         }
-        if (instance.CashierQueueOrder == -1)
+        if (customer.CashierQueueOrder == -1)
         {
-            StartCoroutine(instance.MoveForwardToLeave());
+            StartCoroutine(customer.MoveForwardToLeave());
         }
-        if (instance.CashierQueueOrder == 0 && instance.Status == Customer.STATUS_CHECKERACCOUNTS && CheckerManager.Instance.Checkers[instance.CashierID] != null)
+        if (customer.CashierQueueOrder == 0 && customer.Status == Customer.STATUS_CHECKERACCOUNTS && CheckerManager.Instance.Checkers[customer.CashierID] != null)
         {
-            CheckerManager.Instance.Checkers[instance.CashierID].GetComponent<Checker>().ReInitQuadSlide(instance.CheckProgressTime);
+            CheckerManager.Instance.Checkers[customer.CashierID].GetComponent<Checker>().ReInitQuadSlide(customer.CheckProgressTime);
         }
     }
 
