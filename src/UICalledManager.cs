@@ -57,7 +57,7 @@ public class UICalledManager : MonoBehaviour
     private GameObject TeachPreb;
     private GameObject LoadPreb;
     private GameObject canvas;
-    private GameObject Image;
+    private GameObject ProfitBannerPreb;
     private GameObject banner;
     private GameObject cloneObj;
     private GameObject StastisticsPreb;
@@ -130,7 +130,7 @@ public class UICalledManager : MonoBehaviour
         TeachPreb = Resources.Load<GameObject>("Prefabs/UI/Teach/UI_Teach");
         LoadPreb = Resources.Load<GameObject>("Prefabs/UI/Load/UI_Load");
         StastisticsPreb = Resources.Load<GameObject>("Prefabs/UI/Stastistics/UI_stastistics");
-        Image = Resources.Load<GameObject>("Prefabs/UI/Image/ProfitBanner");
+        ProfitBannerPreb = Resources.Load<GameObject>("Prefabs/UI/Image/ProfitBanner");
         NewCityPreb = Resources.Load<GameObject>("Prefabs/UI/NewCity/UI_NewCity");
         FullScreenMaskPreb = Resources.Load<GameObject>("Prefabs/UI/FullScreenMask/FullScreenMask");
         FamilySystem = Resources.Load<GameObject>("Prefabs/UI/FamilySystem/FamilySystem");
@@ -141,7 +141,7 @@ public class UICalledManager : MonoBehaviour
 
         // One profit banner is created here and lives as a child of this host for the object's
         // whole lifetime.
-        banner = Instantiate (Image);
+        banner = Instantiate (ProfitBannerPreb);
         banner.transform.SetParent (transform);
         banner.transform.localScale = Vector3.one;
     }
