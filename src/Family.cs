@@ -183,7 +183,7 @@ public class Family : MonoBehaviour
         Customers = new GameObject[manNum];
         for (int i = 0; i < manNum; i++)
         {
-            Customers[i] = Instantiate(Customer) as GameObject;
+            Customers[i] = Instantiate(Customer);
             Customers[i].transform.parent = this.transform;
             Vector3 customerPos = Customers[i].transform.position;
             customerPos.z += isParkingInLeft ? -2 : 2;
@@ -518,7 +518,7 @@ public class Family : MonoBehaviour
     /// </summary>
     public void MoveInUndergroundParking()
     {
-        transform.Translate(Vector3.forward * Time.deltaTime * (3f), Space.Self);
+        transform.Translate(Vector3.forward * Time.deltaTime * 3f, Space.Self);
         waitTime += Time.deltaTime;
         if (waitTime >= 2)
         {
@@ -559,11 +559,11 @@ public class Family : MonoBehaviour
         {
 
             car_model_type.gameObject.SetActive(true);
-            transform.Translate(Vector3.forward * Time.deltaTime * (3f), Space.Self);
+            transform.Translate(Vector3.forward * Time.deltaTime * 3f, Space.Self);
         }
         else if (MoveInUndergroundStatus == 4)
         {
-            transform.Translate(Vector3.back * Time.deltaTime * (2.2f), Space.Self);
+            transform.Translate(Vector3.back * Time.deltaTime * 2.2f, Space.Self);
         }
         waitTime += Time.deltaTime;
         if (waitTime >= 1.2f)
@@ -951,11 +951,11 @@ public class Family : MonoBehaviour
 
                 if (ParkingLot > 48)
                 {
-                    Invoke("StartToDown", (0.3f));
+                    Invoke("StartToDown", 0.3f);
                     return;
                 }
                 MoveInUndergroundStatus = 4;
-                Invoke("MoveOutCar", (1f));
+                Invoke("MoveOutCar", 1f);
                 return;
             }
             aiIndex++;
@@ -972,7 +972,7 @@ public class Family : MonoBehaviour
             // it rolls in.
             if (ParkingLot <= 48 && aiIndex == 5)
             {
-                Invoke("holdSecondtoStop", (0.05f));
+                Invoke("holdSecondtoStop", 0.05f);
                 return;
             }
             // The ramp corner is reached by FixPath, which also turns the car to -90 degrees and
@@ -1046,7 +1046,7 @@ public class Family : MonoBehaviour
         while (downWaitTime < 2)
         {
             downWaitTime += Time.deltaTime;
-            transform.Translate(Vector3.forward * Time.deltaTime * (3f), Space.Self);
+            transform.Translate(Vector3.forward * Time.deltaTime * 3f, Space.Self);
             transform.rotation = Quaternion.Lerp(transform.rotation, tarQua, Time.deltaTime * 1f);
             yield return 0;
         }
@@ -1108,7 +1108,7 @@ public class Family : MonoBehaviour
             Vector3 pos = MarketManager.Instance.PedestrianCrossing(parkingLot > 48 ? 0 : (ParkingLot - 1) / 6 * 3, (parkingLot > 48)).transform.position;
             customer.SetMove(false, Vector3.zero);
             customer.transform.position = pos;
-            customer.transform.transform.rotation = Quaternion.identity;
+            customer.transform.rotation = Quaternion.identity;
             customer.Show();
             customer.InitShopOrder();
             customer.CursFamily = this;
@@ -1196,7 +1196,7 @@ public class Family : MonoBehaviour
                 isMoving = false;
                 if (ParkingLot > 48)
                 {
-                    Invoke("StartToDown", (0.3f));
+                    Invoke("StartToDown", 0.3f);
                 }
                 else
                 {
@@ -1209,7 +1209,7 @@ public class Family : MonoBehaviour
                         transform.rotation = Quaternion.Euler(0, 90, 0);
                     }
                     MoveInUndergroundStatus = 4;
-                    Invoke("MoveOutCar", (1f));
+                    Invoke("MoveOutCar", 1f);
                 }
             }
 
