@@ -427,49 +427,49 @@ public class UICashier : MonoBehaviour
             case 0:
                 // Shared discount factor: each count in epicTimes[16] cuts the base by 2%. A value
                 // of 3, for example, gives 5 × 0.94 = 4.7 for slots 0 and 1.
-                BigDecimal a0 = 5f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal basePrice0 = 5f * (1 - GameData.instance.epicTimes[16] * 0.02f);
                 // The price grows geometrically from grade 1. Grade 1 uses 1.6^0 = 1, so the cost
                 // is just the base; grade 3 gives 5 × 2.56 = 12.8.
-                BigDecimal b0 = BigDecimal.Pow(1.6f, GameData.instance.CashierGrade[0] - 1);
+                BigDecimal growth0 = BigDecimal.Pow(1.6f, GameData.instance.CashierGrade[0] - 1);
                 // GetWholePart keeps the integer part, so 12.8 is charged and shown as 12. The
                 // bases are float literals converted to BigDecimal, so large exponents carry float
                 // rounding into the result.
-                return (a0 * b0).GetWholePart();
+                return (basePrice0 * growth0).GetWholePart();
             case 1:
-                BigDecimal a1 = 5f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b1 = BigDecimal.Pow(1.6f, GameData.instance.CashierGrade[1] - 1);
-                return (a1 * b1).GetWholePart();
+                BigDecimal basePrice1 = 5f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth1 = BigDecimal.Pow(1.6f, GameData.instance.CashierGrade[1] - 1);
+                return (basePrice1 * growth1).GetWholePart();
             case 2:
-                BigDecimal a2 = 15f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b2 = BigDecimal.Pow(1.9f, (GameData.instance.CashierGrade[2] - 1));
-                return (a2 * b2).GetWholePart();
+                BigDecimal basePrice2 = 15f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth2 = BigDecimal.Pow(1.9f, (GameData.instance.CashierGrade[2] - 1));
+                return (basePrice2 * growth2).GetWholePart();
 
             // Slot 3 uses an integer base of 2, so its price doubles each grade: with no discount
             // it is 250 at grade 1, 500 at grade 2 and 1000 at grade 3.
             case 3:
-                BigDecimal a3 = 250f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b3 = BigDecimal.Pow(2, (GameData.instance.CashierGrade[3] - 1));
-                return (a3 * b3).GetWholePart();
+                BigDecimal basePrice3 = 250f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth3 = BigDecimal.Pow(2, (GameData.instance.CashierGrade[3] - 1));
+                return (basePrice3 * growth3).GetWholePart();
 
             case 4:
-                BigDecimal a4 = 1200f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b4 = BigDecimal.Pow(2.1f, (GameData.instance.CashierGrade[4] - 1));
-                return (a4 * b4).GetWholePart();
+                BigDecimal basePrice4 = 1200f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth4 = BigDecimal.Pow(2.1f, (GameData.instance.CashierGrade[4] - 1));
+                return (basePrice4 * growth4).GetWholePart();
 
             case 5:
-                BigDecimal a5 = 2500f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b5 = BigDecimal.Pow(2.15f, (GameData.instance.CashierGrade[5] - 1));
-                return (a5 * b5).GetWholePart();
+                BigDecimal basePrice5 = 2500f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth5 = BigDecimal.Pow(2.15f, (GameData.instance.CashierGrade[5] - 1));
+                return (basePrice5 * growth5).GetWholePart();
             case 6:
-                BigDecimal a6 = 10000f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b6 = BigDecimal.Pow(2.2f, (GameData.instance.CashierGrade[6] - 1));
-                return (a6 * b6).GetWholePart();
+                BigDecimal basePrice6 = 10000f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth6 = BigDecimal.Pow(2.2f, (GameData.instance.CashierGrade[6] - 1));
+                return (basePrice6 * growth6).GetWholePart();
             // Slot 7 reuses slot 6's base of 10000 and growth of 2.2, so the last two cashiers
             // cost the same at equal grades.
             case 7:
-                BigDecimal a7 = 10000f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b7 = BigDecimal.Pow(2.2f, (GameData.instance.CashierGrade[7] - 1));
-                return (a7 * b7).GetWholePart();
+                BigDecimal basePrice7 = 10000f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth7 = BigDecimal.Pow(2.2f, (GameData.instance.CashierGrade[7] - 1));
+                return (basePrice7 * growth7).GetWholePart();
             default:
                 return BigInteger.Parse("test");
         }
@@ -486,40 +486,40 @@ public class UICashier : MonoBehaviour
         switch (cashierNum - 1)
         {
             case 0:
-                BigDecimal a0 = 5f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b0 = BigDecimal.Pow(1.6f, GameData.instance.CashierGrade[0] - 1);
-                return (a0 * b0).GetWholePart();
+                BigDecimal basePrice0 = 5f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth0 = BigDecimal.Pow(1.6f, GameData.instance.CashierGrade[0] - 1);
+                return (basePrice0 * growth0).GetWholePart();
             case 1:
-                BigDecimal a1 = 5f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b1 = BigDecimal.Pow(1.6f, GameData.instance.CashierGrade[1] - 1);
-                return (a1 * b1).GetWholePart();
+                BigDecimal basePrice1 = 5f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth1 = BigDecimal.Pow(1.6f, GameData.instance.CashierGrade[1] - 1);
+                return (basePrice1 * growth1).GetWholePart();
             case 2:
-                BigDecimal a2 = 15f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b2 = BigDecimal.Pow(1.9f, (GameData.instance.CashierGrade[2] - 1));
-                return (a2 * b2).GetWholePart();
+                BigDecimal basePrice2 = 15f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth2 = BigDecimal.Pow(1.9f, (GameData.instance.CashierGrade[2] - 1));
+                return (basePrice2 * growth2).GetWholePart();
 
             case 3:
-                BigDecimal a3 = 250f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b3 = BigDecimal.Pow(2, (GameData.instance.CashierGrade[3] - 1));
-                return (a3 * b3).GetWholePart();
+                BigDecimal basePrice3 = 250f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth3 = BigDecimal.Pow(2, (GameData.instance.CashierGrade[3] - 1));
+                return (basePrice3 * growth3).GetWholePart();
 
             case 4:
-                BigDecimal a4 = 1200f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b4 = BigDecimal.Pow(2.1f, (GameData.instance.CashierGrade[4] - 1));
-                return (a4 * b4).GetWholePart();
+                BigDecimal basePrice4 = 1200f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth4 = BigDecimal.Pow(2.1f, (GameData.instance.CashierGrade[4] - 1));
+                return (basePrice4 * growth4).GetWholePart();
 
             case 5:
-                BigDecimal a5 = 2500f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b5 = BigDecimal.Pow(2.15f, (GameData.instance.CashierGrade[5] - 1));
-                return (a5 * b5).GetWholePart();
+                BigDecimal basePrice5 = 2500f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth5 = BigDecimal.Pow(2.15f, (GameData.instance.CashierGrade[5] - 1));
+                return (basePrice5 * growth5).GetWholePart();
             case 6:
-                BigDecimal a6 = 10000f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b6 = BigDecimal.Pow(2.2f, (GameData.instance.CashierGrade[6] - 1));
-                return (a6 * b6).GetWholePart();
+                BigDecimal basePrice6 = 10000f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth6 = BigDecimal.Pow(2.2f, (GameData.instance.CashierGrade[6] - 1));
+                return (basePrice6 * growth6).GetWholePart();
             case 7:
-                BigDecimal a7 = 10000f * (1 - GameData.instance.epicTimes[16] * 0.02f);
-                BigDecimal b7 = BigDecimal.Pow(2.2f, (GameData.instance.CashierGrade[7] - 1));
-                return (a7 * b7).GetWholePart();
+                BigDecimal basePrice7 = 10000f * (1 - GameData.instance.epicTimes[16] * 0.02f);
+                BigDecimal growth7 = BigDecimal.Pow(2.2f, (GameData.instance.CashierGrade[7] - 1));
+                return (basePrice7 * growth7).GetWholePart();
             default:
                 return BigInteger.Parse("test");
         }
@@ -1077,11 +1077,11 @@ public class UICashier : MonoBehaviour
             trans.localPosition = Vector3.zero;
             trans.localRotation = Quaternion.identity;
             trans.localScale = Vector3.one;
-            trans.name = ("employGrid") + i;
+            trans.name = "employGrid" + i;
             //初始化收银员数据
-            trans.transform.Find("cashierEmploy/grade").GetComponent<Text>().text = GameData.instance.CashierGrade[i].ToString();
+            trans.Find("cashierEmploy/grade").GetComponent<Text>().text = GameData.instance.CashierGrade[i].ToString();
             // The serial number shown is one-based: slot 0 displays 1 and slot 7 displays 8.
-            trans.transform.Find("cashierEmploy/serialNumber").GetComponent<Text>().text = (i + 1).ToString();
+            trans.Find("cashierEmploy/serialNumber").GetComponent<Text>().text = (i + 1).ToString();
             // Rows go after the first two children of content, in slot order: slot 0 at index 2,
             // slot 1 at index 3, and so on.
             trans.SetSiblingIndex(2 + i);
@@ -1188,7 +1188,7 @@ public class UICashier : MonoBehaviour
         trans.localPosition = Vector3.zero;
         trans.localRotation = Quaternion.identity;
         trans.localScale = Vector3.one;
-        trans.name = ("employGrid") + (GameData.instance.CashierNum - 1);
+        trans.name = "employGrid" + (GameData.instance.CashierNum - 1);
         trans.Find("cashierEmploy/serialNumber").GetComponent<Text>().text = GameData.instance.CashierNum.ToString();
         // The sibling index is 2 plus the new count. The hire row is moved behind it again a few
         // lines below.
