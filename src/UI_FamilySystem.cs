@@ -322,8 +322,7 @@ public class UI_FamilySystem : MonoBehaviour
         ScattersMoney.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
         ScattersMoney.eulerAngles = new Vector3(135, -45, 0);
         ScattersMoney.transform.Find("ScattersDiamond").GetComponent<ParticleSystem>().Play();
-        string cash = showText;
-        ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = cash;
+        ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = showText;
         Invoke("StopEff2", 2);
     }
 
@@ -714,8 +713,7 @@ public class UI_FamilySystem : MonoBehaviour
         ScattersMoney.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
         ScattersMoney.eulerAngles = new Vector3(135, -45, 0);
         ScattersMoney.transform.Find("ScattersDiamond").GetComponent<ParticleSystem>().Play();
-        string cash = showText;
-        ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = cash;
+        ScattersMoney.transform.Find("Diamond").GetComponent<TextMeshPro>().text = showText;
         Invoke("StopEff", 2);
     }
 
@@ -726,14 +724,14 @@ public class UI_FamilySystem : MonoBehaviour
     {
         Sound.Instance.PlayAudioByName("10");     
         //跳到倒计时界面
-        GameData.instance.AddDiamond(int.Parse((profitPerMin/12).ToString()));
+        GameData.instance.AddDiamond(profitPerMin / 12);
         canClick.gameObject.SetActive(false);
         canNotClick.gameObject.SetActive(true);
         // Restarts a 3600-second countdown and saves it before the counting coroutine starts.
         UI_MainMenu.Instance.familyTime = 3600;
         GameData.instance.time = UI_MainMenu.Instance.familyTime;             
         GameData.instance.WriteFamilyTime();
-        UI_MainMenu.Instance.clickCount = UI_MainMenu.Instance.clickCount = 1;
+        UI_MainMenu.Instance.clickCount = 1;
         StartCoroutine("TimeCountDown1");
     }
 
