@@ -48,7 +48,7 @@ public class UI_Quick_checkOut : MonoBehaviour
         UI_MainMenu.Instance.SetExpressCheckOutGoA();
         GameData.Instance.ExpressCheckoutIsTrue();
         GameData.instance.UmengCheckOutNum++;
-        SDKManager.Instance.UmengEventSDK(1.ToString(), GameData.instance.UmengCheckOutNum.ToString());
+        SDKManager.Instance.UmengEventSDK(GameData.UmengCheckOut.ToString(), GameData.instance.UmengCheckOutNum.ToString());
         GameData.instance.writeUmengTimes();
         Destroy(gameObject);
     }
