@@ -786,7 +786,6 @@ public class Family : MonoBehaviour
 
 
         next = turnCornerTargetPos;
-        next = turnCornerTargetPos;
         Vector3 turnTarget = next;
         if (ParkingLot - 1 > line * 12)
         {
