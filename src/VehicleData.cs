@@ -189,19 +189,18 @@ public class VehicleData : MonoBehaviour
         System.Numerics.BigInteger addNum = System.Numerics.BigInteger.Parse("1200000000000000000000000000000");
         // Base income grows linearly with level: level 1 gives 8×10^29, and level 3 gives 8×10^29
         // + 2 × 1.2×10^30 = 3.2×10^30.
-        BigInteger egamT1 = initNum + addNum * (GameData.instance.itemCurrentLevel[10] - 1);
-        BigInteger egamT2 = times;
-        BigDecimal egamT3 = GameData.instance.adTimes * 1d;
+        BigInteger baseProfit = initNum + addNum * (GameData.instance.itemCurrentLevel[10] - 1);
+        BigInteger tierTimes = times;
+        BigDecimal adMultiplier = GameData.instance.adTimes * 1d;
         // The epic bonus acts as a percentage: an epicTimes[18] of 20 gives a factor of 1.2.
-        BigDecimal egamT4 = (BigDecimal)1 + (BigDecimal)GameData.instance.epicTimes[18] * (BigDecimal)0.01f;
+        BigDecimal epicMultiplier = (BigDecimal)1 + (BigDecimal)GameData.instance.epicTimes[18] * (BigDecimal)0.01f;
         // CityCounter is used as a one-based index into MapTimes.
-        BigInteger egamT5 = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
+        BigInteger mapMultiplier = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
         // Example: base 8×10^29, map multiplier 1, tier 5, ad multiplier 2 and epic factor 1.2
         // give 9.6×10^30.
-        BigDecimal egamT6 = egamT1 * egamT5 * egamT2 * egamT3 * egamT4;
-        GameData.instance.AreaProfit[10] = egamT6.GetWholePart();
-        System.Numerics.BigInteger returnValue = profit = egamT6.GetWholePart();
-        return returnValue;
+        BigDecimal totalProfit = baseProfit * mapMultiplier * tierTimes * adMultiplier * epicMultiplier;
+        GameData.instance.AreaProfit[10] = totalProfit.GetWholePart();
+        return profit = totalProfit.GetWholePart();
     }
 }
 
