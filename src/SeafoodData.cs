@@ -112,17 +112,17 @@ public class SeafoodData : MonoBehaviour
     public System.Numerics.BigInteger UpdateCost()
     {
         // The base cost for area 3 is kept as a BigDecimal in GameData.
-        BigDecimal fakRichcard = GameData.Instance.CashDecimal[3];
+        BigDecimal cost = GameData.Instance.CashDecimal[3];
 
         // Costs under 100 keep fractional digits using the culture's default fixed-point
         // precision, usually two places. Costs of 100 or more are cut to whole numbers.
-        if (fakRichcard < 100)
+        if (cost < 100)
         {
-            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(fakRichcard.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
+            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(cost.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
         }
         else
         {
-            updateShowText = fakRichcard.GetWholePart();
+            updateShowText = cost.GetWholePart();
         }
 
         // The displayed value stays in updateShowText. The returned value is its conversion to
@@ -250,11 +250,11 @@ public class SeafoodData : MonoBehaviour
         // Special bonus is a percentage. For example, epicTimes[18] = 25 gives a factor of 1.25.
         BigDecimal xspecial = 1 + GameData.instance.epicTimes[18] * 0.01f;
         // City multiplier. CityCounter is 1-based, so it must be at least 1.
-        BigInteger xfood = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
+        BigInteger xmap = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
 
         // For example, a level-3 area in the first bracket with ad 2, city 1 and no bonus earns 1
         // × 640 × 2 × 1 × 1 = 1280.
-        BigDecimal profitMap = xbase * xper * xadtime * xfood * xspecial;
+        BigDecimal profitMap = xbase * xper * xadtime * xmap * xspecial;
         // Whole-number income is written to GameData.AreaProfit[3] as well as returned.
         GameData.instance.AreaProfit[3] = profitMap.GetWholePart();
 

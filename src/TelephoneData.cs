@@ -111,17 +111,17 @@ public class TelephoneData : MonoBehaviour
     public System.Numerics.BigInteger UpdateCost()
     {
         // The base cost for area 8 comes from GameData.CashDecimal.
-        BigDecimal fakRichcard = GameData.Instance.CashDecimal[8];
+        BigDecimal cost = GameData.Instance.CashDecimal[8];
 
         // Costs under 100 keep fractional digits using the culture's default fixed-point
         // precision. Costs of 100 or more are cut to whole numbers.
-        if (fakRichcard < 100)
+        if (cost < 100)
         {
-            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(fakRichcard.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
+            updateShowText = BigDecimal.Parse(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F}", double.Parse(cost.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
         }
         else
         {
-            updateShowText = fakRichcard.GetWholePart();
+            updateShowText = cost.GetWholePart();
         }
 
         // The displayed value stays in updateShowText. The returned value is its conversion to
@@ -248,7 +248,7 @@ public class TelephoneData : MonoBehaviour
         // These constants are parsed from strings because 2.5e20 does not fit in a long.
         BigInteger xbase = BigInteger.Parse("250000000000000000000");
         BigInteger xper = BigInteger.Parse("250000000000000000000");
-        BigInteger xbasemap = times;
+        BigInteger xtimes = times;
         // Ad boost factor. If GameData.adTimes is 0, profit is 0.
         BigDecimal xadtime = GameData.instance.adTimes * 1.0f;
         // The result is 2.5e20 × (level − 1). Added to xbase, it gives 2.5e20 × level. For
@@ -256,13 +256,13 @@ public class TelephoneData : MonoBehaviour
         BigInteger xper2 = xper * GameData.instance.itemCurrentLevel[8] - xper;
         BigInteger xbase2 = xbase + xper2;
         // City multiplier. CityCounter is 1-based, so it must be at least 1.
-        BigInteger xspecial = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
+        BigInteger xmap = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
         // Special bonus is a percentage. For example, epicTimes[18] = 10 gives a factor of 1.1.
-        BigDecimal xspecial2 = 1 + GameData.instance.epicTimes[18] * 0.01f;
+        BigDecimal xspecial = 1 + GameData.instance.epicTimes[18] * 0.01f;
 
         // For example, level 1 in the first bracket with city 1, ad 1 and no bonus gives 2.5e20 ×
         // 1 × 1 × 1 × 1 = 2.5e20.
-        BigDecimal profitMap = xbase2 * xspecial * xbasemap * xadtime * xspecial2;
+        BigDecimal profitMap = xbase2 * xmap * xtimes * xadtime * xspecial;
         // Whole-number income is written to GameData.AreaProfit[8] as well as returned.
         GameData.instance.AreaProfit[8] = profitMap.GetWholePart();
 
