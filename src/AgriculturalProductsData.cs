@@ -190,7 +190,7 @@ public class AgriculturalProductsData : MonoBehaviour {
         {
             times =  691200000 * BigInteger.Parse("50") * BigInteger.Parse("200") * BigInteger.Parse("300") * BigInteger.Parse("1250") * BigInteger.Parse("3800") * BigInteger.Parse("150000");
         }
-        BigInteger g = times;
+        BigInteger baseProfit = times;
         // Level 1 gives 2, and each further level adds 0.2.
         BigDecimal currentProfitMultiplier = 2 + 0.2f * (GameData.instance.itemCurrentLevel[0] - 1);
         BigDecimal currentADmultiplier = GameData.instance.adTimes * 1d;
@@ -198,7 +198,7 @@ public class AgriculturalProductsData : MonoBehaviour {
         BigInteger currentMapmultiplier = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
         // Each point of epicTimes[18] adds 1% to the profit.
         BigDecimal epicAddtion = 1 + (BigDecimal)GameData.instance.epicTimes[18] * 0.01f;
-        BigDecimal PROFIT = g * currentProfitMultiplier * currentADmultiplier * currentMapmultiplier * epicAddtion;
+        BigDecimal PROFIT = baseProfit * currentProfitMultiplier * currentADmultiplier * currentMapmultiplier * epicAddtion;
         // Only the whole part is stored in both the shared AreaProfit slot and this field.
         GameData.instance.AreaProfit[0] = PROFIT.GetWholePart();
         profit = PROFIT.GetWholePart();

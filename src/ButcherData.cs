@@ -173,14 +173,14 @@ public class ButcherData : MonoBehaviour
         {
             times = (BigInteger)1518750000 * BigInteger.Parse("60") * BigInteger.Parse("80") * BigInteger.Parse("300") * BigInteger.Parse("900") * BigInteger.Parse("2500") * BigInteger.Parse("100000");
         }
-        BigInteger g = times;
+        BigInteger baseProfit = times;
         // Level 1 gives 100, and each further level adds 13.
         BigDecimal currentProfitMultiplier = (BigDecimal)(100 + 13 * (GameData.instance.itemCurrentLevel[2] - 1));
         BigDecimal currentADmultiplier = (BigDecimal)GameData.instance.adTimes * 1d;
         BigDecimal epicAddtion = 1 + (BigDecimal)GameData.instance.epicTimes[18] * 0.01f;
         // CityCounter counts from 1, hence the - 1.
         BigInteger currentMapmultiplier = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
-        BigDecimal PROFIT = g * currentProfitMultiplier * currentADmultiplier*currentMapmultiplier* epicAddtion;
+        BigDecimal PROFIT = baseProfit * currentProfitMultiplier * currentADmultiplier*currentMapmultiplier* epicAddtion;
         // Writes the truncated profit into the shared slot 2.
         GameData.instance.AreaProfit[2] = PROFIT.GetWholePart();
         profit = PROFIT.GetWholePart();
