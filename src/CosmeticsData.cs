@@ -192,10 +192,10 @@ public class CosmeticsData : MonoBehaviour
         // An adTimes of 0 makes the whole profit 0.
         var SpecialSkillAD = (BigDecimal)((double)GameData.instance.adTimes);
         // epicTimes[18] is a percent bonus: 25 gives a factor of 1.25.
-        var SpecialSkillEpic = (BigDecimal)(1 + ((BigDecimal)GameData.instance.epicTimes[18]) * 0.01f);
+        var SpecialSkillEpic = 1 + ((BigDecimal)GameData.instance.epicTimes[18]) * 0.01f;
         // CityCounter is 1-based here; 0 would index before the array.
-        var CityCounter = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
-        var profitBigDecimal = CosmeticsBaseProfit * CosmeticsLevelPorifity * SpecialSkillAD *CityCounter* SpecialSkillEpic;
+        var MapTime = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
+        var profitBigDecimal = CosmeticsBaseProfit * CosmeticsLevelPorifity * SpecialSkillAD *MapTime* SpecialSkillEpic;
      // The truncated profit is also stored as the area's profit so other code can read it.
      GameData.instance.AreaProfit[5] = profitBigDecimal.GetWholePart();
         var CosmeticsProfit = profitBigDecimal.GetWholePart();

@@ -181,10 +181,10 @@ public class DressData : MonoBehaviour
         // adTimes of 0 zeroes the profit.
         var SpecialSkillAD = (BigDecimal)((double)GameData.instance.adTimes);
         // Percent bonus from epicTimes[18]: 10 gives 1.1.
-        var SpecialSkillEpic = (BigDecimal)(1 + ((BigDecimal)GameData.instance.epicTimes[18]) * 0.01f);
+        var SpecialSkillEpic = 1 + ((BigDecimal)GameData.instance.epicTimes[18]) * 0.01f;
         // CityCounter is read as 1-based.
-        var CityCounter = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
-        var profitBigDecimal = DressBaseProfit *DressLevelPorifity*SpecialSkillAD* CityCounter * SpecialSkillEpic;
+        var MapTime = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
+        var profitBigDecimal = DressBaseProfit *DressLevelPorifity*SpecialSkillAD* MapTime * SpecialSkillEpic;
         // Stores the truncated profit as this area's profit as well as returning it.
         GameData.instance.AreaProfit[6] = profitBigDecimal.GetWholePart();
         var DressProfit = profitBigDecimal.GetWholePart();

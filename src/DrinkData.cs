@@ -201,10 +201,10 @@ public class DrinkData : MonoBehaviour
         // adTimes of 0 makes the profit 0.
         var SpecialSkillAD = (BigDecimal)((double)GameData.instance.adTimes);
         // epicTimes[18] counts percent: 50 gives a factor of 1.5.
-        var SpecialSkillEpic = (BigDecimal)(1 + ((BigDecimal)GameData.instance.epicTimes[18]) * 0.01f);
+        var SpecialSkillEpic = 1 + ((BigDecimal)GameData.instance.epicTimes[18]) * 0.01f;
         // CityCounter is used as 1-based.
-        var CityCounter = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
-        var profitBigDecimal = DrinkBaseProfit * DrinkLevelPorifity * SpecialSkillAD*CityCounter* SpecialSkillEpic;
+        var MapTime = GameData.instance.MapTimes[GameData.instance.CityCounter - 1];
+        var profitBigDecimal = DrinkBaseProfit * DrinkLevelPorifity * SpecialSkillAD*MapTime* SpecialSkillEpic;
        // The truncated profit is saved as the area's profit too.
        GameData.instance.AreaProfit[4] = profitBigDecimal.GetWholePart();
         var DrinkProfit = profitBigDecimal.GetWholePart();
