@@ -690,82 +690,82 @@ public class UI_Area : MonoBehaviour
 
         if (id - 1 == 0)
         {
-            System.Numerics.BigInteger a = new System.Numerics.BigInteger(100);
-            BigDecimal c = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            System.Numerics.BigInteger baseCost = new System.Numerics.BigInteger(100);
+            BigDecimal growth = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
         }
         if (id - 1 == 1)
         {
-            System.Numerics.BigInteger a = new System.Numerics.BigInteger(1000);
-            BigDecimal c = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            System.Numerics.BigInteger baseCost = new System.Numerics.BigInteger(1000);
+            BigDecimal growth = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
 
         }
         if (id - 1 == 2)
         {
-            System.Numerics.BigInteger a = new System.Numerics.BigInteger(10000);
-            BigDecimal c = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            System.Numerics.BigInteger baseCost = new System.Numerics.BigInteger(10000);
+            BigDecimal growth = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
 
         }
         if (id - 1 == 3)
         {
-            System.Numerics.BigInteger a = new System.Numerics.BigInteger(100000);
+            System.Numerics.BigInteger baseCost = new System.Numerics.BigInteger(100000);
 
-            BigDecimal c = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            BigDecimal growth = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
 
         }
         if (id - 1 == 4)
         {
-            System.Numerics.BigInteger a = new System.Numerics.BigInteger(1000000);
-            BigDecimal c = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            System.Numerics.BigInteger baseCost = new System.Numerics.BigInteger(1000000);
+            BigDecimal growth = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
 
         }
         if (id - 1 == 5)
         {
-            System.Numerics.BigInteger a = new System.Numerics.BigInteger(10000000);
+            System.Numerics.BigInteger baseCost = new System.Numerics.BigInteger(10000000);
 
-            BigDecimal c = BigDecimal.Pow(1.9f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            BigDecimal growth = BigDecimal.Pow(1.9f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
 
         }
         if (id - 1 == 6)
         {
-            System.Numerics.BigInteger a = new System.Numerics.BigInteger(800000000);
-            BigDecimal c = BigDecimal.Pow(2f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            System.Numerics.BigInteger baseCost = new System.Numerics.BigInteger(800000000);
+            BigDecimal growth = BigDecimal.Pow(2f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
 
 
         }
         if (id - 1 == 7)
         {
-            System.Numerics.BigInteger a = new System.Numerics.BigInteger(8000000000000000);
-            BigDecimal c = BigDecimal.Pow(2f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            System.Numerics.BigInteger baseCost = new System.Numerics.BigInteger(8000000000000000);
+            BigDecimal growth = BigDecimal.Pow(2f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
 
 
         }
         if (id - 1 == 8)
         {
-            System.Numerics.BigInteger a = new System.Numerics.BigInteger(500000000000000000);
-            BigDecimal c = BigDecimal.Pow(1.95f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            System.Numerics.BigInteger baseCost = new System.Numerics.BigInteger(500000000000000000);
+            BigDecimal growth = BigDecimal.Pow(1.95f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
         }
         if (id - 1 == 9)
         {
-            System.Numerics.BigInteger a = System.Numerics.BigInteger.Parse("500000000000000000000000000000");
-            BigDecimal c = BigDecimal.Pow(1.95f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            System.Numerics.BigInteger baseCost = System.Numerics.BigInteger.Parse("500000000000000000000000000000");
+            BigDecimal growth = BigDecimal.Pow(1.95f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
 
 
         }
         if (id - 1 == 10)
         {
-            System.Numerics.BigInteger a = System.Numerics.BigInteger.Parse("50000000000000000000000000000000000000000");
-            BigDecimal c = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
-            return ((BigDecimal)a * c).GetWholePart();
+            System.Numerics.BigInteger baseCost = System.Numerics.BigInteger.Parse("50000000000000000000000000000000000000000");
+            BigDecimal growth = BigDecimal.Pow(1.8f, GameData.instance.salaryNum[id - 1] / 5);
+            return ((BigDecimal)baseCost * growth).GetWholePart();
         }
 
         // Reached only for an id outside 1..11.
